@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Only the first instance started is kept in Instance; later copies never replace it.
+/// </summary>
+public class EndlessModeScript : MonoBehaviour {
+	
+	public static EndlessModeScript Instance;
+
+
+	void Start () {
+		if(Instance == null) {
+			Instance = this;
+		}
+	}
+
+	public void ShoeEndlessMode(){
+		ScriptHandler.Instance.ShowLoadingScreen();
+		Application.LoadLevelAsync("Ground");		
+	}
+	
+
+	
+}

@@ -1,0 +1,715 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+
+public partial class GroundController : MonoBehaviour {
+	public Mesh m_batsman;
+	public Mesh m_batswomen;
+	public Mesh m_low_batsman;
+	public Mesh m_low_batswomen;
+	public Mesh m_wicketKeeperman;
+	public Mesh m_wicketKeeperwomen;
+	public Mesh m_fielderman;
+	public Mesh m_fielderwomen;
+	public Texture2D tex_batsman;
+	public Texture2D tex_batswomen;
+	public Texture2D tex_wicketKeeperman;
+	public Texture2D tex_wicketKeeperwomen;
+	public Texture2D tex_fielderman;
+	public Texture2D tex_fielderwomen;
+
+	private bool playIntro;
+	string battingBy = "user";
+	string bowlingBy;
+
+	GameObject ball;
+	TrailRenderer ballTrail;
+	Transform ballTransform;
+	GameObject ballRayCastReferenceGO;
+	Transform ballRayCastReferenceGOTransform;
+	GameObject ballOriginGO;
+	GameObject ballTimingOrigin;
+	Vector3 ballInitPosition;
+	/// <summary>
+	/// Animation timing is measured against this radius.
+	/// </summary>
+	float ballRadius = 0.05f; // 0.05m (5cm) - don't change this because animation was done with 0.05m radius
+	float ballProjectileAngle = 270;
+	float ballProjectileHeight = 2.3f;
+	float ballProjectileAnglePerSecond;
+	float ballAngle;
+	float ballAngleForLegSideOffSideTracking;
+	float horizontalSpeed = 22;
+	string ballStatus = string.Empty;
+	string ballResult = string.Empty;
+	public bool isTimeToShowAd = true;
+	int ballNoOfBounce = 0;
+	float ballBatMeetingHeight;
+	float ballTimingFirstBounceDistance;
+	GameObject ballTimingFirstBounce;
+	GameObject ballCatchingSpot;
+	float ballPreCatchingDistance;
+	bool pauseTheBall = false;
+	bool applyBallFiction = false;
+	string shotPlayed = string.Empty;
+	string batsmanAnimation = string.Empty;
+	float batsmanLeftRightMovementDuring = 2.0f;
+	int currentBallNoOfRuns = 0;
+	string currentBatsmanHand = CONTROLLER.BatsmanHand;
+	public bool ballReleased = false;
+	/// <summary>
+	/// Animation frame counts are read at 25 frames per second, so frame 50 falls at 2 seconds.
+	/// </summary>
+	float animationFPS = 25f;
+	bool hattrickBall = false;
+
+	string postBattingWicketKeeperDirection = string.Empty;
+	string postBattingStumpFielderDirection;
+	public bool fieldRestriction = false;
+	bool stopTheFielders = false;
+	float fielderThrowElapsedTime = 0.0f;
+	bool slipFielderWarmUpAction = false;
+	bool slipFielder2WarmUpAction = false;
+	GameObject slipFielderSpotForRHBSpin;
+	GameObject slipFielder2SpotForRHBSpin;
+
+	float timeBetweenBalls;
+	float stayStartTime;
+
+	float throwingFirstBounceDistance;
+	GameObject ballSpotAtCreaseLine;
+	GameObject ballSpotAtStump;
+	float shortestBallPickupDistance;
+
+	GameObject batsman;
+	GameObject batsmanSkin;
+	GameObject dummyBall;
+	GameObject batCollider;
+	GameObject leftLowerLegObject;
+	GameObject rightLowerLegObject;
+	GameObject leftUpperLegObject;
+	GameObject rightUpperLegObject;
+	GameObject leftShoeObject;
+	GameObject rightShoeObject;
+	GameObject upperBodyObject;
+	GameObject leftShoeRef;
+	GameObject RightShoeRef;
+	GameObject stump1Collider;
+	MeshCollider stadiumCollider;
+	GameObject RHBatsmanMaxBowlLimitGO;
+	GameObject RHBatsmanMinBowlLimitGO;
+	GameObject LHBatsmanMaxBowlLimitGO;
+	GameObject LHBatsmanMinBowlLimitGO;
+	bool lbwAppeal = false;
+	bool LBW = false;
+	float batsmanInitXPos;
+	Vector3 RHBatsmanInitPosition;
+	Vector3 LHBatsmanInitPosition;
+	GameObject LHBatsmanInitSpot;
+	bool squareLegGlance = false;
+	GameObject shotActivationMinLimit;
+	GameObject shotActivationMaxLimit;
+	bool canMakeShot = false;
+	bool batsmanTriggeredShot = false;
+	bool batsmanMadeShot = false;
+	bool batsmanCanMoveLeftRight = false;
+	bool batsmanOnLeftRightMovement = false;
+	GameObject RHBatsmanBackwardLimit;
+	GameObject RHBatsmanForwardLimit;
+	GameObject LHBatsmanBackwardLimit;
+	GameObject LHBatsmanForwardLimit;
+	GameObject RHBMaxWideLimit;
+	GameObject RHBMinWideLimit;
+	GameObject LHBMaxWideLimit;
+	GameObject LHBMinWideLimit;
+	Animation BatsmanAnim;
+	Animation RunnerAnim;
+	Animation BowlerAnim;
+	Animation WicketKeeperAnim;
+	Animation Fielder10Anim;
+	Animation Stump1Anim;
+	Animation MainUmpireAnim;
+	float optimalShotTime;
+	float ballReleasedTime;
+	float batReachingTimeForOptimalShotLength;
+	float optimalShotActivationTime;
+
+	GameObject wicketKeeper;
+	GameObject wicketKeeperSkin;
+	GameObject wicketKeeperBall;
+	string wicketKeeperStatus = string.Empty;
+	Vector3 wicketKeeperInitPosition4RHBFast;
+	Vector3 wicketKeeperInitPosition4LHBFast;
+	Vector3 wicketKeeperInitPosition4RHBSpin;
+	Vector3 wicketKeeperInitPosition4LHBSpin;
+	GameObject wicketKeeperStraightBallStumping;
+	GameObject wicketKeeperLegSideBallStumping;
+	GameObject wicketKeeperOffSideBallStumping;
+	float wicketKeeprMaxCatchingDistance = 1.75f;
+	float distanceBtwBallAndCollectingPlayerWhileThrowing;
+
+	float introRotationSpeed = 5.0f;
+	float shotCompletionDuration = 1f;
+	GameObject bowler;
+	GameObject bowlerSkin;
+	GameObject bowlerBall;
+	GameObject bowlerFastInit;
+	GameObject bowlerSpinInit;
+	/// <summary>
+	/// This is a frame margin, kept as an integer count of frames.
+	/// </summary>
+	int bufferFrame = 3;
+	float spinValue;
+	float batToBallConnectLength = 1.5f;
+	float animSpeed = 0.2f;
+	string bowlerSide = "right";
+	float batsmanWaitSeconds = 0.2f;
+	float bowlerWaitSeconds = 0.5f;
+	string pickingupAnimationToPlay = string.Empty;
+	float boundaryFenceHeight = 1.2f;
+	string boundaryAction = string.Empty;
+	/// <summary>
+	/// This starts at 6, which allows a six before anything restricts it to a four.
+	/// </summary>
+	int canBe4or6 = 6;
+	float batsmanStep = 0.3f;
+
+	GameObject hideBowlingInterfaceSpot;
+	bool hideBowlingInterface = false;
+	bool userBowlerCanMoveBowlingSpot = false;
+	Vector3 suggestedBowlingSpot;
+	bool userBowlingSpotSelected;
+
+	GameObject userBowlingMinLimit;
+	GameObject userBowlingMaxLimit;
+
+	GameObject fielder10;
+	GameObject fielder10Skin;
+	GameObject fielder10Ball;
+	GameObject bowlingSpotGO;
+	GameObject fielder10FastInit;
+	GameObject fielder10SpinInit;
+	BowlingSpot bowlingSpotScript;
+	float ballSpotLength;
+	bool canActivateBowler = false;
+	GameObject fielder10FocusGObjToCollectTheBall;
+
+	GameObject fielderStraightBallStumping;
+	GameObject fielderLegSideBallStumping;
+	GameObject fielderOffSideBallStumping;
+
+	/// <summary>
+	/// The arrays indexed by fielder slot are sized 10, but only noOfFielders of them are counted
+	/// as active.
+	/// </summary>
+	GameObject[] fielder = new GameObject[10];
+	GameObject[] fielderBall = new GameObject[10];
+	/// <summary>
+	/// This holds 11 entries while fielder has 10, which leaves room for one more skin than there
+	/// are fielder objects.
+	/// </summary>
+	GameObject[] fielderSkin = new GameObject[11];
+	Vector3[] fielderInitPosition = new Vector3[10];
+	Vector3[] fieldRestriction1FielderPosition = new Vector3[10];
+	Vector3[] fieldRestriction2FielderPosition = new Vector3[10];
+	Vector3[] fieldRestriction3FielderPosition = new Vector3[10];
+	Vector3[] fieldRestriction4FielderPosition = new Vector3[10];
+	Vector3[] fieldRestriction5FielderPosition = new Vector3[10];
+	Vector3[] fieldRestriction6FielderPosition = new Vector3[10];
+	Vector3[] fieldRestriction7FielderPosition = new Vector3[10];
+	Vector3[] fieldRestriction8FielderPosition = new Vector3[10];
+	Vector3[] fieldRestriction9FielderPosition = new Vector3[10];
+	Vector3[] fieldRestriction10FielderPosition = new Vector3[10];
+	float[] fielderAngle = new float[10];
+	float[] fielderDistance = new float[10];
+	float[] fielderBallDiffInAngle = new float[10];
+	GameObject[] fielderChasePoint = new GameObject[10];
+	int noOfFielders = 9; //remaining 9 active fielders not include keeper
+	float fielderSpeed = 7f;
+	float ballSpinningSpeedInX;
+	float ballSpinningSpeedInZ;
+
+	GameObject fielderToCatchTheBall;
+	GameObject mainUmpire;
+	GameObject runner;
+	GameObject runnerSkin;
+
+	GameObject RHBNonStickerRunningSpot;
+	GameObject RHBStickerRunningSpot;
+	GameObject runnerStickerRunningSpot;
+	GameObject runnerNonStickerRunningSpot;
+
+	GameObject nonStickerNearCreaseSpot;
+	GameObject stickerNearCreaseSpot;
+	float batsmanRunningAngle;
+	float runnerRunningAngle;
+	Vector3 runnerInitPosition;
+	GameObject nonStickerReachSpot;
+	GameObject stickerReachSpot;
+
+	public int action;
+
+	string battingTeam;
+	string bowlingTeam;
+	string fielder10Action = string.Empty;
+
+	float bowlingSpeed;
+	float bowlerRunningSpeed = 5.0f;
+	string currentBowlerType = "fast";
+	int currentBowlerSpinType = 2;
+	string currentBowlerHand = "right";
+	float bowlerRunupTime = 4.84f;
+
+	float wicketKeeperAdjacentLength;
+	float wicketKeeperHypotenuse;
+	float wicketKeeperOppositeLength;
+	float wicketKeeperThetaBtwAdjAndHyp;
+	bool wicketKeeperIsActive = false;
+	bool wicketKeeperCatchingAnimationSelected = false;
+	float wicketKeeperCatchingFrame;
+	string wicketKeeperAnimationClip;
+
+	bool wideBall = false;
+	bool noBall = false;
+	bool freeHit = false;
+	bool wideBallChecked = false;
+
+	float shotExecutionTime;
+	bool computerBatsmanNewRunAttempt = false;
+	float topDownViewStartTime;
+	float topDownViewZoomingSecs;
+	bool cameraToKeeper = false;
+	bool runOut = false;
+
+	bool takingRun = false;
+	bool isRunOut = false;
+	float stickerSpeed;
+	float nonStickerSpeed;
+	string stickerStatus;
+	string nonStickerStatus;
+	GameObject sticker;
+	GameObject nonSticker;
+	float stickerRunningAngle;
+	float nonStickerRunningAngle;
+
+	float batInCurrFrame = 0f;
+	bool playedUltraSlowMotion = false;
+	bool touchDeviceShotInput = false;
+	bool bowlerIsWaiting = false;
+	//Helical Projectile variables
+	float swingProjectileAnglePerSecond;
+	float swingProjectileAngle;
+	float swingValue;
+	float currentBallStartTime;
+	bool slipShot = false;
+	bool ballToFineLeg = false;
+	bool ballOverTheFence =false;
+	public static bool ballOnboundaryLine = false;
+	bool ballBoundaryReflection;
+	public Transform BallHitEffect;
+	public Transform groundEffect;
+	public Xft.XWeaponTrail weaponTrail;
+	GameObject ballConnectToTheBatGO;
+	bool playingInTouchDevice;
+	public WeaponTrail leftSwipe;
+	protected AnimationController animationController;
+
+	Camera mainCamera;
+	public CameraSystem cameraSystem;
+	public GameObject wicketKeeperBody, wicketKeeperCap, wicketKeeperKneePad;
+	public Material alphaNull;
+	public Material nonAlpha;
+	GameObject stump1;
+	GameObject stump2;
+	GameObject stump1Crease;
+	GameObject stump2Crease;
+	GameObject stump1Spot;
+	GameObject stump2Spot;
+	GameObject outOfPitch;
+	/// <summary>
+	/// This is the default main camera spot behind the pitch. It faces along the 178 degree yaw in
+	/// mainCameraInitRotation.
+	/// </summary>
+	Vector3 mainCameraPitchPosition = new Vector3 (-0.4f, 2f, 14.5f);
+	Vector3 mainCameraInitRotation = new Vector3 (0f, 178f, 0f);
+	bool mainCameraOnTopDownView = false;
+
+	public Camera rightSideCamera;
+	public Camera leftSideCamera;
+	public Camera straightCamera;
+	public Camera sixDistanceCamera;
+	public Camera ultraMotionCamera;
+	public Camera introCamera;
+	public Camera blastEffectCamera;
+	public Camera BowledReplayCamera;
+	GameObject introCameraPivot;
+	bool sideCameraSelected = false;
+
+	GameObject groundCenterPoint;
+	GameObject crowdsGO;
+	GameObject exteriorGO;
+	GameObject fenceGO;
+	GameObject stadiumGO;
+	int stadiumRotationAngle;
+	GameObject cameraFlashReferences;
+	GameObject skyboxGO;
+	/// <summary>
+	/// This is the ground radius in metres, the same units as ballRadius.
+	/// </summary>
+	float groundRadius = 68.2f;
+
+	bool upArrowKeyDown = false;
+	bool downArrowKeyDown = false;
+	bool leftArrowKeyDown = false;
+	bool rightArrowKeyDown = false;
+	bool powerKeyDown = false;
+	bool powerShot = false;
+	bool takeRun = false;
+	bool canTakeRun = false;
+
+	GameModel interfaceConnector;
+	bool waitForCommentary;
+	GameObject batsmanExit;
+
+	public static GroundController instance;
+	Transform batsmanRefPoint;
+	bool LateAttempt;
+
+	float ballToBatsmanDistance;
+	bool perfectShot;
+	Vector2 prevMousePos;
+	float BallPickTime;
+	float BallHitTime;
+	bool ballInline;
+	GameObject ninjaSlice;
+	bool mouseDownD;
+	bool playShotCommentary;
+	bool swingingBall;
+	bool isTrailOn;
+	public Mesh batsmanHighPolyMesh;
+	public Mesh batsmanLowPolyMesh;
+	bool highEndDevice;
+	GameObject groundTreesGO;
+	GameObject groundTrees180GO;
+	GameObject swipeHighlight;
+	bool canSwipeNow;
+	public GameObject CameraFlashPrefab;
+	GameObject flashReference1;
+	GameObject flashReference2;
+	GameObject flashReference3;
+	GameObject flashReference4;
+	GameObject flashReference5;
+	GameObject flashReference6;
+	GameObject flashReference7;
+	GameObject flashReference8;
+	GameObject shadowHolder;
+	public GameObject[] FielderHaedBone;
+	public GameObject BowlerHeadBone;
+	public GameObject Fielder10HeadBone;
+	public GameObject BatsmanHeadBone;
+	public GameObject RunnerHeadBone;
+	public GameObject BatsmanHelmet;
+	public GameObject RunnerHelmet;
+	public GameObject Fielder10Hair;
+	public GameObject BowlerHair;
+	public GameObject BatsmanHair;
+	public GameObject RunnerHair;
+	public GameObject positionTxtHandler;
+	public GameObject positionTxtPanel;
+	public TweenAlpha alphaTweenPosition;
+	public Xft.XWeaponTrail xLeftSwipe;
+	public TrailRenderer newBallTrail;
+	int prevSixDist;
+	string stumpAnim;
+	/// <summary>
+	/// This is pi/180, so 90 degrees times DEG2RAD is about 1.5708 radians. RAD2DEG is the inverse,
+	/// about 57.2958.
+	/// </summary>
+	float DEG2RAD = 0.017453292f;
+	float RAD2DEG = 57.295776f;
+
+	bool StrikerOnFocus = true;
+	public bool showShadows = true;
+	GameObject[] FielderShadowRefGO = new GameObject[9];
+	List<GameObject> ShadowsArray = new List<GameObject>();
+	List<GameObject> ShadowRefArray = new List<GameObject>();
+	List<int> activeFielderNumber = new List<int>();
+	List<string> activeFielderAction = new List<string>();
+
+	string[] coverDriveCommentary = new string[] { "CoverDrive/A brilliant drive through", "CoverDrive/Placed well through", "CoverDrive/That was a beautiful", "CoverDrive/That was a superb drive" };
+	string[] squareCommentary = new string[] { "Square/A superb square", "Square/Excellent back" };
+	string[] catchCommentary = new string[] { "CatchOut/A brilliant catch", "CatchOut/A difficult catch", "CatchOut/A good catch", "CatchOut/Caught", "CatchOut/Poor timing", "CatchOut/That was an easy" };
+	string[] fourCommentary = new string[] { "Four/A nice clean hit", "Four/A textbook shot", "Four/Brilliantly played", "Four/Good timing", "Four/GoodShot", "Four/He played like", "Four/O what a shot", "Four/That's a magnificent" };
+	string[] SYNORIXSpecialSoundArray = new string[] { "SYNORIX/Option1", "SYNORIX/Option2", "SYNORIX/Option3", "SYNORIX/Option4", "SYNORIX/Option5", "SYNORIX/Option6", "SYNORIX/Option7", "SYNORIX/Option8", "SYNORIX/Option9", "SYNORIX/Option10", "SYNORIX/Option11", "SYNORIX/Option12" };
+	int specialSoundIndex = -1;
+	/// <summary>
+	/// The easy bat collider is wider in x and z than the hard one, at 0.0085 against 0.005, while
+	/// y stays 0.01. The current size starts at the easy value.
+	/// </summary>
+	Vector3 BatColliderEasySize = new Vector3(0.0085f, 0.01f, 0.0085f);
+	Vector3 BatColliderHardSize = new Vector3(0.005f, 0.01f, 0.005f);
+	Vector3 BatColliderCurrentSize = new Vector3(0.0085f, 0.01f, 0.0085f);
+	string idleAnim = "New_Idle1";
+	string bowlerAnim = string.Empty;
+
+	private void EnableNewBallTrail()
+	{
+		newBallTrail.enabled = true;
+	}
+
+	void Set3DModel()
+	{
+		// Nothing is swapped when selectedGender is false. The male meshes and textures already on
+		// the models stay as they are, and the branch below only runs for female.
+		if (SettingsPrefs.selectedGender == false)
+			return;
+
+		if(SettingsPrefs.selectedGender)
+		{
+			// Each array is searched by renderer name, and the index found is passed on.
+			// AssignMeshTexture queries the children again and relies on the same renderer order.
+			SkinnedMeshRenderer[] batsmenMesh = batsman.GetComponentsInChildren<SkinnedMeshRenderer>();
+			SkinnedMeshRenderer[] rbatsmenMesh = runner.GetComponentsInChildren<SkinnedMeshRenderer>();
+			SkinnedMeshRenderer[] wchMesh = wicketKeeper.GetComponentsInChildren<SkinnedMeshRenderer>();
+			SkinnedMeshRenderer[] bowlerMesh = bowler.GetComponentsInChildren<SkinnedMeshRenderer>();
+			int loopArrLength = batsmenMesh.Length;
+			int i = 0;
+
+			for (i = 0; i < loopArrLength; i++)
+			{
+				if (batsmenMesh[i].name == "mesh_batsman")
+				{
+					AssignMeshTexture(batsman, i, m_batswomen, tex_batswomen);
+				}
+			}
+			for (i = 0; i < rbatsmenMesh.Length; i++)
+			{
+				if (rbatsmenMesh[i].name == "mesh_batsman_low")
+				{
+					// The runner uses the low-poly women mesh but shares the batsman's texture.
+					AssignMeshTexture(runner, i, m_low_batswomen, tex_batswomen);
+				}
+			}
+			for (i = 0; i < wchMesh.Length; i++)
+			{
+				if (wchMesh[i].name == "mesh_wicketkeeper")
+				{
+					AssignMeshTexture(wicketKeeper, i, m_wicketKeeperwomen, tex_wicketKeeperwomen);
+				}
+			}
+			for (i = 0; i < bowlerMesh.Length; i++)
+			{
+				if (bowlerMesh[i].name == "mesh_bowler")
+				{
+					// The bowler, the fielders and fielder10 all use the fielder women mesh and
+					// texture.
+					AssignMeshTexture(bowler, i, m_fielderwomen, tex_fielderwomen);
+				}
+			}
+			// This loop starts at 1, so fielder[0] keeps its current mesh and texture. Every
+			// fielder entry from 1 up must be assigned, or GetComponentsInChildren throws.
+			for (i = 1; i < fielder.Length; i++)
+			{ 
+				SkinnedMeshRenderer[] fielderMesh = fielder[i].GetComponentsInChildren<SkinnedMeshRenderer>();
+				for (int j = 0; j < fielderMesh.Length; j++)
+				{
+					if (fielderMesh[j].name == "mesh_bowler")
+					{
+						AssignMeshTexture(fielder[i], j, m_fielderwomen, tex_fielderwomen);
+					}
+				}
+			}
+			SkinnedMeshRenderer[] fielder10Mesh = fielder10.GetComponentsInChildren<SkinnedMeshRenderer>();
+			for (i = 0; i < fielder10Mesh.Length; i++)
+			{
+				if (fielder10Mesh[i].name == "mesh_bowler")
+				{
+					AssignMeshTexture(fielder10, i, m_fielderwomen, tex_fielderwomen);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// This swaps the skinned mesh and the main texture of the id-th SkinnedMeshRenderer under
+	/// avatarTarget. The id must index the same child order that the caller searched. Reading
+	/// .materials gives this renderer its own material instances, so the texture change does not
+	/// reach other objects that share the material asset.
+	/// </summary>
+	void AssignMeshTexture(GameObject avatarTarget, int id, Mesh avatarMesh, Texture2D avatarTexture)
+	{
+		avatarTarget.GetComponentsInChildren<SkinnedMeshRenderer>()[id].sharedMesh = avatarMesh;
+		avatarTarget.GetComponentsInChildren<SkinnedMeshRenderer>()[id].materials[0].mainTexture = avatarTexture;
+	}
+
+	public void SetHairStyle(string HairChangeType)
+	{
+		int i;
+		string HairName;
+		string playerType;
+		if (SettingsPrefs.selectedGender)
+			playerType = "female";
+		else
+			playerType = "male";
+
+		if (HairChangeType == "forall")
+		{
+			List<int> hairs = new List<int>();
+			for (int l = 0; l < 10; l++)
+				hairs.Add(l + 1);
+
+			// Random.Range with int arguments excludes the upper bound, so the first pick is 1 to
+			// 10. Each later pick is drawn from 1 to the current list count, not from the values
+			// left in the list, so the range shrinks by one after each removal.
+			i = UnityEngine.Random.Range(1, hairs.Count + 1);
+			// Removing the picked number is meant to keep the batsman and runner from repeating
+			// the bowler's style. A number that is no longer in the list is simply not removed.
+			hairs.Remove(i);
+			HairName = "Hairs/" + playerType + "/Hair " + i;
+			// Every style is loaded from Resources as "Hairs/female/Hair N" or "Hairs/male/Hair
+			// N". A missing prefab leaves Instantiate with a null argument.
+			GameObject Bowler = Instantiate(Resources.Load(HairName) as GameObject);
+			Bowler.transform.parent = BowlerHeadBone.transform;
+			Bowler.transform.localPosition = Vector3.zero;
+			Bowler.transform.localEulerAngles = Vector3.zero;
+			Bowler.transform.localScale = Vector3.one;
+			BowlerHair = Bowler;
+
+			// The bowler and fielder10 always get the same HairName, so both heads show one style.
+			GameObject fielder10 = Instantiate(Resources.Load(HairName) as GameObject);
+			fielder10.transform.parent = Fielder10HeadBone.transform;
+			fielder10.transform.localPosition = Vector3.zero;
+			fielder10.transform.localEulerAngles = Vector3.zero;
+			fielder10.transform.localScale = Vector3.one;
+			Fielder10Hair = fielder10;
+
+			i = UnityEngine.Random.Range(1, hairs.Count + 1);
+			// The batsman's style number is kept in MissionClass.hairIndex so it can be read
+			// outside this class.
+			MissionClass.hairIndex = i;
+			hairs.Remove(i);
+			HairName = "Hairs/" + playerType + "/Hair " + i;
+			GameObject Batsman = Instantiate(Resources.Load(HairName) as GameObject);
+			Batsman.transform.parent = BatsmanHeadBone.transform;
+			Batsman.transform.localPosition = Vector3.zero;
+			Batsman.transform.localEulerAngles = Vector3.zero;
+			Batsman.transform.localScale = Vector3.one;
+			BatsmanHair = Batsman;
+			// The helmet is hidden because the new hair sits on the same head bone.
+			BatsmanHelmet.SetActive(false);
+
+			i = UnityEngine.Random.Range(1, hairs.Count + 1);
+			hairs.Remove(i);
+			HairName = "Hairs/" + playerType + "/Hair " + i;
+			GameObject Runner = Instantiate(Resources.Load(HairName) as GameObject);
+			Runner.transform.parent = RunnerHeadBone.transform;
+			Runner.transform.localPosition = Vector3.zero;
+			Runner.transform.localEulerAngles = Vector3.zero;
+			Runner.transform.localScale = Vector3.one;
+			RunnerHair = Runner;
+			RunnerHelmet.SetActive(false);
+
+			// The pool is refilled here, so the fielders may repeat the styles already given to
+			// the bowler, batsman and runner.
+			hairs.Clear();
+			for (int l = 0; l < 10; l++)
+				hairs.Add(l + 1);
+
+			// These fielder hair objects are not stored in any field, so nothing here can toggle
+			// them later. Once the count reaches zero, Range(1, 1) returns 1.
+			for (int k = 0; k < FielderHaedBone.Length; k++)
+			{
+				i = UnityEngine.Random.Range(1, hairs.Count + 1);
+				hairs.Remove(i);
+				HairName = "Hairs/" + playerType + "/Hair " + i;
+				GameObject fielder = Instantiate(Resources.Load(HairName) as GameObject);
+				fielder.transform.parent = FielderHaedBone[k].transform;
+				fielder.transform.localPosition = Vector3.zero;
+				fielder.transform.localEulerAngles = Vector3.zero;
+				fielder.transform.localScale = Vector3.one;
+			}
+		}
+		
+		else if (HairChangeType == "forbowler")
+		{
+			// Range(1, 11) gives 1 to 10, the same range as the full pool above.
+			i = UnityEngine.Random.Range(1, 11);
+			HairName = "Hairs/" + playerType + "/Hair " + i;
+			GameObject Bowler = Instantiate(Resources.Load(HairName) as GameObject);
+			Bowler.transform.parent = BowlerHeadBone.transform;
+			Bowler.transform.localPosition = Vector3.zero;
+			Bowler.transform.localEulerAngles = Vector3.zero;
+			Bowler.transform.localScale = Vector3.one;
+			BowlerHair = Bowler;
+
+			GameObject fielder10 = Instantiate(Resources.Load(HairName) as GameObject);
+			fielder10.transform.parent = Fielder10HeadBone.transform;
+			fielder10.transform.localPosition = Vector3.zero;
+			fielder10.transform.localEulerAngles = Vector3.zero;
+			fielder10.transform.localScale = Vector3.one;
+			Fielder10Hair = fielder10;
+		}
+		
+		else if (HairChangeType == "forbatsman")
+		{
+			// For BowlerType 0 no new hair is made. This branch turns on the BatsmanHair and
+			// RunnerHair objects that already exist, so it relies on an earlier "forall" call or
+			// on assigned fields. Null fields throw here.
+			if (CONTROLLER.BowlerType == 0)
+			{
+				BatsmanHelmet.SetActive(false);
+				RunnerHelmet.SetActive(false);
+				BatsmanHair.SetActive(true);
+				RunnerHair.SetActive(true);
+			}
+			else
+			{
+				// Both picks are independent, so the batsman and runner may get the same style.
+				// These objects are not written back to BatsmanHair or RunnerHair.
+				i = UnityEngine.Random.Range(1, 11);
+				HairName = "Hairs/" + playerType + "/Hair " + i;
+				GameObject batsman = Instantiate(Resources.Load(HairName) as GameObject);
+				batsman.transform.parent = BatsmanHeadBone.transform;
+				batsman.transform.localPosition = Vector3.zero;
+				batsman.transform.localEulerAngles = Vector3.zero;
+				batsman.transform.localScale = Vector3.one;
+				BatsmanHelmet.SetActive(false);
+
+				i = UnityEngine.Random.Range(1, 11);
+				HairName = "Hairs/" + playerType + "/Hair " + i;
+				GameObject runner = Instantiate(Resources.Load(HairName) as GameObject);
+				runner.transform.parent = RunnerHeadBone.transform;
+				runner.transform.localPosition = Vector3.zero;
+				runner.transform.localEulerAngles = Vector3.zero;
+				runner.transform.localScale = Vector3.one;
+				RunnerHelmet.SetActive(false);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Endless mode resets the wicket count and allows two wickets in total.
+	/// </summary>
+	public void SetEndlessMode()
+	{
+		CONTROLLER.currentMatchWickets = 0;
+		CONTROLLER.totalWickets = 2;
+	}
+
+	public GameObject ReturnBatCollider()
+	{
+		return batCollider;
+	}
+	/// <summary>
+	/// This returns the angle used to track whether the ball went to the leg side or the off side.
+	/// It does not return ballAngle.
+	/// </summary>
+	public float ReturnBallAngle()
+	{
+		return ballAngleForLegSideOffSideTracking;
+	}
+}
