@@ -55,6 +55,7 @@
 		
 		public void DisplayError(string str, int action) {
 			requiredPageIndex = action;
+			transform.Find("Label").GetComponent<UILabel>().text = str;
 			// Action 4 marks the page as "quitconfirm".
 			if(requiredPageIndex == 4) {
 				CONTROLLER.CurrentPage = "quitconfirm";

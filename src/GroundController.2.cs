@@ -580,10 +580,10 @@ public partial class GroundController : MonoBehaviour
             this.specialSoundIndex++;
             // Reshuffles the sound list before the last entry is reached, so index Length - 1 is
             // never used. Reset to -1 so the next increment gives 0.
-            if (this.specialSoundIndex >= this.CSKSpecialSoundArray.Length - 1)
+            if (this.specialSoundIndex >= this.SYNORIXSpecialSoundArray.Length - 1)
             {
                 this.specialSoundIndex = -1;
-                this.RandomizeArray(this.CSKSpecialSoundArray);
+                this.RandomizeArray(this.SYNORIXSpecialSoundArray);
             }
             
             this.stayStartTime = Time.time;

@@ -712,4 +712,38 @@ public partial class GroundController : MonoBehaviour {
 	{
 		return ballAngleForLegSideOffSideTracking;
 	}
+
+	void FindBowlingParameters ()
+	{
+	}
+
+	void ShowBall (bool show)
+	{
+	}
+
+	void ActivateColliders (bool active)
+	{
+	}
+
+	void FindNewBowlingSpot ()
+	{
+	}
+
+	void CustomRayCastForBowlingBallMovement ()
+	{
+	}
+
+	/// <summary>
+	/// Distance between the two objects on the ground plane (x, z); height is ignored.
+	/// </summary>
+	float DistanceBetweenTwoVector2 (GameObject a, GameObject b)
+	{
+		Vector2 pa = new Vector2 (a.transform.position.x, a.transform.position.z);
+		Vector2 pb = new Vector2 (b.transform.position.x, b.transform.position.z);
+		return Vector2.Distance (pa, pb);
+	}
+
+	public void stopAllAnimations ()
+	{
+	}
 }

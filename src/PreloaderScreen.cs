@@ -21,6 +21,7 @@ public class PreloaderScreen : MonoBehaviour
 
 		public void UpdateLoadingTxt (string str)
 		{
+				transform.Find ("Label").GetComponent<UILabel> ().text = str;
 		}
 
         protected void Update()

@@ -23,6 +23,7 @@ public class RetryPopup : MonoBehaviour {
 	public void DisplayError(string str) {
 		
 
+		transform.Find("Label").GetComponent<UILabel>().text = str;
 	}
 	public void CloseDisplayMsg() {
 		

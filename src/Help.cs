@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Help popup of the MainMenu scene.
+/// </summary>
+public class Help : MonoBehaviour
+{
+	public void HideHelp ()
+	{
+	}
+}

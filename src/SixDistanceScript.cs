@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows how far a six went.
+/// </summary>
+public class SixDistanceScript : MonoBehaviour
+{
+	public static SixDistanceScript Instance;
+	public GameObject sixDistanceUi;
+
+	void Awake ()
+	{
+		Instance = this;
+	}
+
+	public void HideSixDistance ()
+	{
+	}
+}

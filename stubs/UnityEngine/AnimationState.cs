@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.AnimationState (plain): a clip's playback settings.
+namespace UnityEngine
+{
+	public sealed class AnimationState
+	{
+		public string name;
+		public float speed = 1f;
+	}
+}

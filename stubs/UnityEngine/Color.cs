@@ -1,0 +1,25 @@
+// Stand-in for UnityEngine.Color (plain, working): an RGBA colour with float channels.
+using System;
+
+namespace UnityEngine
+{
+	public struct Color
+	{
+		public float r, g, b, a;
+
+		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public Color (float r, float g, float b) : this (r, g, b, 1f) { }
+
+		public static Color red => new Color (1, 0, 0);
+		public static Color green => new Color (0, 1, 0);
+		public static Color white => new Color (1, 1, 1);
+		public static Color black => new Color (0, 0, 0);
+		public static Color clear => new Color (0, 0, 0, 0);
+
+		public static bool operator == (Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
+		public static bool operator != (Color x, Color y) => !(x == y);
+		public override bool Equals (object o) => o is Color c && this == c;
+		public override int GetHashCode () => HashCode.Combine (r, g, b, a);
+		public override string ToString () => FormattableString.Invariant ($"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})");
+	}
+}

@@ -1,0 +1,22 @@
+// Stand-in for UnityEngine.Mathf (plain, working): float math helpers.
+using System;
+
+namespace UnityEngine
+{
+	public static class Mathf
+	{
+		public const float PI = (float)Math.PI;
+		public const float Deg2Rad = PI / 180f;
+		public const float Rad2Deg = 180f / PI;
+
+		public static float Sin (float f) => (float)Math.Sin (f);
+		public static float Cos (float f) => (float)Math.Cos (f);
+		public static float Asin (float f) => (float)Math.Asin (f);
+		public static float Atan2 (float y, float x) => (float)Math.Atan2 (y, x);
+		public static float Sqrt (float f) => (float)Math.Sqrt (f);
+		public static float Clamp (float v, float min, float max) => v < min ? min : v > max ? max : v;
+		public static float Clamp01 (float v) => Clamp (v, 0f, 1f);
+		public static int RoundToInt (float f) => (int)Math.Round (f);
+		public static float Repeat (float t, float length) => Clamp (t - (float)Math.Floor (t / length) * length, 0f, length);
+	}
+}

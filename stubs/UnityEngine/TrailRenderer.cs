@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.TrailRenderer (plain): a renderer with an enabled flag.
+namespace UnityEngine
+{
+	public class TrailRenderer : Renderer
+	{
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>A clean engine with empty PlayerPrefs in a folder of its own, for each test.</summary>
+public abstract class Fresh : IDisposable
+{
+	protected readonly string Folder = Path.Combine (Path.GetTempPath (), "cricket-tests-" + Guid.NewGuid ().ToString ("N"));
+
+	protected Fresh ()
+	{
+		Directory.CreateDirectory (Folder);
+		EngineHost.Reset ();
+		EngineHost.PrefsFolder = Folder;
+	}
+
+	public void Dispose ()
+	{
+		EngineHost.Reset ();
+		Directory.Delete (Folder, true);
+	}
+}
