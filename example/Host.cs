@@ -12,12 +12,20 @@ using UnityEngine;
 /// </summary>
 public static class Host
 {
+	/// <summary>The game server stand-in the game's settings point at (started by the program, or by each test).</summary>
+	public static GameServer Server;
+
 	public static void Start (string prefsFolder)
 	{
 		EngineHost.Reset ();
 		EngineHost.PrefsFolder = prefsFolder;
+		GameServer.Decrypt = Encryption.decryptPointsSystem;
+		GameServer.Encrypt = Encryption.encryptPointsSystem;
+		CONTROLLER.PHPbaseURL = Server.Url;
 		Scenes.Register ();
 		EngineHost.LoadScene ("Preloader");
+		PHPManager.Instance.isOnlinePhpServer = false;
+		PHPManager.Instance.LocalPhpUri = Server.Url;
 	}
 
 	public static void Run (string line)

@@ -2,14 +2,15 @@ using System;
 using System.IO;
 
 /// <summary>
-/// The start: loads the boot scene, runs frames, then reads typed commands, one a line, from
-/// standard input.
+/// The start: starts the game server stand-in, loads the boot scene, runs frames, then reads typed
+/// commands, one a line, from standard input.
 /// </summary>
 public static class Program
 {
 	public static void Main (string[] args)
 	{
 		UnityEngine.EngineHost.Log = Console.WriteLine;
+		Host.Server = new GameServer ();
 		Host.Start (Path.Combine (Path.GetTempPath (), "cricket-example-prefs"));
 		string line;
 		while ((line = Console.ReadLine ()) != null && !UnityEngine.EngineHost.QuitRequested) {

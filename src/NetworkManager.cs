@@ -17,6 +17,8 @@ public class NetworkManager : MonoBehaviour
 
 	public IEnumerator CheckInternetConnection ()
 	{
-		yield break;
+		WWW download = new WWW (PHPManager.Instance.GetPHPURL);
+		yield return download;
+		IsNetworkConnected = string.IsNullOrEmpty (download.error);
 	}
 }

@@ -71,7 +71,7 @@ public class PHPManager : MonoBehaviour
             }
             else
             {
-                return "http://192.168.1.220/game/unity/unity.php";
+                return LocalPhpUri;
             }
         }
     }
@@ -87,6 +87,7 @@ public class PHPManager : MonoBehaviour
     public string GetPHPURL { get { return PHPUri; } }
 
     public bool isOnlinePhpServer = true;
+    public string LocalPhpUri = "http://192.168.1.220/game/unity/unity.php";
 
     void Awake()
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-/// <summary>A clean engine with empty PlayerPrefs in a folder of its own, for each test.</summary>
+/// <summary>A clean engine with empty PlayerPrefs in a folder of its own and a game server stand-in of its own, for each test.</summary>
 public abstract class Fresh : IDisposable
 {
 	protected readonly string Folder = Path.Combine (Path.GetTempPath (), "cricket-tests-" + Guid.NewGuid ().ToString ("N"));
@@ -15,11 +15,13 @@ public abstract class Fresh : IDisposable
 		Directory.CreateDirectory (Folder);
 		EngineHost.Reset ();
 		EngineHost.PrefsFolder = Folder;
+		Host.Server = new GameServer ();
 	}
 
 	public void Dispose ()
 	{
 		EngineHost.Reset ();
+		Host.Server.Stop ();
 		Directory.Delete (Folder, true);
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW (plain, working): real HTTP GET or form POST on a background task; a coroutine yielding it resumes once answered (the frame waits, up to 15 s).
+// Stand-in for UnityEngine.WWW (plain, working): real HTTP GET or form POST on a background task; a coroutine yielding it resumes once answered (the frame waits, up to 15 s); texture is a blank image named after the address.
 using System;
 using System.Net.Http;
 using System.Text;
@@ -18,6 +18,8 @@ namespace UnityEngine
 		public string text => Encoding.UTF8.GetString (bytes);
 		public string error => timedOut && !task.IsCompleted ? "Request timeout" : failure;
 		public bool isDone => task.IsCompleted || timedOut;
+		/// <summary>The answer as an image: a blank texture named after the address.</summary>
+		public Texture2D texture => new Texture2D { name = url };
 
 		public WWW (string url) : this (url, null) { }
 
