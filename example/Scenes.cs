@@ -45,6 +45,7 @@ public static class Scenes
 		services.AddComponent<MoPubAndEventListener> ();
 		services.AddComponent<GoogleMobileAnalytics> ();
 		services.AddComponent<ShareScript> ();
+		services.AddComponent<GettingRegistrationIdByAmazon> ();
 	}
 
 	static void BuildMainMenu ()

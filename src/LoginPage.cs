@@ -105,12 +105,32 @@ public class LoginPage : MonoBehaviour {
 	}
 	
 	public void RegisterNow() {
+		if(ReadTypedText())
+			UnityPHPConnector.instance.StartCoroutine(UnityPHPConnector.instance.EmailRegister(CONTROLLER.emailString0, CONTROLLER.UserName, CONTROLLER.emailPassword));
 	}
 	
 	private void LoginNow() {
+		if(ReadTypedText())
+			UnityPHPConnector.instance.StartCoroutine(UnityPHPConnector.instance.EmailLogin(CONTROLLER.emailString0, CONTROLLER.emailPassword));
 	}
 	
 	private void GetNewPassWord() {
+		if(ReadTypedText())
+			UnityPHPConnector.instance.StartCoroutine(UnityPHPConnector.instance.ForgotPassWord(CONTROLLER.emailString0));
+	}
+
+	/// <summary>
+	/// Keeps the typed e-mail, name and password; false, with an error popup, when the e-mail is not valid.
+	/// </summary>
+	private bool ReadTypedText() {
+		CONTROLLER.emailString0 = EmailHolder.GetComponent<UILabel>().text;
+		CONTROLLER.UserName = UNameHolder.GetComponent<UILabel>().text;
+		CONTROLLER.emailPassword = PasswordHolder.GetComponent<UILabel>().text;
+		if(!VerifyEmailAddress(CONTROLLER.emailString0)) {
+			ShowErrorPopup("Please enter a valid email id.", 0);
+			return false;
+		}
+		return true;
 	}
 
 	public bool VerifyEmailAddress(string address) {

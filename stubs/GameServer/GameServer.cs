@@ -30,6 +30,8 @@ public class GameServer
 	readonly List<User> users = new List<User> ();
 	/// <summary>Push registrations: device id -> registration id.</summary>
 	public readonly Dictionary<string, string> Devices = new Dictionary<string, string> ();
+	/// <summary>The last mail sent to each address: a passcode or a new password.</summary>
+	public readonly Dictionary<string, string> Mailbox = new Dictionary<string, string> ();
 	readonly HttpListener listener = new HttpListener ();
 	readonly Random random = new Random ();
 	public string Url { get; }
@@ -94,7 +96,7 @@ public class GameServer
 		case "SendPasscode":
 			user = ByEmail (f ["emailid"]);
 			if (user != null)
-				user.Passcode = random.Next (1000, 10000).ToString ();
+				Mailbox [user.Email] = user.Passcode = random.Next (1000, 10000).ToString ();
 			return Json (action, Typed (user == null ? 1 : 0));
 		case "FetchUser":
 			user = ByEmail (f ["emailid"]);
@@ -135,7 +137,7 @@ public class GameServer
 		case "forgot":
 			user = ByEmail (f ["email"]);
 			if (user != null)
-				user.Password = random.Next (100000, 1000000).ToString ();
+				Mailbox [user.Email] = user.Password = random.Next (100000, 1000000).ToString ();
 			return Xml (action, user == null ? 2 : 1);
 		case "result":
 			user = ById (f ["uid"]);
