@@ -1,6 +1,7 @@
 // Stand-in for the game's PHP server (plain, working): an HTTP listener on 127.0.0.1 (a free port) that answers every
 // action the game posts from an in-memory store: JSON for PHPManager's and ServerSettings' actions, XML for
-// UnityPHPConnector's. A GET (the connection check, an ad image) answers "OK".
+// UnityPHPConnector's. A GET (the connection check, an ad image) answers "OK"; a request it can't read (an
+// unknown player, a missing field) gets a 500.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -61,10 +62,24 @@ public class GameServer
 			string body = new System.IO.StreamReader (context.Request.InputStream).ReadToEnd ();
 			Dictionary<string, string> form = body.Split ('&', StringSplitOptions.RemoveEmptyEntries).Select (p => p.Split ('='))
 				.ToDictionary (p => WebUtility.UrlDecode (p [0]), p => WebUtility.UrlDecode (p.Length > 1 ? p [1] : ""));
-			byte[] reply = Encoding.UTF8.GetBytes (form.ContainsKey ("action") ? Answer (form ["action"], form) : "OK");
+			string answer = "OK";
+			try {
+				if (form.ContainsKey ("action"))
+					answer = Answer (form ["action"], form);
+			} catch (Exception) {
+				context.Response.StatusCode = 500;
+				answer = "";
+			}
+			byte[] reply = Encoding.UTF8.GetBytes (answer);
 			context.Response.OutputStream.Write (reply, 0, reply.Length);
 			context.Response.Close ();
 		}
+	}
+
+	void Mail (string to, string text)
+	{
+		Mailbox [to] = text;
+		UnityEngine.Debug.Log ("GameServer: mail to " + to + ": " + text);
 	}
 
 	User ByEmail (string email) { return users.FirstOrDefault (u => u.Email == email); }
@@ -96,15 +111,13 @@ public class GameServer
 		case "SendPasscode":
 			user = ByEmail (f ["emailid"]);
 			if (user != null)
-				Mailbox [user.Email] = user.Passcode = random.Next (1000, 10000).ToString ();
+				Mail (user.Email, user.Passcode = random.Next (1000, 10000).ToString ());
 			return Json (action, Typed (user == null ? 1 : 0));
 		case "FetchUser":
 			user = ByEmail (f ["emailid"]);
 			return Json (action, user == null ? Typed (2) : user.Passcode != f ["passcode"] ? Typed (1) : Typed (0, user));
 		case "UserSync":
 			user = ById (f ["userid"]);
-			if (user == null)
-				return Json (action, new { status = "0" });
 			user.Coins += int.Parse (Decrypt (f ["earnedcoins"], int.Parse (f ["earnedcoinskey"]))) - int.Parse (Decrypt (f ["spentcoins"], int.Parse (f ["spentcoinskey"])));
 			int key = random.Next (1, 11);
 			return Json (action, new { status = "1", coins = Encrypt (user.Coins, key), coinskey = key });
@@ -137,7 +150,7 @@ public class GameServer
 		case "forgot":
 			user = ByEmail (f ["email"]);
 			if (user != null)
-				Mailbox [user.Email] = user.Password = random.Next (100000, 1000000).ToString ();
+				Mail (user.Email, user.Password = random.Next (100000, 1000000).ToString ());
 			return Xml (action, user == null ? 2 : 1);
 		case "result":
 			user = ById (f ["uid"]);
