@@ -1,4 +1,4 @@
-// Stand-in for Prime31's GoogleIAB billing (plain, working): answers at once, unpaid - a purchase fails unless a test sets TestPays.
+// Stand-in for Prime31's GoogleIAB billing (plain, working): answers at once, unpaid - a purchase fails unless a test sets TestPays; a bought product stays owned until consumed.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,6 +8,8 @@ public static class GoogleIAB
 	public static bool BillingSupported = true;
 	public static bool QueryFails;
 	public static bool TestPays;
+	// Products bought and not yet consumed, as the store account keeps them (a test that buys one clears it).
+	public static readonly List<string> Owned = new List<string>();
 
 	// productId -> title, price. The coin count is word 0 of a pack's title and word 3 of removeads'.
 	static readonly Dictionary<string, string[]> Products = new Dictionary<string, string[]>
@@ -31,18 +33,20 @@ public static class GoogleIAB
 		foreach (string sku in skus)
 			if (Products.ContainsKey(sku))
 				infos.Add(new GoogleSkuInfo { productId = sku, title = Products[sku][0], price = Products[sku][1] });
-		GoogleIABManager.RaiseQueryInventorySucceeded(new List<GooglePurchase>(), infos);
+		GoogleIABManager.RaiseQueryInventorySucceeded(Owned.ConvertAll(id => new GooglePurchase { productId = id }), infos);
 	}
 
 	public static void purchaseProduct (string sku)
 	{
 		Debug.Log("GoogleIAB.purchaseProduct: " + sku);
-		if (TestPays) GoogleIABManager.RaisePurchaseSucceeded(new GooglePurchase { productId = sku });
+		if (Owned.Contains(sku)) GoogleIABManager.RaisePurchaseFailed("Item Already Owned", 7);
+		else if (TestPays) { Owned.Add(sku); GoogleIABManager.RaisePurchaseSucceeded(new GooglePurchase { productId = sku }); }
 		else GoogleIABManager.RaisePurchaseFailed("unpaid", -1005);
 	}
 
 	public static void consumeProduct (string sku)
 	{
+		Owned.Remove(sku);
 		GoogleIABManager.RaiseConsumePurchaseSucceeded(new GooglePurchase { productId = sku });
 	}
 }
