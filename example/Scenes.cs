@@ -45,6 +45,7 @@ public static class Scenes
 		services.AddComponent<MoPubAndEventListener> ();
 		services.AddComponent<GoogleMobileAnalytics> ();
 		services.AddComponent<ShareScript> ();
+		services.AddComponent<LocalNotificationScript> ();
 	}
 
 	static void BuildMainMenu ()
@@ -53,6 +54,23 @@ public static class Scenes
 		Root ("GameLogo");
 		GameObject menu = Root ("ScriptHandler");
 		menu.AddComponent<ScriptHandler> ();
+		MenuParts (menu);
+	}
+
+	/// <summary>The menu's small parts: resolution events, background, language list, emoticons panel, a show button.</summary>
+	static void MenuParts (GameObject menu)
+	{
+		menu.AddComponent<ResolutionEventScript> ();
+		menu.AddComponent<BgScreen> ();
+		Root ("Language").AddComponent<LanguageSelection> ();
+		GameObject emoticons = Root ("Emoticons"), posi = new GameObject ("posi"), close = new GameObject ("closeBtn");
+		posi.transform.parent = close.transform.parent = emoticons.transform;
+		close.SetActive (false);
+		posi.AddComponent<TweenPosition> ().onFinished.Add (new EventDelegate (emoticons.AddComponent<Emoticons> (), "TweenCompleted"));
+		GameObject show = Root ("ShowButton"), target = new GameObject ("target");
+		target.transform.parent = show.transform;
+		target.SetActive (false);
+		show.AddComponent<UIButtonActivate> ();
 	}
 
 	static void BuildGround ()

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AndroidJavaObject (plain, working): records every call in Calls and answers with plain values.
+// Stand-in for UnityEngine.AndroidJavaObject (plain, working): records (and logs) every call in Calls and answers with plain values.
 using System;
 using System.Collections.Generic;
 
@@ -42,7 +42,9 @@ namespace UnityEngine
 
 		void Record (string method, object[] args)
 		{
-			Calls.Add(new AndroidJavaCall { ClassName = className, Method = method, Args = args ?? new object[0] });
+			AndroidJavaCall call = new AndroidJavaCall { ClassName = className, Method = method, Args = args ?? new object[0] };
+			Calls.Add(call);
+			Debug.Log("Android: " + call);
 		}
 
 		T Answer<T> (string name, object[] args)
