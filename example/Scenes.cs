@@ -55,11 +55,79 @@ public static class Scenes
 		menu.AddComponent<ScriptHandler> ();
 	}
 
+	/// <summary>
+	/// The pitch runs along z through the ground's centre (the origin): the bowler runs in from -z and lets the ball
+	/// go near z -9.6, the batsman's stumps stand at z 10.06, the keeper behind them.
+	/// </summary>
 	static void BuildGround ()
 	{
 		Common ();
-		Root ("BowlingSpot").AddComponent<BowlingSpot> ();
+		GameObject.Find ("MainCamera").AddComponent<CameraSystem> ();
+		GameObject spot = Root ("BowlingSpot");
+		spot.AddComponent<Renderer> ();
+		spot.AddComponent<BowlingSpot> ();
 		Root ("GameModel").AddComponent<GameModel> ();
-		Root ("GroundController").AddComponent<GroundController> ();
+		foreach (string marker in new [] { "GroundCenterPoint", "BallTimingFirstBounce", "BallCatchingSpot", "Fielder10FocusGObjToCollectTheBall" })
+			Root (marker);
+		At (Root ("BallTimingOrigin"), 0f, 0f, 7.5f);
+		At (Root ("OutOfPitch"), 0f, 0f, 11f);
+		At (Root ("BowlerFastInit"), -0.5f, 0f, -34.3f);
+		GameObject ball = Root ("Ball");
+		ball.AddComponent<Rigidbody> ();
+		ball.AddComponent<TrailRenderer> ();
+		GameObject batsman = Player ("Batsman", 0.3f, 8.9f);
+		batsman.AddComponent<AnimationController> ();
+		Child (batsman, "BatCollider");
+		At (Child (Player ("Bowler", -0.5f, -34.3f), "BowlerBall"), 0.3f, 2.2f, 0.5f).AddComponent<Renderer> ();
+		Player ("Runner", 1f, -8.8f);
+		Player ("WicketKeeper", 0f, 13f);
+		Player ("Fielder10", 2f, -12f);
+		for (int i = 1; i < 10; i++)
+			Player ("Fielder" + i, 30f * Mathf.Cos (i * 0.7f), 30f * Mathf.Sin (i * 0.7f));
+		Child (Player ("Stump1", 0f, 10.06f), "Stump1Collider");
+		GameObject ground = Root ("GroundController");
+		foreach (string part in new [] { "wicketKeeperBody", "wicketKeeperCap", "wicketKeeperKneePad", "leftSwipe" })
+			Child (ground, part).AddComponent<Renderer> ();
+		ground.transform.Find ("leftSwipe").gameObject.AddComponent<WeaponTrail> ();
+		Child (ground, "BallHitEffect").SetActive (false);
+		ground.AddComponent<GroundController> ();
+		Root ("Scoreboard").AddComponent<Scoreboard> ();
+		Root ("PreviewScreen").AddComponent<PreviewScreen> ();
+		GameObject six = Root ("SixDistance");
+		Child (six, "sixDistanceUi").SetActive (false);
+		six.AddComponent<SixDistanceScript> ();
+		Root ("AnimationScreen").AddComponent<AnimationScreen> ();
+		// The score animation ends with NumberScale (runs) or TPosition (out); each hands back to ResetAnimation.
+		GameObject score = Root ("ScoreAnimation");
+		ScoreAnimation scoreAnimation = score.AddComponent<ScoreAnimation> ();
+		Child (score, "ScoreObject").SetActive (false);
+		Child (score, "WicketObject").SetActive (false);
+		Child (score, "NumberScale").AddComponent<TweenScale> ().onFinished.Add (new EventDelegate (scoreAnimation, "ResetAnimation"));
+		Child (score, "TPosition").AddComponent<TweenPosition> ().onFinished.Add (new EventDelegate (scoreAnimation, "ResetAnimation"));
+		GameObject gameOver = Root ("GameOver");
+		Child (gameOver, "uiCharacter 0").AddComponent<Animation> ();
+		Child (gameOver, "uiCharacter 1").AddComponent<Animation> ();
+		gameOver.AddComponent<GameOverScreen> ();
+		Root ("Missions").AddComponent<Missions> ();
+	}
+
+	static GameObject Child (GameObject parent, string name)
+	{
+		GameObject child = new GameObject (name);
+		child.transform.SetParent (parent.transform, false);
+		return child;
+	}
+
+	static GameObject At (GameObject go, float x, float y, float z)
+	{
+		go.transform.localPosition = new Vector3 (x, y, z);
+		return go;
+	}
+
+	static GameObject Player (string name, float x, float z)
+	{
+		GameObject player = At (Root (name), x, 0f, z);
+		player.AddComponent<Animation> ();
+		return player;
 	}
 }

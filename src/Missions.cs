@@ -8,6 +8,10 @@ public class Missions : MonoBehaviour
 	public static Missions instance;
 	public int stars = 0;
 	public string targetTxt = string.Empty;
+	/// <summary>
+	/// The runs the mission asks for, within CONTROLLER.totalOvers * 6 balls (GameModel ends the innings on them).
+	/// </summary>
+	public int targetRuns;
 
 	void Awake ()
 	{

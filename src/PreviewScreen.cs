@@ -14,5 +14,7 @@ public class PreviewScreen : MonoBehaviour
 
 	public void FadeThisObject (bool fade)
 	{
+		foreach (UIWidget widget in GetComponentsInChildren<UIWidget> ())
+			widget.alpha = fade ? 0f : 1f;
 	}
 }

@@ -15,5 +15,6 @@ public class SixDistanceScript : MonoBehaviour
 
 	public void HideSixDistance ()
 	{
+		sixDistanceUi.SetActive (false);
 	}
 }
