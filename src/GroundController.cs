@@ -713,85 +713,93 @@ public partial class GroundController : MonoBehaviour {
 		return ballAngleForLegSideOffSideTracking;
 	}
 
-	void Awake ()
+	void Awake()
 	{
 		instance = this;
-		ball = GameObject.Find ("Ball");
+		ball = GameObject.Find("Ball");
 		ballTransform = ball.transform;
-		ballTrail = ball.GetComponent<TrailRenderer> ();
-		batsman = GameObject.Find ("Batsman");
-		batCollider = GameObject.Find ("BatCollider");
-		runner = GameObject.Find ("Runner");
-		bowler = GameObject.Find ("Bowler");
-		bowlerBall = GameObject.Find ("BowlerBall");
-		bowlerFastInit = GameObject.Find ("BowlerFastInit");
-		wicketKeeper = GameObject.Find ("WicketKeeper");
-		fielder10 = GameObject.Find ("Fielder10");
+		ballTrail = ball.GetComponent<TrailRenderer>();
+		batsman = GameObject.Find("Batsman");
+		batCollider = GameObject.Find("BatCollider");
+		runner = GameObject.Find("Runner");
+		bowler = GameObject.Find("Bowler");
+		bowlerBall = GameObject.Find("BowlerBall");
+		bowlerFastInit = GameObject.Find("BowlerFastInit");
+		wicketKeeper = GameObject.Find("WicketKeeper");
+		fielder10 = GameObject.Find("Fielder10");
 		for (int i = 1; i < fielder.Length; i++)
-			fielder [i] = GameObject.Find ("Fielder" + i);
-		stump1 = GameObject.Find ("Stump1");
-		stump1Collider = GameObject.Find ("Stump1Collider");
-		ballTimingOrigin = GameObject.Find ("BallTimingOrigin");
-		ballTimingFirstBounce = GameObject.Find ("BallTimingFirstBounce");
-		ballCatchingSpot = GameObject.Find ("BallCatchingSpot");
-		fielder10FocusGObjToCollectTheBall = GameObject.Find ("Fielder10FocusGObjToCollectTheBall");
-		groundCenterPoint = GameObject.Find ("GroundCenterPoint");
-		outOfPitch = GameObject.Find ("OutOfPitch");
-		bowlingSpotGO = GameObject.Find ("BowlingSpot");
-		bowlingSpotScript = bowlingSpotGO.GetComponent<BowlingSpot> ();
-		mainCamera = GameObject.Find ("MainCamera").GetComponent<Camera> ();
+			fielder[i] = GameObject.Find("Fielder" + i);
+		stump1 = GameObject.Find("Stump1");
+		stump1Collider = GameObject.Find("Stump1Collider");
+		ballTimingOrigin = GameObject.Find("BallTimingOrigin");
+		ballTimingFirstBounce = GameObject.Find("BallTimingFirstBounce");
+		ballCatchingSpot = GameObject.Find("BallCatchingSpot");
+		fielder10FocusGObjToCollectTheBall = GameObject.Find("Fielder10FocusGObjToCollectTheBall");
+		groundCenterPoint = GameObject.Find("GroundCenterPoint");
+		outOfPitch = GameObject.Find("OutOfPitch");
+		bowlingSpotGO = GameObject.Find("BowlingSpot");
+		bowlingSpotScript = bowlingSpotGO.GetComponent<BowlingSpot>();
+		mainCamera = GameObject.Find("MainCamera").GetComponent<Camera>();
 		interfaceConnector = GameModel.instance;
-		animationController = batsman.GetComponent<AnimationController> ();
-		BatsmanAnim = batsman.GetComponent<Animation> ();
-		RunnerAnim = runner.GetComponent<Animation> ();
-		BowlerAnim = bowler.GetComponent<Animation> ();
-		WicketKeeperAnim = wicketKeeper.GetComponent<Animation> ();
+		animationController = batsman.GetComponent<AnimationController>();
+		BatsmanAnim = batsman.GetComponent<Animation>();
+		RunnerAnim = runner.GetComponent<Animation>();
+		BowlerAnim = bowler.GetComponent<Animation>();
+		WicketKeeperAnim = wicketKeeper.GetComponent<Animation>();
 	}
 
-	void Start ()
+	void Start()
 	{
-		ShotVariables.InitShotVariables ();
+		ShotVariables.InitShotVariables();
 		if (CONTROLLER.gameMode == "endlessmode")
-			SetEndlessMode ();
-		SetHairStyle ("forall");
-		Set3DModel ();
-		NewBall ();
+			SetEndlessMode();
+		SetHairStyle("forall");
+		Set3DModel();
+		NewBall();
 	}
 
 	/// <summary>
 	/// action 0: the batsman gets ready, 1: the bowler waits, 2: the run-up (the spot freezes a second before the
 	/// release), 3: the ball is bowled, then hit or passes the batsman, until the ball is reported to GameModel (4).
 	/// </summary>
-	void Update ()
+	void Update()
 	{
-		if (Input.GetKeyDown (KeyCode.LeftShift))
+		if (Input.GetKeyDown(KeyCode.LeftShift))
 			powerKeyDown = true;
-		if (action == 0) {
-			BatsmanWaiting ();
+		if (action == 0)
+		{
+			BatsmanWaiting();
 			if (action == 1)
-				ZoomCameraToBowler ();
-		} else if (action == 1) {
-			BowlerWaiting ();
-		} else if (action == 2) {
+				ZoomCameraToBowler();
+		}
+		else if (action == 1)
+		{
+			BowlerWaiting();
+		}
+		else if (action == 2)
+		{
 			bowler.transform.position += Vector3.forward * bowlerRunningSpeed * Time.deltaTime;
 			if (batsmanCanMoveLeftRight && Time.time > currentBallStartTime + bowlerWaitSeconds + bowlerRunupTime - 1f)
-				FreezeTheBowlingSpot ();
+				FreezeTheBowlingSpot();
 			if (Time.time > currentBallStartTime + bowlerWaitSeconds + bowlerRunupTime)
-				ReleaseTheBall ();
-		} else if (action == 3) {
+				ReleaseTheBall();
+		}
+		else if (action == 3)
+		{
 			if (ballStatus == "bowling")
-				BowledBallMovement ();
+				BowledBallMovement();
 			else if (ballStatus == "shotSuccess" && ballResult == string.Empty)
-				HitBallMovement ();
-			if (canTakeRun && Input.GetKeyDown (KeyCode.Space))
+				HitBallMovement();
+			if (canTakeRun && Input.GetKeyDown(KeyCode.Space))
 				currentBallNoOfRuns++;
-			StartCoroutine (LookForMainCameraTopDownView ());
-			ScanForBoundaryOrSix ();
-			if (ballStatus == "shotSuccess" && DistanceBetweenTwoVector2 (ball, groundCenterPoint) > groundRadius + 4f && !ballOverTheFence && !ballBoundaryReflection)
-				BallRebouncesFromBoundary ();
-			if (ballResult != string.Empty && Time.time > stayStartTime + 1f + timeBetweenBalls) {
+			StartCoroutine(LookForMainCameraTopDownView());
+			ScanForBoundaryOrSix();
+			if (ballStatus == "shotSuccess" && DistanceBetweenTwoVector2(ball, groundCenterPoint) > groundRadius + 4f && !ballOverTheFence && !ballBoundaryReflection)
+				BallRebouncesFromBoundary();
+			if (ballResult != string.Empty && Time.time > stayStartTime + 1f + timeBetweenBalls)
+			{
 				action = 4;
-				interfaceConnector.UpdateCurrentBall (1, batsmanMadeShot ? 1 : 0, currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, ballResult == "bowled" ? 1 : 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+				interfaceConnector.UpdateCurrentBall(1, batsmanMadeShot ? 1 : 0, currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, ballResult == "bowled" ? 1 : 0, 0, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
 			}
 		}
 	}
@@ -799,19 +807,19 @@ public partial class GroundController : MonoBehaviour {
 	/// <summary>
 	/// Puts the players, the ball and the state of a ball back and starts the next one.
 	/// </summary>
-	public void NewBall ()
+	public void NewBall()
 	{
 		action = 0;
 		currentBallStartTime = Time.time;
 		ballStatus = ballResult = shotPlayed = batsmanAnimation = boundaryAction = string.Empty;
-		batsmanTriggeredShot = batsmanMadeShot = canMakeShot = LateAttempt = canTakeRun = powerKeyDown = false;
+		batsmanMadeShot = LateAttempt = canTakeRun = powerKeyDown = false;
 		ballOnboundaryLine = ballOverTheFence = ballBoundaryReflection = applyBallFiction = cameraToKeeper = mainCameraOnTopDownView = slipShot = false;
 		canBe4or6 = 6;
 		currentBallNoOfRuns = 0;
 		bowler.transform.position = bowlerFastInit.transform.position;
-		bowlerBall.GetComponent<Renderer> ().enabled = true;
-		ShowBall (false);
-		DisableTrail ();
+		bowlerBall.GetComponent<Renderer>().enabled = true;
+		ShowBall(false);
+		DisableTrail();
 	}
 
 	/// <summary>
@@ -819,25 +827,28 @@ public partial class GroundController : MonoBehaviour {
 	/// time meets it at the shot's optimal length; a ball not hit is bowled on the stumps' line, else it is a dot
 	/// ball once the keeper has it.
 	/// </summary>
-	void BowledBallMovement ()
+	void BowledBallMovement()
 	{
 		if (interfaceConnector.shotSelectionEnabled)
-			SelectShot ();
+			SelectShot();
 		Vector3 spot = bowlingSpotGO.transform.position;
 		float z = ballTransform.position.z + bowlingSpeed * Time.deltaTime;
-		float t = Mathf.Clamp01 ((z - ballInitPosition.z) / ballSpotLength);
+		float t = Mathf.Clamp01((z - ballInitPosition.z) / ballSpotLength);
 		float y = t < 1f ? ballInitPosition.y + (ballRadius - ballInitPosition.y) * t : ballRadius + (z - spot.z) * 0.12f;
-		ballTransform.position = new Vector3 (ballInitPosition.x + (spot.x - ballInitPosition.x) * t, y, z);
-		if (canMakeShot && Time.time >= optimalShotTime) {
+		ballTransform.position = new Vector3(ballInitPosition.x + (spot.x - ballInitPosition.x) * t, y, z);
+		if (canMakeShot && Time.time >= optimalShotTime)
+		{
 			batsmanMadeShot = true;
 			ballStatus = "shotSuccess";
 			ballBatMeetingHeight = y;
-			BallTiming ();
+			BallTiming();
 			if (LateAttempt)
 				horizontalSpeed *= 0.5f;
 			canTakeRun = true;
-			interfaceConnector.EnableRun (true);
-		} else if (z > stump1.transform.position.z && ballInline || z > wicketKeeper.transform.position.z) {
+			interfaceConnector.EnableRun(true);
+		}
+		else if (z > stump1.transform.position.z && ballInline || z > wicketKeeper.transform.position.z)
+		{
 			ballStatus = ballResult = ballInline ? "bowled" : "dotBall";
 			stayStartTime = Time.time;
 		}
@@ -848,29 +859,29 @@ public partial class GroundController : MonoBehaviour {
 	/// the shot's optimal length by its optimal frame; chosen within bufferFrame frames of that it is late
 	/// (mistimed), and after it the bat misses.
 	/// </summary>
-	void SelectShot ()
+	void SelectShot()
 	{
-		if (Input.GetKeyDown (KeyCode.UpArrow))
+		if (Input.GetKeyDown(KeyCode.UpArrow))
 			shotPlayed = powerKeyDown ? "loftStraight" : "straightDrive";
-		else if (Input.GetKeyDown (KeyCode.DownArrow))
+		else if (Input.GetKeyDown(KeyCode.DownArrow))
 			shotPlayed = powerKeyDown ? "pullShot" : "defense";
-		else if (Input.GetKeyDown (KeyCode.RightArrow))
+		else if (Input.GetKeyDown(KeyCode.RightArrow))
 			shotPlayed = powerKeyDown ? "loftOffSide" : "coverDrive";
-		else if (Input.GetKeyDown (KeyCode.LeftArrow))
+		else if (Input.GetKeyDown(KeyCode.LeftArrow))
 			shotPlayed = powerKeyDown ? "loftLegSide" : "onDrive";
 		else
 			return;
-		interfaceConnector.EnableShotSelection (false);
+		interfaceConnector.EnableShotSelection(false);
 		batsmanTriggeredShot = true;
 		batsmanAnimation = shotPlayed;
-		optimalShotTime = ballReleasedTime + ShotVariables.optimalShotTable [shotPlayed + "OptimalShotLength"] / bowlingSpeed;
+		optimalShotTime = ballReleasedTime + ShotVariables.optimalShotTable[shotPlayed + "OptimalShotLength"] / bowlingSpeed;
 		optimalShotActivationTime = optimalShotTime - bufferFrame / animationFPS;
 		batReachingTimeForOptimalShotLength = optimalShotTime - Time.time;
 		canMakeShot = batReachingTimeForOptimalShotLength > 0f;
 		LateAttempt = Time.time > optimalShotActivationTime;
-		BatsmanAnim.Play (shotPlayed);
+		BatsmanAnim.Play(shotPlayed);
 		if (canMakeShot)
-			BatsmanAnim [shotPlayed].speed = ShotVariables.optimalShotTable [shotPlayed + "OptimalShotFrame"] / animationFPS / batReachingTimeForOptimalShotLength;
+			BatsmanAnim[shotPlayed].speed = ShotVariables.optimalShotTable[shotPlayed + "OptimalShotFrame"] / animationFPS / batReachingTimeForOptimalShotLength;
 	}
 
 	/// <summary>
@@ -879,11 +890,12 @@ public partial class GroundController : MonoBehaviour {
 	/// friction after the first bounce. A first bounce inside the rope makes it a four at most. Stopped inside the
 	/// rope, the ball ends with the runs taken.
 	/// </summary>
-	void HitBallMovement ()
+	void HitBallMovement()
 	{
 		ballProjectileAngle += ballProjectileAnglePerSecond * Time.deltaTime;
-		if (ballProjectileAngle >= 360f) {
-			if (DistanceBetweenTwoVector2 (ball, groundCenterPoint) < groundRadius)
+		if (ballProjectileAngle >= 360f)
+		{
+			if (DistanceBetweenTwoVector2(ball, groundCenterPoint) < groundRadius)
 				canBe4or6 = 4;
 			ballNoOfBounce++;
 			ballProjectileAngle = 180f;
@@ -891,24 +903,25 @@ public partial class GroundController : MonoBehaviour {
 			applyBallFiction = true;
 		}
 		if (applyBallFiction)
-			horizontalSpeed = Mathf.Clamp (horizontalSpeed - 2.5f * Time.deltaTime, 0f, horizontalSpeed);
-		Vector3 step = new Vector3 (Mathf.Cos (ballAngle * DEG2RAD), 0f, Mathf.Sin (ballAngle * DEG2RAD)) * horizontalSpeed * Time.deltaTime;
-		ballTransform.position = new Vector3 (ballTransform.position.x + step.x, -ballProjectileHeight * Mathf.Sin (ballProjectileAngle * DEG2RAD), ballTransform.position.z + step.z);
-		CustomRayCastForBowlingBallMovement ();
-		if (horizontalSpeed <= 0f && !ballOnboundaryLine) {
+			horizontalSpeed = Mathf.Clamp(horizontalSpeed - 2.5f * Time.deltaTime, 0f, horizontalSpeed);
+		Vector3 step = new Vector3(Mathf.Cos(ballAngle * DEG2RAD), 0f, Mathf.Sin(ballAngle * DEG2RAD)) * horizontalSpeed * Time.deltaTime;
+		ballTransform.position = new Vector3(ballTransform.position.x + step.x, -ballProjectileHeight * Mathf.Sin(ballProjectileAngle * DEG2RAD), ballTransform.position.z + step.z);
+		CustomRayCastForBowlingBallMovement();
+		if (horizontalSpeed <= 0f && !ballOnboundaryLine)
+		{
 			ballResult = "runs";
 			stayStartTime = Time.time;
 			canTakeRun = false;
-			interfaceConnector.EnableRun (false);
+			interfaceConnector.EnableRun(false);
 		}
 	}
 
 	/// <summary>
 	/// The ball leaves the bowler's hand at bowlingSpeed for the spot; it is on the stumps' line when the spot is.
 	/// </summary>
-	void FindBowlingParameters ()
+	void FindBowlingParameters()
 	{
-		bowlingSpeed = UnityEngine.Random.Range (28f, 34f);
+		bowlingSpeed = UnityEngine.Random.Range(28f, 34f);
 		ballInitPosition = bowlerBall.transform.position;
 		ballTransform.position = ballInitPosition;
 		ballSpotLength = bowlingSpotGO.transform.position.z - ballInitPosition.z;
@@ -916,30 +929,30 @@ public partial class GroundController : MonoBehaviour {
 		ballInline = offLine * offLine < (0.115f + ballRadius) * (0.115f + ballRadius);
 	}
 
-	void ShowBall (bool show)
+	void ShowBall(bool show)
 	{
-		ball.SetActive (show);
+		ball.SetActive(show);
 	}
 
-	void ActivateColliders (bool active)
+	void ActivateColliders(bool active)
 	{
-		batCollider.SetActive (active);
-		stump1Collider.SetActive (active);
+		batCollider.SetActive(active);
+		stump1Collider.SetActive(active);
 	}
 
-	void FindNewBowlingSpot ()
+	void FindNewBowlingSpot()
 	{
-		bowlingSpotGO.transform.position = new Vector3 (UnityEngine.Random.Range (-0.5f, 0.5f), 0f, UnityEngine.Random.Range (1f, 6f));
-		bowlingSpotGO.GetComponent<Renderer> ().enabled = true;
+		bowlingSpotGO.transform.position = new Vector3(UnityEngine.Random.Range(-0.5f, 0.5f), 0f, UnityEngine.Random.Range(1f, 6f));
+		bowlingSpotGO.GetComponent<Renderer>().enabled = true;
 	}
 
 	/// <summary>
 	/// Casts down onto the ground under the ball (flat here, at height 0) and keeps the ball on it.
 	/// </summary>
-	void CustomRayCastForBowlingBallMovement ()
+	void CustomRayCastForBowlingBallMovement()
 	{
 		if (ballTransform.position.y < ballRadius)
-			ballTransform.position = new Vector3 (ballTransform.position.x, ballRadius, ballTransform.position.z);
+			ballTransform.position = new Vector3(ballTransform.position.x, ballRadius, ballTransform.position.z);
 	}
 
 	/// <summary>
@@ -952,9 +965,9 @@ public partial class GroundController : MonoBehaviour {
 		return Vector2.Distance (pa, pb);
 	}
 
-	public void stopAllAnimations ()
+	public void stopAllAnimations()
 	{
-		foreach (Animation anim in new [] { BatsmanAnim, RunnerAnim, BowlerAnim, WicketKeeperAnim })
-			anim.Stop ();
+		foreach (Animation anim in new[] { BatsmanAnim, RunnerAnim, BowlerAnim, WicketKeeperAnim })
+			anim.Stop();
 	}
 }
