@@ -64,14 +64,20 @@ public static class Scenes
 		menu.AddComponent<ResolutionEventScript> ();
 		menu.AddComponent<BgScreen> ();
 		Root ("Language").AddComponent<LanguageSelection> ();
-		GameObject emoticons = Root ("Emoticons"), posi = new GameObject ("posi"), close = new GameObject ("closeBtn");
-		posi.transform.parent = close.transform.parent = emoticons.transform;
-		close.SetActive (false);
-		posi.AddComponent<TweenPosition> ().onFinished.Add (new EventDelegate (emoticons.AddComponent<Emoticons> (), "TweenCompleted"));
-		GameObject show = Root ("ShowButton"), target = new GameObject ("target");
-		target.transform.parent = show.transform;
-		target.SetActive (false);
+		GameObject emoticons = Root ("Emoticons");
+		Child (emoticons, "closeBtn").SetActive (false);
+		Child (emoticons, "posi").AddComponent<TweenPosition> ().onFinished.Add (new EventDelegate (emoticons.AddComponent<Emoticons> (), "TweenCompleted"));
+		GameObject show = Root ("ShowButton");
+		Child (show, "target").SetActive (false);
 		show.AddComponent<UIButtonActivate> ();
+	}
+
+	/// <summary>The match's small parts: a camera turning to the ball, a shadow following it, the hit effect prefab (gone after 5 s).</summary>
+	static void GroundParts (Transform ball)
+	{
+		At (Root ("BallCamera"), 20f, 5f, 0f).AddComponent<CustomSmoothLookAt> ().target = ball;
+		Root ("BallShadow").AddComponent<FollowTransform> ().targetTransform = ball;
+		GameObject.Find ("GroundController").GetComponent<GroundController> ().BallHitEffect = (Resources.Load ("Prefabs/BallHitEffect") as GameObject).transform;
 	}
 
 	/// <summary>
@@ -108,7 +114,6 @@ public static class Scenes
 		foreach (string part in new [] { "wicketKeeperBody", "wicketKeeperCap", "wicketKeeperKneePad", "leftSwipe" })
 			Child (ground, part).AddComponent<Renderer> ();
 		ground.transform.Find ("leftSwipe").gameObject.AddComponent<WeaponTrail> ();
-		Child (ground, "BallHitEffect").SetActive (false);
 		ground.AddComponent<GroundController> ();
 		Root ("Scoreboard").AddComponent<Scoreboard> ();
 		Root ("PreviewScreen").AddComponent<PreviewScreen> ();
@@ -128,6 +133,7 @@ public static class Scenes
 		Child (gameOver, "uiCharacter 1").AddComponent<Animation> ();
 		gameOver.AddComponent<GameOverScreen> ();
 		Root ("Missions").AddComponent<Missions> ();
+		GroundParts (ball.transform);
 	}
 
 	static GameObject Child (GameObject parent, string name)

@@ -39,7 +39,7 @@ public static class CONTROLLER
 	// and parked far off-screen at HIDEPOS.
 	public static Vector3 SHOWPOS = new Vector3 (0f, 0f, 0f);
 	public static Vector3 NEWSHOW = new Vector3 (0f, 0f, -0.01f);
-	public static Vector3 HIDEPOS = new Vector3 (0f, 2000f, 0f);
+	public static Vector3 HIDEPOS = new Vector3 (2000f, 0f, 0f);
 
 	// Pages and navigation
 	public static string CurrentPage = string.Empty;

@@ -131,4 +131,34 @@ public class DeviceTests : Fresh
 		Assert.True (smiley.activeSelf);
 		Assert.False (close.activeSelf);
 	}
+
+	[Fact]
+	public void BallIsWatchedOnlyOnceBowledFollowedAndItsHitEffectGoesAfterFiveSeconds ()
+	{
+		Host.Start (Folder);
+		EngineHost.Run (3);
+		CONTROLLER.gameMode = "endlessmode";
+		EngineHost.LoadScene ("Ground");
+		Transform camera = GameObject.Find ("BallCamera").transform, ball = GameObject.Find ("Ball").transform;
+		while (GroundController.instance.action <= 2) {
+			Assert.Equal (Quaternion.identity, camera.rotation);
+			GameObject.Find ("BowlingSpot").transform.position = new Vector3 (0.5f, 0f, 3f);
+			EngineHost.Frame ();
+		}
+		Random.InitState (100);
+		EngineHost.PressKey (KeyCode.LeftShift);
+		EngineHost.Frame ();
+		EngineHost.PressKey (KeyCode.UpArrow);
+		GameObject effect = null;
+		for (int i = 0; effect == null && i < 60; i++) {
+			EngineHost.Frame ();
+			effect = GameObject.Find ("BallHitEffect(Clone)");
+		}
+		Assert.True (Quaternion.Dot (camera.rotation, Quaternion.LookRotation (ball.position - camera.position)) > 0.99f);
+		Assert.Equal (ball.position, GameObject.Find ("BallShadow").transform.position);
+		EngineHost.Run (4.9f);
+		Assert.True (effect != null);
+		EngineHost.Run (0.2f);
+		Assert.True (effect == null);
+	}
 }
