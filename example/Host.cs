@@ -65,7 +65,7 @@ public static class Host
 		EngineHost.Frame ();
 	}
 
-	/// <summary>Calls Script.Method on the scene's script, public or not; an IEnumerator runs as a coroutine.</summary>
+	/// <summary>Calls Script.Method on the scene's script, public or not (a GameObject argument by name); an IEnumerator runs as a coroutine.</summary>
 	public static object Call (string target, params string[] args)
 	{
 		string[] parts = target.Split ('.');
@@ -74,7 +74,7 @@ public static class Host
 			throw new ArgumentException ("no script " + parts [0] + " in the scene");
 		MethodInfo method = script.GetType ().GetMethods (BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
 			.First (m => m.Name == parts [1] && m.GetParameters ().Length == args.Length);
-		object[] values = method.GetParameters ().Select ((p, i) => Convert.ChangeType (args [i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray ();
+		object[] values = method.GetParameters ().Select ((p, i) => p.ParameterType == typeof(GameObject) ? Find (args [i]) : Convert.ChangeType (args [i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray ();
 		object result = method.Invoke (method.IsStatic ? null : script, values);
 		if (result is IEnumerator routine)
 			script.StartCoroutine (routine);
@@ -118,8 +118,8 @@ public static class Host
 	{
 		if (!go.activeSelf)
 			return;
-		UILabel label = go.GetComponent<UILabel> ();
-		text.AppendLine (new string (' ', depth * 2) + go.name + (label != null && !string.IsNullOrEmpty (label.text) ? " \"" + label.text + "\"" : ""));
+		string label = go.GetComponent<UILabel> ()?.text ?? go.GetComponent<UnityEngine.UI.Text> ()?.text;
+		text.AppendLine (new string (' ', depth * 2) + go.name + (!string.IsNullOrEmpty (label) ? " \"" + label + "\"" : ""));
 		foreach (Transform child in go.transform)
 			Describe (child.gameObject, depth + 1, text);
 	}

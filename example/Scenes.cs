@@ -53,6 +53,26 @@ public static class Scenes
 		Root ("GameLogo");
 		GameObject menu = Root ("ScriptHandler");
 		menu.AddComponent<ScriptHandler> ();
+		GameObject splash = Root ("SplashPage");
+		splash.AddComponent<SplashPage> ();
+		splash.AddComponent<GUIModel> ();
+		foreach (System.Type page in new [] { typeof(AboutPage), typeof(IntructionsPage), typeof(CTLevelSelectionPage), typeof(SuperOverLevelInfo), typeof(MetroSnapMenu) })
+			Root (page.Name).AddComponent (page);
+		// The Unity UI menu: its buttons under LandingScreen, the group-play panels hidden.
+		GameObject ui = Root ("MainMenuScript"), landing = new GameObject ("LandingScreen");
+		landing.transform.SetParent (ui.transform, false);
+		foreach (string name in new [] { "1_Missions", "2_Endless", "3_GroupPlay", "ChooseRoomType", "ChooseOvers", "ChoosePrivateRoomType", "WaitForPlayers" }) {
+			GameObject go = new GameObject (name);
+			go.transform.SetParent (char.IsDigit (name [0]) ? landing.transform : ui.transform, false);
+			go.SetActive (char.IsDigit (name [0]));
+		}
+		GameObject mission = new GameObject ("Mission");
+		mission.transform.SetParent (ui.transform, false);
+		mission.AddComponent<MissionsPrefab> ();
+		ui.AddComponent<MainMenuScript> ();
+		ui.AddComponent<MissionsModeScript> ();
+		ui.AddComponent<EndlessModeScript> ();
+		ui.AddComponent<GroupPlayModeScript> ();
 	}
 
 	static void BuildGround ()

@@ -14,5 +14,6 @@ public class CTLevelSelectionPage : MonoBehaviour
 
 	public void HideThis ()
 	{
+		gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 	}
 }

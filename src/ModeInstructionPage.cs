@@ -57,6 +57,7 @@ public class ModeInstructionPage : MonoBehaviour {
 		GameObject toolTipPanel = (GameObject)Instantiate(toolTipPanelObj);
 		toolTipPanel.name = "UIText";
 		foreach(Transform tr in toolTipPanel.transform){
+			tr.GetComponent<UILabel>().text = helpstr;
 		}
 		toolTipPanel.gameObject.transform.localPosition = new Vector3(-20.0f, 30.0f, 0.0f);
 	}

@@ -14,5 +14,6 @@ public class SuperOverLevelInfo : MonoBehaviour
 
 	public void DestroyMe ()
 	{
+		Destroy (gameObject);
 	}
 }

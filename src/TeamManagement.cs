@@ -45,6 +45,12 @@ public class TeamManagement : MonoBehaviour
 
     private void ListThePlayerNames()
     {
+        foreach (CONTROLLER.PlayerInfo player in CONTROLLER.TeamList[0].PlayerList)
+        {
+            GameObject row = new GameObject(player.ShortName);
+            row.transform.parent = transform;
+            row.AddComponent<UILabel>().text = player.PlayerName;
+        }
     }
 
     /// <summary>
@@ -55,6 +61,9 @@ public class TeamManagement : MonoBehaviour
     {
         int selectedCount = 0;
         int foreignPlayers = 0;
+        foreach (CONTROLLER.PlayerInfo player in CONTROLLER.TeamList[0].PlayerList)
+            if (player.DefaultPlayer == "1")
+                selectedCount++;
 
         if (foreignPlayers > 4)
         {

@@ -14,7 +14,8 @@ namespace UnityEngine
 		/// in this order: the object named after the field below the script's object, if it carries that type; a game
 		/// script (a type outside this assembly) of that type already in the scope; else that named object, or a child
 		/// made with that name, carrying (AddComponent) the type. Assets get a blank instance. A null array or list
-		/// gets EngineHost's length and its null elements are filled alike (named "field i", each its own). A game
+		/// gets EngineHost's length and its null elements are filled alike (named "field i", each its own); a null array of a
+		/// game's [Serializable] class gets that length of new instances. A game
 		/// script made so is filled in turn (and is then the one of its type); other components made so stay blank.
 		/// </summary>
 		internal static void Fill (List<MonoBehaviour> list, GameObject[] scope)
@@ -37,6 +38,11 @@ namespace UnityEngine
 						for (int i = 0; i < array.Length; i++)
 							if (array.GetValue (i) as Object == null)
 								array.SetValue (Make (mb, f.Name + " " + i, type.GetElementType (), null, work), i);
+					} else if (type.IsArray && value == null && type.GetElementType ().Assembly == mb.GetType ().Assembly && type.GetElementType ().IsDefined (typeof(SerializableAttribute), false)) {
+						var array = Array.CreateInstance (type.GetElementType (), Length (mb, f));
+						for (int i = 0; i < array.Length; i++)
+							array.SetValue (Activator.CreateInstance (type.GetElementType ()), i);
+						f.SetValue (mb, array);
 					} else if (type.IsGenericType && type.GetGenericTypeDefinition () == typeof(List<>) && Known (type.GetGenericArguments () [0])) {
 						var items = value as IList;
 						if (items == null) {
