@@ -14,5 +14,6 @@ public class BattingScoreCard : MonoBehaviour
 
 	public void HideMe ()
 	{
+		NGUITools.SetActive (gameObject, false);
 	}
 }

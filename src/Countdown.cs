@@ -7,14 +7,26 @@ using System.Collections;
 public class Countdown : MonoBehaviour
 {
 	public static Countdown Instance;
+	public UILabel countLabel;
 
 	void Awake ()
 	{
 		Instance = this;
 	}
 
+	/// <summary>
+	/// Shows 3, 2 and 1 for a second each of real time, since play is still paused (timeScale 0).
+	/// </summary>
 	public IEnumerator StartCountdown ()
 	{
-		yield break;
+		SoundManager.Instance.PlayCountdown ();
+		NGUITools.SetActive (countLabel.gameObject, true);
+		for (int i = 3; i > 0; i--) {
+			countLabel.text = string.Empty + i;
+			float end = Time.realtimeSinceStartup + 1f;
+			while (Time.realtimeSinceStartup < end)
+				yield return null;
+		}
+		NGUITools.SetActive (countLabel.gameObject, false);
 	}
 }

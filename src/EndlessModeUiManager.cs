@@ -40,7 +40,7 @@ public class EndlessModeUiManager : MonoBehaviour
             case 3:
                 HideLostWicket();
                 // Only button 3 restores a wicket before play resumes.
-                CONTROLLER.currentMatchWickets += 1; // get the lives back
+                CONTROLLER.currentMatchWickets -= 1; // get the lives back
                 break;
             default:
                 Debug.LogError("Wrong button event");
@@ -75,9 +75,19 @@ public class EndlessModeUiManager : MonoBehaviour
 
     public void ShowGameOver()
     {
+        GameModel.instance.GamePaused(true);
+        GameOverUi.SetActive(true);
+
+        PageFrom = CONTROLLER.CurrentPage;
+        CONTROLLER.CurrentPage = "gameoverpage";
     }
 
     public void HideGameOver()
     {
+        GameModel.instance.GamePaused(false);
+        GameOverUi.SetActive(false);
+
+        CONTROLLER.CurrentPage = PageFrom;
+        PageFrom = string.Empty;
     }
 }
