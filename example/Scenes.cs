@@ -134,6 +134,19 @@ public static class Scenes
 		gameOver.AddComponent<GameOverScreen> ();
 		Root ("Missions").AddComponent<Missions> ();
 		GroundParts (ball.transform);
+		// The match screens: panels start hidden ('!'), the labels inside them named after their fields.
+		Tree (gameOver, "uiCharacter 0!", "uiCharacter 1!", "uiCharacterCam!", "bgIMG!", "continueScreen!/SpendCoinsBtn/CoinsSpendLabel", "continueScreen/NoSpendCoinsBtn/NoCoinsSpendLabel",
+			"continueScreen/WatchVideoBtn", "continueScreen/NoWatchVideosBtn", "endlessGOScreen!/score", "endlessGOScreen/personalBest", "endlessGOScreen/coinsEarned", "endlessGOScreen/blackBG!",
+			"endlessGOScreen/highScoreAnim!/newHSTxt", "missionGOScreen!/missionGOScreen_Defeat!", "missionGOScreen/missionGOScreen_Victory!/statusTxt_0!/coinsForMission",
+			"missionGOScreen/missionGOScreen_Victory/statusTxt_2!/coinsAqBefore", "missionGOScreen/missionGOScreen_Victory/nextMissionBtn", "missionGOScreen/missionGOScreen_Victory/starSprite", "missionGOScreen/missionGOScreen_Victory/missionsBtnTable",
+			"missionGOScreen/missionGOScreen_Victory/retryAnchor");
+		EngineHost.ArrayLengths ["Store.Product_Costs"] = EngineHost.ArrayLengths ["Store.Product_Title"] = 3;
+		gameOver.GetComponent<GameOverScreen> ().storeObject = Resources.Load<GameObject> ("Menu/Store");
+		Tree (Root ("GamePauseScreen"), "bgIMG!", "confirmationPopUp!/confirmationTxt", "pauseContainer!/endless!/_HighScore", "pauseContainer/endless/_RunsScored", "pauseContainer/endless/_BallsFaced",
+			"pauseContainer/missions!/_missionTitle", "pauseContainer/missions/_missionDesc", "pauseContainer/missions/_targetTxt", "pauseContainer/missions/_starsTxt").AddComponent<GamePauseScreen> ();
+		Tree (Root ("Countdown"), "countLabel!").AddComponent<Countdown> ();
+		Tree (Root ("GroundScriptHandler"), "loadingScreen!").AddComponent<GroundScriptHandler> ();
+		Tree (Root ("EndlessModeUiManager"), "LostWicketUi!", "GameOverUi!").AddComponent<EndlessModeUiManager> ();
 	}
 
 	static GameObject Child (GameObject parent, string name)
@@ -154,5 +167,18 @@ public static class Scenes
 		GameObject player = At (Root (name), x, 0f, z);
 		player.AddComponent<Animation> ();
 		return player;
+	}
+
+	/// <summary>Makes each "a/b/c" path of children below go, reusing those made; a part ending in '!' starts hidden.</summary>
+	static GameObject Tree (GameObject go, params string[] paths)
+	{
+		foreach (string path in paths) {
+			Transform at = go.transform;
+			foreach (string part in path.Split ('/')) {
+				at = at.Find (part.TrimEnd ('!')) ?? Child (at.gameObject, part.TrimEnd ('!')).transform;
+				at.gameObject.SetActive (at.gameObject.activeSelf && !part.EndsWith ("!"));
+			}
+		}
+		return go;
 	}
 }

@@ -76,18 +76,16 @@ public class GameModel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Starts the next ball, or ends the innings: in endless when the wickets run out, in missions when the target
-	/// (Missions.targetRuns) is reached or the balls (totalOvers * 6) run out, MissionClass.missionAcc telling which
+	/// Starts the next ball (in endless also after a continue: its innings ends in ScoreAnimation), or ends the innings: in missions when the target
+	/// (Missions.targetRuns) is reached or the balls (totalOvers * 6) run out, Missions.CheckTarget telling which
 	/// (the third wicket in missions ends it in ScoreAnimation).
 	/// </summary>
 	public void AnimationCompleted ()
 	{
 		if (CONTROLLER.gameMode == "missionsmode" && (CONTROLLER.currentMatchScores >= Missions.instance.targetRuns || CONTROLLER.currentMatchBalls >= CONTROLLER.totalOvers * 6)) {
-			MissionClass.missionAcc = CONTROLLER.currentMatchScores >= Missions.instance.targetRuns;
+			Missions.instance.CheckTarget ();
 			ShowGameOverScreen ();
-		} else if (CONTROLLER.gameMode == "endlessmode" && CONTROLLER.currentMatchWickets >= CONTROLLER.totalWickets)
-			ShowGameOverScreen ();
-		else
+		} else
 			GroundController.instance.NewBall ();
 	}
 

@@ -195,7 +195,6 @@ public class GamePauseScreen : MonoBehaviour {
 			GameModel.instance.AnimationCompleted();
 			
 			GameModel.instance.ReStartGame();
-			GroundScriptHandler.Instance.ShowLoadingScreen();
 			
 			UserProfile.ExtraWicketCount = 0;
 			
