@@ -51,8 +51,29 @@ public static class Scenes
 	{
 		Common ();
 		Root ("GameLogo");
+		Root ("ServerManager").AddComponent<ServerManager> ();
 		GameObject menu = Root ("ScriptHandler");
-		menu.AddComponent<ScriptHandler> ();
+		// Popups start hidden, and so do the pages (the second name of a path: their scripts sit on the first).
+		foreach (string path in ("loadingScreen noInternetPopup noPlayersFoundPopup roomNotFoundError gameAbandonedPopup noCoinsPopup duplicatePlayerPopup serverDisconnectedPopup disableOnlineSyncPopup disableOnlineSyncFailed infoPopUp leaguePopUp signInWarningPopUp serverMaintenancePopup gameUpdatePopup gameExitPopup EarnFreeCoinsPopup "
+			+ "mainMenu/mainMenuUi/coinsLabel missionsMode/missionsUi/list multiplayerMode/multiplayerUi multiplayerMode/lobby Leaderboard/leaderboardUi/list Leaderboard/leaderboardUi/myRow").Split (' ')) {
+			string[] names = path.Split ('/');
+			Transform parent = menu.transform;
+			for (int i = 0; i < names.Length; i++) {
+				Transform child = parent.Find (names [i]) ?? new GameObject (names [i]).transform;
+				child.SetParent (parent, false);
+				child.gameObject.SetActive (i != System.Math.Min (1, names.Length - 1));
+				parent = child;
+			}
+		}
+		menu.transform.Find ("Leaderboard").gameObject.AddComponent<LeaderboardScript> ();
+		// The pages opened from the prefabs are set when they open.
+		foreach (string field in new[] { "settingScript", "aboutScript", "helpScript", "randRScript", "storeScript" })
+			EngineHost.KeepNull.Add ("ScriptHandler." + field);
+		EngineHost.ArrayLengths ["Store.Product_Costs"] = EngineHost.ArrayLengths ["Store.Product_Title"] = 3;
+		ScriptHandler script = menu.AddComponent<ScriptHandler> ();
+		script.UiRoot = GameObject.Find ("UI Root");
+		foreach (string page in new[] { "Settings", "About", "Store", "Help", "RateReview", "OnlineSyncing" })
+			typeof(ScriptHandler).GetField (page + "Prefab").SetValue (script, Resources.Load<GameObject> ("Menu/" + page));
 	}
 
 	static void BuildGround ()

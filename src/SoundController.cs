@@ -29,17 +29,21 @@ public class SoundController : MonoBehaviour
 
 	public void PlayBgMusic ()
 	{
+		SoundManager.Instance.PlayUiBaseBGM (false);
 	}
 
 	public void StopBgMusic ()
 	{
+		SoundManager.Instance.StopUiBGM ();
 	}
 
 	public void MuteMusic (bool mute)
 	{
+		SoundManager.Instance.MuteMusic (mute);
 	}
 
 	public void MuteSFX (bool mute)
 	{
+		SoundManager.Instance.MuteSFX (mute);
 	}
 }
