@@ -479,6 +479,7 @@ public class ScriptHandler : MonoBehaviour
 
     public void HideMissionsMode()
     {
+        ShowMainMenu();
         MoPubAndEventListener.Instance.hideTheBannerAd();
         missionsMode.ShowMe(false);
     }

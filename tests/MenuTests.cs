@@ -1,0 +1,221 @@
+using System;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+public class MenuTests : Fresh, IDisposable
+{
+	void Menu (string player = "")
+	{
+		ObscuredPrefs.SetBool ("selectedGender", false);
+		Host.Start (Folder);
+		EngineHost.Run (3);
+		UserProfile.PlayerName = player;
+	}
+
+	static bool Shown (string name) => Host.Find (name)?.activeInHierarchy == true;
+
+	static void Click (string button) => Host.Click (button, "ScriptHandler.ButtonClicked");
+
+	static void Back ()
+	{
+		EngineHost.PressKey (KeyCode.Escape);
+		EngineHost.Frame ();
+	}
+
+	static string Text (string name) => Host.Find (name).GetComponent<UILabel> ().text;
+
+	[Fact]
+	public void FirstStartAsksTheGenderAndStoresTheToggledOne ()
+	{
+		Host.Start (Folder);
+		EngineHost.Run (3);
+		Assert.True (Shown ("leaguePopUp"));
+		Assert.Equal ("", CONTROLLER.CurrentPage);
+
+		Host.Find ("genderMToggle").GetComponent<UIToggle> ().value = true;
+		Host.Call ("ScriptHandler.HideLeaguePopUp");
+		Assert.False (Shown ("leaguePopUp"));
+		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+		Assert.True (ObscuredPrefs.HasKey ("selectedGender"));
+		Assert.False (ObscuredPrefs.GetBool ("selectedGender"));
+		Host.Find ("genderMToggle").GetComponent<UIToggle> ().value = false;
+		Host.Call ("ScriptHandler.HideLeaguePopUp");
+		Assert.True (ObscuredPrefs.GetBool ("selectedGender"));
+	}
+
+	[Fact]
+	public void MissionsListTheSavedStarsAndEndlessLoadsTheGround ()
+	{
+		Menu ("Asha");
+		MissionClass.mCatDat [0].starsPerCat = MissionClass.mCatDat [0].mRawDat [1].starsPerMission = 3;
+		PlayerPrefsManager.SaveMissionBlock ();
+		Click ("MissionsMode");
+		Assert.Equal ("missionspage", CONTROLLER.CurrentPage);
+		Assert.True (Shown ("missionsUi"));
+		Assert.False (Shown ("mainMenuUi"));
+		Assert.StartsWith ("C1 (3 stars): 0 3 0 ", Text ("list"));
+		Assert.EndsWith ("C20 (0 stars): 0 0 0 0 0", Text ("list"));
+
+		Back ();
+		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+		Assert.False (Shown ("missionsUi"));
+		Assert.True (Shown ("mainMenuUi"));
+
+		Click ("EndlessMode");
+		EngineHost.Run (0.5f);
+		Assert.Equal ("Ground", Application.loadedLevelName);
+		Assert.Equal ("endlessmode", CONTROLLER.gameMode);
+	}
+
+	[Fact]
+	public void SignedOutModesWarnFirst ()
+	{
+		Menu ();
+		Click ("MissionsMode");
+		Assert.True (Shown ("signInWarningPopUp"));
+		Assert.Equal ("", CONTROLLER.CurrentPage);
+		Host.Call ("ScriptHandler.ContinueWithoutSigningIn");
+		Assert.False (Shown ("signInWarningPopUp"));
+		Assert.True (Shown ("missionsUi"));
+		Assert.Equal ("missionspage", CONTROLLER.CurrentPage);
+
+		Back ();
+		Click ("EndlessMode");
+		Assert.True (Shown ("signInWarningPopUp"));
+		Host.Call ("ScriptHandler.ContinueWithoutSigningIn");
+		EngineHost.Run (0.5f);
+		Assert.Equal ("Ground", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void OnlineModesWaitForTheUpdateAndTheMaintenance ()
+	{
+		Menu ("Asha");
+		foreach (string button in new[] { "Multiplayer", "Leaderboard" }) {
+			AppUpdate.CanUserPlay = false;
+			Click (button);
+			Assert.True (Shown ("gameUpdatePopup"));
+			Assert.Equal ("", CONTROLLER.CurrentPage);
+			Host.Call ("ScriptHandler.HideGameUpdatePopup");
+			AppUpdate.CanUserPlay = true;
+			ServerStatus.IsMaintenance = true;
+			Click (button);
+			Assert.True (Shown ("serverMaintenancePopup"));
+			Host.Call ("ScriptHandler.HideServerMaintenancePopup");
+			ServerStatus.IsMaintenance = false;
+			Assert.False (Shown ("gameUpdatePopup") || Shown ("serverMaintenancePopup") || Shown ("loadingScreen"));
+			Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+		}
+	}
+
+	[Fact]
+	public void EachPageOpensAndTheBackKeyClosesIt ()
+	{
+		Menu ();
+		foreach (var (button, prefab, page) in new[] { ("RateAndShare", "RateReview", "r&spage"), ("About", "About", "aboutpage"), ("Settings", "Settings", "settingspage"), ("Help", "Help", "helppage") }) {
+			Click (button);
+			Assert.Equal (page, CONTROLLER.CurrentPage);
+			Assert.NotNull (GameObject.Find ("UI Root/" + prefab));
+			Back ();
+			Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+			Assert.Null (GameObject.Find ("UI Root/" + prefab));
+		}
+		Click ("RateAndShare");
+		Host.Call ("RateAndReview.RateNow");
+		Assert.Equal ("https://store.example/apps/cricket", EngineHost.LastOpenedUrl);
+
+		Host.Call ("RateAndReview.HideUi");
+		Back ();
+		Assert.Equal ("exitgame", CONTROLLER.CurrentPage);
+		Assert.True (Shown ("gameExitPopup"));
+		Back ();
+		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+		Assert.False (Shown ("gameExitPopup"));
+		Host.Call ("ScriptHandler.GameExit");
+		Assert.True (EngineHost.QuitRequested);
+	}
+
+	[Fact]
+	public void LinksAndRewardedVideos ()
+	{
+		Menu ();
+		Click ("fblike");
+		Assert.Equal ("https://social.example/cricketgame/", EngineHost.LastOpenedUrl);
+		Click ("ADBanner_01");
+		Assert.Equal ("https://store.example/apps/carrom", EngineHost.LastOpenedUrl);
+		Click ("ADBanner_02");
+		Assert.Equal ("https://store.example/apps/cricket", EngineHost.LastOpenedUrl);
+		ServerStatus.InHouseAds.Add (new InHouseAds { CODE = "A1", NAME = "Carrom", URL = "https://ads.example/1" });
+		ServerStatus.InHouseAds.Add (new InHouseAds { CODE = "A2", NAME = "Chess", URL = "https://ads.example/2" });
+		Click ("ADBanner_01");
+		Assert.Equal ("https://ads.example/1", EngineHost.LastOpenedUrl);
+		Click ("ADBanner_02");
+		Assert.Equal ("https://ads.example/2", EngineHost.LastOpenedUrl);
+		Assert.Contains ("A2,Click_,Chess", GoogleMobileAnalytics.Logged);
+
+		Advertisement.TestReady = true;
+		Advertisement.TestResult = ShowResult.Finished;
+		MoPubAndEventListener.RewardedReady = true;
+		Click ("EarnCoins");
+		Assert.Equal (1, MoPubAndEventListener.Instance.RewardedVideoCount);
+		Assert.False (Shown ("EarnFreeCoinsPopup"));
+		MoPubAndEventListener.RewardedReady = false;
+		Click ("EarnCoins");
+		Assert.Equal (1, MoPubAndEventListener.Instance.RewardedVideoCount);
+		Assert.Equal ("YOU HAVE EARNED 250 COINS.", Text ("EarnFreeCoinsValue"));
+		Assert.Equal ("250", Text ("coinsLabel"));
+	}
+
+	[Fact]
+	public void LandingBannersFollowTheAdTypes ()
+	{
+		Menu ();
+		var image = new Texture2D ();
+		ServerStatus.InHouseAds.Add (new InHouseAds { CODE = "A1", NAME = "Carrom", IMAGE = image });
+		ServerStatus.InHouseAds.Add (new InHouseAds { CODE = "A2", NAME = "Chess", IMAGE = image });
+		Func<string, bool> shown = slot => Shown ("LandingPageAdBanner" + slot);
+
+		ServerStatus.MainMenuAdType = new[] { "0", "1" };
+		Host.Call ("ScriptHandler.ToggleMainMenuAds");
+		Assert.Equal (new[] { true, false, false, true }, new[] { shown ("Texture_01"), shown ("Texture_02"), shown ("Fb_01"), shown ("Fb_02") });
+		Assert.Same (image, Host.Find ("LandingPageAdBannerTexture_01").GetComponent<UIWidget> ().mainTexture);
+		Assert.Contains ("A1,Imp_,Carrom", GoogleMobileAnalytics.Logged);
+
+		ServerStatus.MainMenuAdType = new[] { "1", "2" };
+		Host.Call ("ScriptHandler.ToggleMainMenuAds");
+		Assert.Equal (new[] { true, true, true, false }, new[] { shown ("Texture_01"), shown ("Texture_02"), shown ("Fb_01"), shown ("Fb_02") });
+
+		UserProfile.is_ads_removed = ServerSettings.Instance._IsAdFetched = true;
+		GoogleMobileAnalytics.Logged.Clear ();
+		Host.Call ("ScriptHandler.ToggleMainMenuAds");
+		Assert.Equal (new[] { true, true, false, false }, new[] { shown ("Texture_01"), shown ("Texture_02"), shown ("Fb_01"), shown ("Fb_02") });
+		Assert.Equal (new[] { "A1,Imp_,Carrom", "A2,Imp_,Chess" }, GoogleMobileAnalytics.Logged);
+	}
+
+	[Fact]
+	public void SoundControllerReachesTheSoundManagersSources ()
+	{
+		Menu ();
+		AudioSource[] sources = Host.Find ("DoNotDestroyOnLoad").GetComponents<AudioSource> ();
+		Host.Call ("SoundController.MuteMusic", "true");
+		Host.Call ("SoundController.MuteSFX", "false");
+		Assert.Equal (new[] { 1f, 0f, 0f, 0f, 1f, 1f, 0f }, Array.ConvertAll (sources, s => s.volume));
+		Host.Call ("SoundController.PlayBgMusic");
+		Assert.True (sources [1].isPlaying);
+		Assert.Same (SoundController.Instance._uiBaseBGM, sources [1].clip);
+		Host.Call ("SoundController.StopBgMusic");
+		Assert.False (sources [1].isPlaying);
+	}
+
+	void IDisposable.Dispose ()
+	{
+		UserProfile.PlayerName = string.Empty;
+		AppUpdate.CanUserPlay = true;
+		ServerStatus.IsMaintenance = UserProfile.is_ads_removed = MoPubAndEventListener.RewardedReady = ServerManager.Unreachable = Advertisement.TestReady = false;
+		ServerStatus.InHouseAds.Clear ();
+		ServerStatus.MainMenuAdType = new string[2];
+		Dispose ();
+	}
+}
