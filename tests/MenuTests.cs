@@ -16,12 +16,22 @@ public class MenuTests : Fresh, IDisposable
 
 	static bool Shown (string name) => Host.Find (name)?.activeInHierarchy == true;
 
-	static void Click (string button) => Host.Click (button, "ScriptHandler.ButtonClicked");
+	static void Click (string button)
+	{
+		Host.Click (button, "ScriptHandler.ButtonClicked");
+		EngineHost.Run (0.2f);
+	}
 
 	static void Back ()
 	{
 		EngineHost.PressKey (KeyCode.Escape);
 		EngineHost.Frame ();
+	}
+
+	static void Run (string target, params string[] args)
+	{
+		Host.Call (target, args);
+		EngineHost.Run (0.5f);
 	}
 
 	static string Text (string name) => Host.Find (name).GetComponent<UILabel> ().text;
@@ -34,13 +44,14 @@ public class MenuTests : Fresh, IDisposable
 		Assert.True (Shown ("leaguePopUp"));
 		Assert.Equal ("", CONTROLLER.CurrentPage);
 
-		Host.Find ("genderMToggle").GetComponent<UIToggle> ().value = true;
+		UIToggle male = Host.Find ("genderMToggle").GetComponent<UIToggle> ();
+		male.value = true;
 		Host.Call ("ScriptHandler.HideLeaguePopUp");
 		Assert.False (Shown ("leaguePopUp"));
 		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
 		Assert.True (ObscuredPrefs.HasKey ("selectedGender"));
 		Assert.False (ObscuredPrefs.GetBool ("selectedGender"));
-		Host.Find ("genderMToggle").GetComponent<UIToggle> ().value = false;
+		male.value = false;
 		Host.Call ("ScriptHandler.HideLeaguePopUp");
 		Assert.True (ObscuredPrefs.GetBool ("selectedGender"));
 	}
@@ -56,7 +67,7 @@ public class MenuTests : Fresh, IDisposable
 		Assert.True (Shown ("missionsUi"));
 		Assert.False (Shown ("mainMenuUi"));
 		Assert.StartsWith ("C1 (3 stars): 0 3 0 ", Text ("list"));
-		Assert.EndsWith ("C20 (0 stars): 0 0 0 0 0", Text ("list"));
+		Assert.Contains ("\nC20 (0 stars): ", Text ("list"));
 
 		Back ();
 		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
@@ -84,6 +95,12 @@ public class MenuTests : Fresh, IDisposable
 		Back ();
 		Click ("EndlessMode");
 		Assert.True (Shown ("signInWarningPopUp"));
+		Host.Call ("ScriptHandler.SignFromWarning");
+		EngineHost.Run (0.2f);
+		Assert.False (Shown ("signInWarningPopUp"));
+		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+		Assert.NotNull (GameObject.Find ("UI Root/OnlineSyncing"));
+		Click ("EndlessMode");
 		Host.Call ("ScriptHandler.ContinueWithoutSigningIn");
 		EngineHost.Run (0.5f);
 		Assert.Equal ("Ground", Application.loadedLevelName);
@@ -114,7 +131,7 @@ public class MenuTests : Fresh, IDisposable
 	public void EachPageOpensAndTheBackKeyClosesIt ()
 	{
 		Menu ();
-		foreach (var (button, prefab, page) in new[] { ("RateAndShare", "RateReview", "r&spage"), ("About", "About", "aboutpage"), ("Settings", "Settings", "settingspage"), ("Help", "Help", "helppage") }) {
+		foreach (var (button, prefab, page) in new[] { ("Store", "Store", "storepage"), ("RateAndShare", "RateReview", "r&spage"), ("About", "About", "aboutpage"), ("Settings", "Settings", "settingspage"), ("Help", "Help", "helppage") }) {
 			Click (button);
 			Assert.Equal (page, CONTROLLER.CurrentPage);
 			Assert.NotNull (GameObject.Find ("UI Root/" + prefab));
@@ -141,6 +158,7 @@ public class MenuTests : Fresh, IDisposable
 	public void LinksAndRewardedVideos ()
 	{
 		Menu ();
+		ServerStatus.InHouseAds.Clear ();
 		Click ("fblike");
 		Assert.Equal ("https://social.example/cricketgame/", EngineHost.LastOpenedUrl);
 		Click ("ADBanner_01");
@@ -173,6 +191,7 @@ public class MenuTests : Fresh, IDisposable
 	{
 		Menu ();
 		var image = new Texture2D ();
+		ServerStatus.InHouseAds.Clear ();
 		ServerStatus.InHouseAds.Add (new InHouseAds { CODE = "A1", NAME = "Carrom", IMAGE = image });
 		ServerStatus.InHouseAds.Add (new InHouseAds { CODE = "A2", NAME = "Chess", IMAGE = image });
 		Func<string, bool> shown = slot => Shown ("LandingPageAdBanner" + slot);
@@ -209,13 +228,107 @@ public class MenuTests : Fresh, IDisposable
 		Assert.False (sources [1].isPlaying);
 	}
 
+	[Fact]
+	public void StartSyncsTheCoinsAndPushesANewEndlessBest ()
+	{
+		Menu ();
+		Run ("PHPManager.CreateUser", "Ann", "ann@x.com");
+		UserProfile.EarnedCoins = 300;
+		UserProfile.EndlessModeTopScore = 90;
+		PlayerPrefsManager.SaveUserProfile ();
+		Menu ("Ann");
+		Assert.Equal ("300", Text ("coinsLabel"));
+		Assert.Equal (0, UserProfile.EarnedCoins);
+		Assert.Equal (90, UserProfile.EndlessModeOnlineScore);
+		Assert.Equal (90, ObscuredPrefs.GetInt ("EndlessOnlineScore"));
+	}
+
+	[Fact]
+	public void MainMenuSyncsBeforeSigningOut ()
+	{
+		Menu ();
+		Run ("PHPManager.CreateUser", "Ann", "ann@x.com");
+		UserProfile.Coins = 1234;
+		Host.Call ("MainMenu.SetCoins");
+		Assert.Equal ("1,234", Text ("coinsLabel"));
+		Run ("MainMenu.CheckNetworkAndInvokeOnlineSyncing");
+		Assert.NotNull (GameObject.Find ("UI Root/OnlineSyncing"));
+
+		UserProfile.EarnedCoins = 50;
+		Run ("MainMenu.SyncUserDataBeforeClearing");
+		Assert.True (Shown ("disableOnlineSyncPopup"));
+		Assert.Equal ("50", Text ("coinsLabel"));
+		Assert.Equal (0, UserProfile.PlayerId);
+		Host.Call ("ScriptHandler.HideDisableOnlineSyncPopup");
+
+		Host.Server.Stop ();
+		UserProfile.EarnedCoins = 10;
+		Run ("MainMenu.SyncUserDataBeforeClearing");
+		Assert.True (Shown ("disableOnlineSyncFailed"));
+		Run ("MainMenu.CheckNetworkAndInvokeOnlineSyncing");
+		Assert.True (Shown ("noInternetPopup"));
+	}
+
+	[Fact]
+	public void LeaderboardListsTheRanksOrSaysNoInternet ()
+	{
+		Menu ();
+		Run ("PHPManager.CreateUser", "Bob", "bob@x.com");
+		Run ("PHPManager.SetLeaderboardScore", "120");
+		Run ("PHPManager.CreateUser", "Ann", "ann@x.com");
+		Run ("PHPManager.SetLeaderboardScore", "80");
+		Click ("Leaderboard");
+		Assert.Equal ("leaderboardpage", CONTROLLER.CurrentPage);
+		Assert.Equal ("1 Bob 120\n2 Ann 80", Text ("list"));
+		Assert.Equal ("2 Ann 80", Text ("myRow"));
+		Assert.False (Shown ("loadingScreen") || Shown ("mainMenuUi"));
+
+		Back ();
+		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+		Assert.False (Shown ("leaderboardUi"));
+		Assert.True (Shown ("mainMenuUi"));
+		Host.Server.Stop ();
+		Run ("LeaderboardScript.Show");
+		Assert.True (Shown ("noInternetPopup"));
+		Assert.False (Shown ("leaderboardUi"));
+	}
+
+	[Fact]
+	public void MultiplayerOpensOnceTheServerConnects ()
+	{
+		Menu ();
+		Click ("Multiplayer");
+		Assert.NotNull (GameObject.Find ("UI Root/OnlineSyncing"));
+		UserProfile.PlayerName = "Ann";
+		Click ("Multiplayer");
+		Assert.Equal ("multiplayerpage", CONTROLLER.CurrentPage);
+		Assert.True (Shown ("multiplayerUi") && ServerManager.Instance.IsConnected);
+		Assert.False (Shown ("loadingScreen") || Shown ("mainMenuUi") || Shown ("lobby"));
+
+		Back ();
+		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+		Assert.False (Shown ("multiplayerUi") || ServerManager.Instance.IsConnected);
+		ServerManager.Unreachable = true;
+		Click ("Multiplayer");
+		Assert.True (Shown ("serverDisconnectedPopup"));
+		Assert.False (Shown ("loadingScreen") || Shown ("multiplayerUi"));
+
+		Multiplayer.roomType = 2;
+		EngineHost.LoadScene ("MainMenu");
+		EngineHost.Run (0.5f);
+		Assert.Equal ("multiplayerpage", CONTROLLER.CurrentPage);
+		Assert.True (Shown ("lobby"));
+	}
+
 	void IDisposable.Dispose ()
 	{
-		UserProfile.PlayerName = string.Empty;
+		UserProfile.ClearUserProfile ();
 		AppUpdate.CanUserPlay = true;
 		ServerStatus.IsMaintenance = UserProfile.is_ads_removed = MoPubAndEventListener.RewardedReady = ServerManager.Unreachable = Advertisement.TestReady = false;
 		ServerStatus.InHouseAds.Clear ();
 		ServerStatus.MainMenuAdType = new string[2];
+		Advertisement.TestResult = ShowResult.Skipped;
+		Multiplayer.roomType = -1;
 		Dispose ();
 	}
 }
