@@ -45,6 +45,7 @@ public static class Scenes
 		services.AddComponent<MoPubAndEventListener> ();
 		services.AddComponent<GoogleMobileAnalytics> ();
 		services.AddComponent<ShareScript> ();
+		services.AddComponent<LocalNotificationScript> ();
 		services.AddComponent<GettingRegistrationIdByAmazon> ();
 	}
 
@@ -75,6 +76,29 @@ public static class Scenes
 		script.UiRoot = GameObject.Find ("UI Root");
 		foreach (string page in new[] { "Settings", "About", "Store", "Help", "RateReview", "OnlineSyncing" })
 			typeof(ScriptHandler).GetField (page + "Prefab").SetValue (script, Resources.Load<GameObject> ("Menu/" + page));
+		MenuParts (menu);
+	}
+
+	/// <summary>The menu's small parts: resolution events, background, language list, emoticons panel, a show button.</summary>
+	static void MenuParts (GameObject menu)
+	{
+		menu.AddComponent<ResolutionEventScript> ();
+		menu.AddComponent<BgScreen> ();
+		Root ("Language").AddComponent<LanguageSelection> ();
+		GameObject emoticons = Root ("Emoticons");
+		Child (emoticons, "closeBtn").SetActive (false);
+		Child (emoticons, "posi").AddComponent<TweenPosition> ().onFinished.Add (new EventDelegate (emoticons.AddComponent<Emoticons> (), "TweenCompleted"));
+		GameObject show = Root ("ShowButton");
+		Child (show, "target").SetActive (false);
+		show.AddComponent<UIButtonActivate> ();
+	}
+
+	/// <summary>The match's small parts: a camera turning to the ball, a shadow following it, the hit effect prefab (gone after 5 s).</summary>
+	static void GroundParts (Transform ball)
+	{
+		At (Root ("BallCamera"), 20f, 5f, 0f).AddComponent<CustomSmoothLookAt> ().target = ball;
+		Root ("BallShadow").AddComponent<FollowTransform> ().targetTransform = ball;
+		GameObject.Find ("GroundController").GetComponent<GroundController> ().BallHitEffect = (Resources.Load ("Prefabs/BallHitEffect") as GameObject).transform;
 	}
 
 	/// <summary>
@@ -111,7 +135,6 @@ public static class Scenes
 		foreach (string part in new [] { "wicketKeeperBody", "wicketKeeperCap", "wicketKeeperKneePad", "leftSwipe" })
 			Child (ground, part).AddComponent<Renderer> ();
 		ground.transform.Find ("leftSwipe").gameObject.AddComponent<WeaponTrail> ();
-		Child (ground, "BallHitEffect").SetActive (false);
 		ground.AddComponent<GroundController> ();
 		Root ("Scoreboard").AddComponent<Scoreboard> ();
 		Root ("PreviewScreen").AddComponent<PreviewScreen> ();
@@ -131,6 +154,7 @@ public static class Scenes
 		Child (gameOver, "uiCharacter 1").AddComponent<Animation> ();
 		gameOver.AddComponent<GameOverScreen> ();
 		Root ("Missions").AddComponent<Missions> ();
+		GroundParts (ball.transform);
 	}
 
 	static GameObject Child (GameObject parent, string name)

@@ -60,6 +60,7 @@ public class MenuTests : Fresh, IDisposable
 	public void MissionsListTheSavedStarsAndEndlessLoadsTheGround ()
 	{
 		Menu ("Asha");
+		PlayerPrefsManager.LoadMissionBlock ();
 		MissionClass.mCatDat [0].starsPerCat = MissionClass.mCatDat [0].mRawDat [1].starsPerMission = 3;
 		PlayerPrefsManager.SaveMissionBlock ();
 		Click ("MissionsMode");
