@@ -161,7 +161,6 @@ public static class Scenes
 			"endlessGOScreen/highScoreAnim!/newHSTxt", "missionGOScreen!/missionGOScreen_Defeat!", "missionGOScreen/missionGOScreen_Victory!/statusTxt_0!/coinsForMission",
 			"missionGOScreen/missionGOScreen_Victory/statusTxt_2!/coinsAqBefore", "missionGOScreen/missionGOScreen_Victory/nextMissionBtn", "missionGOScreen/missionGOScreen_Victory/starSprite", "missionGOScreen/missionGOScreen_Victory/missionsBtnTable",
 			"missionGOScreen/missionGOScreen_Victory/retryAnchor");
-		EngineHost.ArrayLengths ["Store.Product_Costs"] = EngineHost.ArrayLengths ["Store.Product_Title"] = 3;
 		gameOver.GetComponent<GameOverScreen> ().storeObject = Resources.Load<GameObject> ("Menu/Store");
 		Tree (Root ("GamePauseScreen"), "bgIMG!", "confirmationPopUp!/confirmationTxt", "pauseContainer!/endless!/_HighScore", "pauseContainer/endless/_RunsScored", "pauseContainer/endless/_BallsFaced",
 			"pauseContainer/missions!/_missionTitle", "pauseContainer/missions/_missionDesc", "pauseContainer/missions/_targetTxt", "pauseContainer/missions/_starsTxt").AddComponent<GamePauseScreen> ();
