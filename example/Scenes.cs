@@ -45,6 +45,7 @@ public static class Scenes
 		services.AddComponent<MoPubAndEventListener> ();
 		services.AddComponent<GoogleMobileAnalytics> ();
 		services.AddComponent<ShareScript> ();
+		services.AddComponent<LocalNotificationScript> ();
 		services.AddComponent<GettingRegistrationIdByAmazon> ();
 	}
 
@@ -52,28 +53,64 @@ public static class Scenes
 	{
 		Common ();
 		Root ("GameLogo");
+		Root ("ServerManager").AddComponent<ServerManager> ();
 		GameObject menu = Root ("ScriptHandler");
-		menu.AddComponent<ScriptHandler> ();
+		// Popups start hidden, and so do the pages (the second name of a path: their scripts sit on the first).
+		foreach (string path in ("loadingScreen noInternetPopup noPlayersFoundPopup roomNotFoundError gameAbandonedPopup noCoinsPopup duplicatePlayerPopup serverDisconnectedPopup disableOnlineSyncPopup disableOnlineSyncFailed infoPopUp leaguePopUp signInWarningPopUp serverMaintenancePopup gameUpdatePopup gameExitPopup EarnFreeCoinsPopup "
+			+ "mainMenu/mainMenuUi/coinsLabel missionsMode/missionsUi/list multiplayerMode/multiplayerUi multiplayerMode/lobby Leaderboard/leaderboardUi/list Leaderboard/leaderboardUi/myRow").Split (' ')) {
+			string[] names = path.Split ('/');
+			Transform parent = menu.transform;
+			for (int i = 0; i < names.Length; i++) {
+				Transform child = parent.Find (names [i]) ?? new GameObject (names [i]).transform;
+				child.SetParent (parent, false);
+				child.gameObject.SetActive (i != System.Math.Min (1, names.Length - 1));
+				parent = child;
+			}
+		}
+		menu.transform.Find ("Leaderboard").gameObject.AddComponent<LeaderboardScript> ();
+		// The pages opened from the prefabs are set when they open.
+		foreach (string field in new[] { "settingScript", "aboutScript", "helpScript", "randRScript", "storeScript" })
+			EngineHost.KeepNull.Add ("ScriptHandler." + field);
+		EngineHost.ArrayLengths ["Store.Product_Costs"] = EngineHost.ArrayLengths ["Store.Product_Title"] = 3;
+		ScriptHandler script = menu.AddComponent<ScriptHandler> ();
+		script.UiRoot = GameObject.Find ("UI Root");
+		foreach (string page in new[] { "Settings", "About", "Store", "Help", "RateReview", "OnlineSyncing" })
+			typeof(ScriptHandler).GetField (page + "Prefab").SetValue (script, Resources.Load<GameObject> ("Menu/" + page));
+		MenuParts (menu);
 		GameObject splash = Root ("SplashPage");
 		splash.AddComponent<SplashPage> ();
 		splash.AddComponent<GUIModel> ();
 		foreach (System.Type page in new [] { typeof(AboutPage), typeof(IntructionsPage), typeof(CTLevelSelectionPage), typeof(SuperOverLevelInfo), typeof(MetroSnapMenu) })
 			Root (page.Name).AddComponent (page);
-		// The Unity UI menu: its buttons under LandingScreen, the group-play panels hidden.
-		GameObject ui = Root ("MainMenuScript"), landing = new GameObject ("LandingScreen");
-		landing.transform.SetParent (ui.transform, false);
-		foreach (string name in new [] { "1_Missions", "2_Endless", "3_GroupPlay", "ChooseRoomType", "ChooseOvers", "ChoosePrivateRoomType", "WaitForPlayers" }) {
-			GameObject go = new GameObject (name);
-			go.transform.SetParent (char.IsDigit (name [0]) ? landing.transform : ui.transform, false);
-			go.SetActive (char.IsDigit (name [0]));
-		}
-		GameObject mission = new GameObject ("Mission");
-		mission.transform.SetParent (ui.transform, false);
-		mission.AddComponent<MissionsPrefab> ();
+		// The Unity UI menu: its buttons under LandingScreen, the group-play panels hidden, a mission item.
+		GameObject ui = Tree (Root ("MainMenuScript"), "LandingScreen/1_Missions", "LandingScreen/2_Endless", "LandingScreen/3_GroupPlay", "ChooseRoomType!", "ChooseOvers!", "ChoosePrivateRoomType!", "WaitForPlayers!");
+		Child (ui, "Mission").AddComponent<MissionsPrefab> ();
 		ui.AddComponent<MainMenuScript> ();
 		ui.AddComponent<MissionsModeScript> ();
 		ui.AddComponent<EndlessModeScript> ();
 		ui.AddComponent<GroupPlayModeScript> ();
+	}
+
+	/// <summary>The menu's small parts: resolution events, background, language list, emoticons panel, a show button.</summary>
+	static void MenuParts (GameObject menu)
+	{
+		menu.AddComponent<ResolutionEventScript> ();
+		menu.AddComponent<BgScreen> ();
+		Root ("Language").AddComponent<LanguageSelection> ();
+		GameObject emoticons = Root ("Emoticons");
+		Child (emoticons, "closeBtn").SetActive (false);
+		Child (emoticons, "posi").AddComponent<TweenPosition> ().onFinished.Add (new EventDelegate (emoticons.AddComponent<Emoticons> (), "TweenCompleted"));
+		GameObject show = Root ("ShowButton");
+		Child (show, "target").SetActive (false);
+		show.AddComponent<UIButtonActivate> ();
+	}
+
+	/// <summary>The match's small parts: a camera turning to the ball, a shadow following it, the hit effect prefab (gone after 5 s).</summary>
+	static void GroundParts (Transform ball)
+	{
+		At (Root ("BallCamera"), 20f, 5f, 0f).AddComponent<CustomSmoothLookAt> ().target = ball;
+		Root ("BallShadow").AddComponent<FollowTransform> ().targetTransform = ball;
+		GameObject.Find ("GroundController").GetComponent<GroundController> ().BallHitEffect = (Resources.Load ("Prefabs/BallHitEffect") as GameObject).transform;
 	}
 
 	/// <summary>
@@ -110,7 +147,6 @@ public static class Scenes
 		foreach (string part in new [] { "wicketKeeperBody", "wicketKeeperCap", "wicketKeeperKneePad", "leftSwipe" })
 			Child (ground, part).AddComponent<Renderer> ();
 		ground.transform.Find ("leftSwipe").gameObject.AddComponent<WeaponTrail> ();
-		Child (ground, "BallHitEffect").SetActive (false);
 		ground.AddComponent<GroundController> ();
 		Root ("Scoreboard").AddComponent<Scoreboard> ();
 		Root ("PreviewScreen").AddComponent<PreviewScreen> ();
@@ -130,6 +166,19 @@ public static class Scenes
 		Child (gameOver, "uiCharacter 1").AddComponent<Animation> ();
 		gameOver.AddComponent<GameOverScreen> ();
 		Root ("Missions").AddComponent<Missions> ();
+		GroundParts (ball.transform);
+		// The match screens: panels start hidden ('!'), the labels inside them named after their fields.
+		Tree (gameOver, "uiCharacter 0!", "uiCharacter 1!", "uiCharacterCam!", "bgIMG!", "continueScreen!/SpendCoinsBtn/CoinsSpendLabel", "continueScreen/NoSpendCoinsBtn/NoCoinsSpendLabel",
+			"continueScreen/WatchVideoBtn", "continueScreen/NoWatchVideosBtn", "endlessGOScreen!/score", "endlessGOScreen/personalBest", "endlessGOScreen/coinsEarned", "endlessGOScreen/blackBG!",
+			"endlessGOScreen/highScoreAnim!/newHSTxt", "missionGOScreen!/missionGOScreen_Defeat!", "missionGOScreen/missionGOScreen_Victory!/statusTxt_0!/coinsForMission",
+			"missionGOScreen/missionGOScreen_Victory/statusTxt_2!/coinsAqBefore", "missionGOScreen/missionGOScreen_Victory/nextMissionBtn", "missionGOScreen/missionGOScreen_Victory/starSprite", "missionGOScreen/missionGOScreen_Victory/missionsBtnTable",
+			"missionGOScreen/missionGOScreen_Victory/retryAnchor");
+		gameOver.GetComponent<GameOverScreen> ().storeObject = Resources.Load<GameObject> ("Menu/Store");
+		Tree (Root ("GamePauseScreen"), "bgIMG!", "confirmationPopUp!/confirmationTxt", "pauseContainer!/endless!/_HighScore", "pauseContainer/endless/_RunsScored", "pauseContainer/endless/_BallsFaced",
+			"pauseContainer/missions!/_missionTitle", "pauseContainer/missions/_missionDesc", "pauseContainer/missions/_targetTxt", "pauseContainer/missions/_starsTxt").AddComponent<GamePauseScreen> ();
+		Tree (Root ("Countdown"), "countLabel!").AddComponent<Countdown> ();
+		Tree (Root ("GroundScriptHandler"), "loadingScreen!").AddComponent<GroundScriptHandler> ();
+		Tree (Root ("EndlessModeUiManager"), "LostWicketUi!", "GameOverUi!").AddComponent<EndlessModeUiManager> ();
 	}
 
 	static GameObject Child (GameObject parent, string name)
@@ -150,5 +199,18 @@ public static class Scenes
 		GameObject player = At (Root (name), x, 0f, z);
 		player.AddComponent<Animation> ();
 		return player;
+	}
+
+	/// <summary>Makes each "a/b/c" path of children below go, reusing those made; a part ending in '!' starts hidden.</summary>
+	static GameObject Tree (GameObject go, params string[] paths)
+	{
+		foreach (string path in paths) {
+			Transform at = go.transform;
+			foreach (string part in path.Split ('/')) {
+				at = at.Find (part.TrimEnd ('!')) ?? Child (at.gameObject, part.TrimEnd ('!')).transform;
+				at.gameObject.SetActive (at.gameObject.activeSelf && !part.EndsWith ("!"));
+			}
+		}
+		return go;
 	}
 }

@@ -265,7 +265,7 @@ public class SplashTests : Fresh
 		mission.SetMissionState ("", 3);
 		Assert.Equal (Color.green, mission.MissionStateColor.color);
 
-		Call ("ScriptHandler.HideLoadingScreen");
+		Assert.False (Host.Find ("loadingScreen").activeSelf);
 		Call ("MainMenuScript.MenuButtonEvent", "2_Endless");
 		Assert.Equal ("endlessmode", CONTROLLER.gameMode);
 		Assert.True (Host.Find ("loadingScreen").activeSelf);
