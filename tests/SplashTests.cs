@@ -157,6 +157,20 @@ public class SplashTests : Fresh
 	}
 
 	[Fact]
+	public void SettingsInTheMatchGoBackToThePauseMenu ()
+	{
+		Menu ();
+		Call ("SplashPage.ModeSelected", "1");
+		EngineHost.Run (1);
+		Object.Instantiate (Resources.Load ("Prefabs/InGameBG"));
+		Object.Instantiate (Resources.Load ("Prefabs/Settings"));
+		Call ("SettingsPage.BackToSplashPage");
+		Assert.Equal ("gamepausepage", CONTROLLER.CurrentPage);
+		Assert.True (GameModel.isGamePaused && Host.Find ("pauseContainer").activeSelf);
+		Assert.Equal (0, Count ("Settings(Clone)") + Count ("InGameBG(Clone)"));
+	}
+
+	[Fact]
 	public void ShowMeGivesTheUpdateNoticeOnceAndGoesOnToTheTeam ()
 	{
 		Menu ();
