@@ -53,9 +53,42 @@ public static class Scenes
 	{
 		Common ();
 		Root ("GameLogo");
+		Root ("ServerManager").AddComponent<ServerManager> ();
 		GameObject menu = Root ("ScriptHandler");
-		menu.AddComponent<ScriptHandler> ();
+		// Popups start hidden, and so do the pages (the second name of a path: their scripts sit on the first).
+		foreach (string path in ("loadingScreen noInternetPopup noPlayersFoundPopup roomNotFoundError gameAbandonedPopup noCoinsPopup duplicatePlayerPopup serverDisconnectedPopup disableOnlineSyncPopup disableOnlineSyncFailed infoPopUp leaguePopUp signInWarningPopUp serverMaintenancePopup gameUpdatePopup gameExitPopup EarnFreeCoinsPopup "
+			+ "mainMenu/mainMenuUi/coinsLabel missionsMode/missionsUi/list multiplayerMode/multiplayerUi multiplayerMode/lobby Leaderboard/leaderboardUi/list Leaderboard/leaderboardUi/myRow").Split (' ')) {
+			string[] names = path.Split ('/');
+			Transform parent = menu.transform;
+			for (int i = 0; i < names.Length; i++) {
+				Transform child = parent.Find (names [i]) ?? new GameObject (names [i]).transform;
+				child.SetParent (parent, false);
+				child.gameObject.SetActive (i != System.Math.Min (1, names.Length - 1));
+				parent = child;
+			}
+		}
+		menu.transform.Find ("Leaderboard").gameObject.AddComponent<LeaderboardScript> ();
+		// The pages opened from the prefabs are set when they open.
+		foreach (string field in new[] { "settingScript", "aboutScript", "helpScript", "randRScript", "storeScript" })
+			EngineHost.KeepNull.Add ("ScriptHandler." + field);
+		EngineHost.ArrayLengths ["Store.Product_Costs"] = EngineHost.ArrayLengths ["Store.Product_Title"] = 3;
+		ScriptHandler script = menu.AddComponent<ScriptHandler> ();
+		script.UiRoot = GameObject.Find ("UI Root");
+		foreach (string page in new[] { "Settings", "About", "Store", "Help", "RateReview", "OnlineSyncing" })
+			typeof(ScriptHandler).GetField (page + "Prefab").SetValue (script, Resources.Load<GameObject> ("Menu/" + page));
 		MenuParts (menu);
+		GameObject splash = Root ("SplashPage");
+		splash.AddComponent<SplashPage> ();
+		splash.AddComponent<GUIModel> ();
+		foreach (System.Type page in new [] { typeof(AboutPage), typeof(IntructionsPage), typeof(CTLevelSelectionPage), typeof(SuperOverLevelInfo), typeof(MetroSnapMenu) })
+			Root (page.Name).AddComponent (page);
+		// The Unity UI menu: its buttons under LandingScreen, the group-play panels hidden, a mission item.
+		GameObject ui = Tree (Root ("MainMenuScript"), "LandingScreen/1_Missions", "LandingScreen/2_Endless", "LandingScreen/3_GroupPlay", "ChooseRoomType!", "ChooseOvers!", "ChoosePrivateRoomType!", "WaitForPlayers!");
+		Child (ui, "Mission").AddComponent<MissionsPrefab> ();
+		ui.AddComponent<MainMenuScript> ();
+		ui.AddComponent<MissionsModeScript> ();
+		ui.AddComponent<EndlessModeScript> ();
+		ui.AddComponent<GroupPlayModeScript> ();
 	}
 
 	/// <summary>The menu's small parts: resolution events, background, language list, emoticons panel, a show button.</summary>
@@ -134,6 +167,18 @@ public static class Scenes
 		gameOver.AddComponent<GameOverScreen> ();
 		Root ("Missions").AddComponent<Missions> ();
 		GroundParts (ball.transform);
+		// The match screens: panels start hidden ('!'), the labels inside them named after their fields.
+		Tree (gameOver, "uiCharacter 0!", "uiCharacter 1!", "uiCharacterCam!", "bgIMG!", "continueScreen!/SpendCoinsBtn/CoinsSpendLabel", "continueScreen/NoSpendCoinsBtn/NoCoinsSpendLabel",
+			"continueScreen/WatchVideoBtn", "continueScreen/NoWatchVideosBtn", "endlessGOScreen!/score", "endlessGOScreen/personalBest", "endlessGOScreen/coinsEarned", "endlessGOScreen/blackBG!",
+			"endlessGOScreen/highScoreAnim!/newHSTxt", "missionGOScreen!/missionGOScreen_Defeat!", "missionGOScreen/missionGOScreen_Victory!/statusTxt_0!/coinsForMission",
+			"missionGOScreen/missionGOScreen_Victory/statusTxt_2!/coinsAqBefore", "missionGOScreen/missionGOScreen_Victory/nextMissionBtn", "missionGOScreen/missionGOScreen_Victory/starSprite", "missionGOScreen/missionGOScreen_Victory/missionsBtnTable",
+			"missionGOScreen/missionGOScreen_Victory/retryAnchor");
+		gameOver.GetComponent<GameOverScreen> ().storeObject = Resources.Load<GameObject> ("Menu/Store");
+		Tree (Root ("GamePauseScreen"), "bgIMG!", "confirmationPopUp!/confirmationTxt", "pauseContainer!/endless!/_HighScore", "pauseContainer/endless/_RunsScored", "pauseContainer/endless/_BallsFaced",
+			"pauseContainer/missions!/_missionTitle", "pauseContainer/missions/_missionDesc", "pauseContainer/missions/_targetTxt", "pauseContainer/missions/_starsTxt").AddComponent<GamePauseScreen> ();
+		Tree (Root ("Countdown"), "countLabel!").AddComponent<Countdown> ();
+		Tree (Root ("GroundScriptHandler"), "loadingScreen!").AddComponent<GroundScriptHandler> ();
+		Tree (Root ("EndlessModeUiManager"), "LostWicketUi!", "GameOverUi!").AddComponent<EndlessModeUiManager> ();
 	}
 
 	static GameObject Child (GameObject parent, string name)
@@ -154,5 +199,18 @@ public static class Scenes
 		GameObject player = At (Root (name), x, 0f, z);
 		player.AddComponent<Animation> ();
 		return player;
+	}
+
+	/// <summary>Makes each "a/b/c" path of children below go, reusing those made; a part ending in '!' starts hidden.</summary>
+	static GameObject Tree (GameObject go, params string[] paths)
+	{
+		foreach (string path in paths) {
+			Transform at = go.transform;
+			foreach (string part in path.Split ('/')) {
+				at = at.Find (part.TrimEnd ('!')) ?? Child (at.gameObject, part.TrimEnd ('!')).transform;
+				at.gameObject.SetActive (at.gameObject.activeSelf && !part.EndsWith ("!"));
+			}
+		}
+		return go;
 	}
 }
