@@ -42,7 +42,8 @@ public static class Host
 			EngineHost.Frame ();
 			break;
 		case "click":
-			Click (words [1], words [2], words.Skip (3).ToArray ());
+			int at = Array.FindIndex (words, 2, w => w.Contains ('.')); // NAME may hold spaces
+			Click (string.Join (" ", words, 1, at - 1), words [at], words.Skip (at + 1).ToArray ());
 			break;
 		case "call":
 			Call (words [1], words.Skip (2).ToArray ());
@@ -66,6 +67,9 @@ public static class Host
 		bool made = selected == null;
 		if (made)
 			selected = new GameObject (name);
+		UIToggle toggle = selected.GetComponent<UIToggle> ();
+		if (toggle != null)
+			toggle.value = !toggle.value; // a toggle flips before it calls its handler
 		UICamera.selectedObject = selected;
 		Call (target, args);
 		if (made)

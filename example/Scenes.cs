@@ -71,11 +71,17 @@ public static class Scenes
 		// The pages opened from the prefabs are set when they open.
 		foreach (string field in new[] { "settingScript", "aboutScript", "helpScript", "randRScript", "storeScript" })
 			EngineHost.KeepNull.Add ("ScriptHandler." + field);
+		EngineHost.KeepNull.Add ("About._mPanel");
 		EngineHost.ArrayLengths ["Store.Product_Costs"] = EngineHost.ArrayLengths ["Store.Product_Title"] = 3;
 		ScriptHandler script = menu.AddComponent<ScriptHandler> ();
 		script.UiRoot = GameObject.Find ("UI Root");
 		foreach (string page in new[] { "Settings", "About", "Store", "Help", "RateReview", "OnlineSyncing" })
 			typeof(ScriptHandler).GetField (page + "Prefab").SetValue (script, Resources.Load<GameObject> ("Menu/" + page));
+		// The store's error popup and purchased mark start hidden; the credits' panel is their scroll view's.
+		foreach (string hidden in new[] { "storeErrorPopup", "removeAdsPurchasedObject" })
+			script.StorePrefab.transform.Find (hidden).gameObject.SetActive (false);
+		About about = script.AboutPrefab.GetComponent<About> ();
+		about._mPanel = about.creditsScrollView.GetComponent<UIPanel> ();
 		MenuParts (menu);
 		GameObject splash = Root ("SplashPage");
 		splash.AddComponent<SplashPage> ();
