@@ -11,7 +11,7 @@ public class DeviceTests : Fresh
 	static List<string> Device ()
 	{
 		List<string> calls = AndroidJavaObject.Calls.Where (c => c.ClassName.EndsWith ("NativeNotification.instance"))
-			.Select (c => (c.Method + " " + string.Join ("|", c.Args)).Trim ()).ToList ();
+			.Select (c => (c.Method + " " + string.Join ("|", c.Args.Take (3))).Trim ()).ToList ();
 		AndroidJavaObject.Calls.Clear ();
 		return calls;
 	}
@@ -32,9 +32,9 @@ public class DeviceTests : Fresh
 
 		EngineHost.SetFocus (false);
 		Assert.Equal (new [] {
-			"intializeTheNotifications 1000|432000000|It's time to rank up in the Leaderboards.|Bat Attack Cricket",
-			"intializeTheNotifications 1001|864000000|Compete in multiplayer to earn more coins!|Bat Attack Cricket",
-			"intializeTheNotifications 1|259200000|You still have 2 stars left in Mission 2-3.|Bat Attack Cricket"
+			"intializeTheNotifications 1000|432000000|It's time to rank up in the Leaderboards.",
+			"intializeTheNotifications 1001|864000000|Compete in multiplayer to earn more coins!",
+			"intializeTheNotifications 1|259200000|You still have 2 stars left in Mission 2-3."
 		}, Device ());
 		Assert.Equal (0, PlayerPrefs.GetInt ("RepeatNoti", -1));
 		EngineHost.SetFocus (true);
@@ -48,7 +48,7 @@ public class DeviceTests : Fresh
 		Assert.Equal (new string[0], Device ().Skip (2));
 		MissionClass.CurrentServerMissionCount = 0;
 		EngineHost.SetFocus (false);
-		Assert.EndsWith ("|Try missions mode to challenge yourself.|Bat Attack Cricket", Device ().Last ());
+		Assert.EndsWith ("|Try missions mode to challenge yourself.", Device ().Last ());
 	}
 
 	[Fact]

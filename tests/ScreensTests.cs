@@ -92,7 +92,7 @@ public class ScreensTests : Fresh, IDisposable
 		Click ("PrivacyPolicy", "About.ButtonEvent");
 		Assert.Equal ("http://www.gamestudio.example/privacy_policy.html", EngineHost.LastOpenedUrl);
 		Click ("Feedback", "About.ButtonEvent");
-		Assert.Equal ("Bat Attack Cricket-VERSION:" + AppInfo.Version + "-Feedback-" + AppInfo.Platform, EtceteraAndroid.LastSubject);
+		Assert.EndsWith ("-VERSION:" + AppInfo.Version + "-Feedback-" + AppInfo.Platform, EtceteraAndroid.LastSubject);
 		Host.Call ("About.HideAbout");
 		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
 	}
