@@ -110,21 +110,26 @@ public class MenuTests : Fresh, IDisposable
 	[Fact]
 	public void OnlineModesWaitForTheUpdateAndTheMaintenance ()
 	{
-		Menu ("Asha");
-		foreach (string button in new[] { "Multiplayer", "Leaderboard" }) {
-			AppUpdate.CanUserPlay = false;
-			Click (button);
-			Assert.True (Shown ("gameUpdatePopup"));
-			Assert.Equal ("", CONTROLLER.CurrentPage);
-			Host.Call ("ScriptHandler.HideGameUpdatePopup");
-			AppUpdate.CanUserPlay = true;
-			ServerStatus.IsMaintenance = true;
-			Click (button);
-			Assert.True (Shown ("serverMaintenancePopup"));
-			Host.Call ("ScriptHandler.HideServerMaintenancePopup");
-			ServerStatus.IsMaintenance = false;
-			Assert.False (Shown ("gameUpdatePopup") || Shown ("serverMaintenancePopup") || Shown ("loadingScreen"));
-			Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+		foreach (bool update in new[] { true, false }) {
+			GameServer.LatestVersion = AppInfo.VersionCode + (update ? 1 : 0);
+			GameServer.Maintenance = !update;
+			try {
+				Menu ("Asha");
+			} finally {
+				GameServer.LatestVersion = 1;
+				GameServer.Maintenance = false;
+			}
+			if (Shown ("gameUpdatePopup"))
+				Host.Call ("ScriptHandler.HideGameUpdatePopup");
+			string popup = update ? "GameUpdatePopup" : "ServerMaintenancePopup";
+			foreach (string button in new[] { "Multiplayer", "Leaderboard" }) {
+				Click (button);
+				Assert.True (Shown (char.ToLower (popup [0]) + popup.Substring (1)));
+				Assert.Equal ("", CONTROLLER.CurrentPage);
+				Host.Call ("ScriptHandler.Hide" + popup);
+				Assert.False (Shown ("loadingScreen"));
+				Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+			}
 		}
 	}
 
@@ -324,8 +329,7 @@ public class MenuTests : Fresh, IDisposable
 	void IDisposable.Dispose ()
 	{
 		UserProfile.ClearUserProfile ();
-		AppUpdate.CanUserPlay = true;
-		ServerStatus.IsMaintenance = UserProfile.is_ads_removed = MoPubAndEventListener.RewardedReady = ServerManager.Unreachable = Advertisement.TestReady = false;
+		UserProfile.is_ads_removed = MoPubAndEventListener.RewardedReady = ServerManager.Unreachable = Advertisement.TestReady = false;
 		ServerStatus.InHouseAds.Clear ();
 		ServerStatus.MainMenuAdType = new string[2];
 		Advertisement.TestResult = ShowResult.Skipped;
