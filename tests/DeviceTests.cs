@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
@@ -74,9 +73,6 @@ public class DeviceTests : Fresh
 	[Fact]
 	public void ScreenAndOrientationChangesRaiseTheirEvents ()
 	{
-		// Both are static: an earlier test's menu, destroyed, stopped the polling and may have set the flag.
-		typeof(ResolutionEventScript).GetField ("isAlive", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, true);
-		ResolutionEventScript.setFlag = false;
 		Host.Start (Folder);
 		EngineHost.Run (3);
 		var sizes = new List<Vector2> ();

@@ -56,7 +56,6 @@ public class ScreensTests : Fresh, IDisposable
 	[Fact]
 	public void OnlineSyncButtonsFollowTheSignedInPlayer ()
 	{
-		UserProfile.EndlessModeOnlineScore = UserProfile.EndlessModeTopScore = 0;
 		Start ();
 		Click ("Settings");
 		Assert.Equal (new[] { true, false }, new[] { Shown ("onlineSyncingEnable"), Shown ("onlineSyncingDisable") });
@@ -203,13 +202,10 @@ public class ScreensTests : Fresh, IDisposable
 
 	void IDisposable.Dispose ()
 	{
-		SettingsPrefs.sfxState = SettingsPrefs.musicState = SettingsPrefs.selectedGender = false;
 		GoogleIAB.BillingSupported = true;
-		GoogleIAB.TestPays = Advertisement.TestReady = UserProfile.is_ads_removed = false;
+		GoogleIAB.TestPays = Advertisement.TestReady = false;
 		GoogleIAB.Owned.Clear ();
 		Advertisement.TestResult = ShowResult.Skipped;
-		UserProfile.ClearUserProfile ();
-		UserProfile.ExtraWicketCount = 0;
 		Dispose ();
 	}
 }
