@@ -328,13 +328,8 @@ public class MenuTests : Fresh, IDisposable
 
 	void IDisposable.Dispose ()
 	{
-		UserProfile.ClearUserProfile ();
-		AppUpdate.AppUpdatePopupCount = 0;
-		UserProfile.is_ads_removed = MoPubAndEventListener.RewardedReady = ServerManager.Unreachable = Advertisement.TestReady = false;
-		ServerStatus.InHouseAds.Clear ();
-		ServerStatus.MainMenuAdType = new string[2];
+		MoPubAndEventListener.RewardedReady = ServerManager.Unreachable = Advertisement.TestReady = false;
 		Advertisement.TestResult = ShowResult.Skipped;
-		Multiplayer.roomType = -1;
 		Dispose ();
 	}
 }
