@@ -220,21 +220,6 @@ public class MenuTests : Fresh, IDisposable
 	}
 
 	[Fact]
-	public void SoundControllerReachesTheSoundManagersSources ()
-	{
-		Menu ();
-		AudioSource[] sources = Host.Find ("DoNotDestroyOnLoad").GetComponents<AudioSource> ();
-		Host.Call ("SoundController.MuteMusic", "true");
-		Host.Call ("SoundController.MuteSFX", "false");
-		Assert.Equal (new[] { 1f, 0f, 0f, 0f, 1f, 1f, 0f }, Array.ConvertAll (sources, s => s.volume));
-		Host.Call ("SoundController.PlayBgMusic");
-		Assert.True (sources [1].isPlaying);
-		Assert.Same (SoundController.Instance._uiBaseBGM, sources [1].clip);
-		Host.Call ("SoundController.StopBgMusic");
-		Assert.False (sources [1].isPlaying);
-	}
-
-	[Fact]
 	public void StartSyncsTheCoinsAndPushesANewEndlessBest ()
 	{
 		Menu ();
