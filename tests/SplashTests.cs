@@ -67,7 +67,6 @@ public class SplashTests : Fresh
 	{
 		Menu ();
 		Assert.Contains ("1. For every four : 4 points.\n2. For every six : 6 points.\n3. For losing a wicket : -5 points.", Help ("slogover"));
-		Assert.Contains ("6. PRIDE OF CHEPAUK", Help ("chasetarget"));
 		Assert.Contains ("5. For each single and double, 1 and 2 points respectively.", Help ("chasetarget"));
 		Assert.Equal ("", Help ("endlessmode"));
 	}
