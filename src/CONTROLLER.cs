@@ -65,7 +65,7 @@ public static class CONTROLLER
 	// Platform and store
 	public static string TargetPlatform = "android";
 	public static string STORE = "googleplay";
-	public static bool isFreeVersion = false;
+	public static bool isFreeVersion = true;
 	public static bool internetIsAvailable = true;
 	public static string PHPbaseURL = "http://127.0.0.1/unity.php";
 	public static string AndroidLink = string.Empty;

@@ -149,7 +149,7 @@ public class SplashTests : Fresh
 		Call ("SplashPage.PurchaseGame");
 		Assert.Equal (1, Count ("InAppPage"));
 		Assert.Equal (CONTROLLER.HIDEPOS, At ("SplashPage"));
-		Assert.False (CONTROLLER.isFreeVersion);
+		Assert.True (CONTROLLER.isFreeVersion);
 
 		Host.Call ("SplashPage.ShowLeaderBoard");
 		Assert.Equal ("lbpreloadpage", CONTROLLER.CurrentPage);
