@@ -87,7 +87,7 @@ public class PHPManager : MonoBehaviour
     public string GetPHPURL { get { return PHPUri; } }
 
     public bool isOnlinePhpServer = true;
-    public string LocalPhpUri = "http://192.168.1.220/game/unity/unity.php";
+    public string LocalPhpUri = "http://127.0.0.1/game/unity/unity.php";
 
     void Awake()
     {
