@@ -7,7 +7,7 @@
 	public class LeaderBoard : MonoBehaviour {
 
 		public static LeaderBoard instance;
-		public LeaderBoardDetails[] LBDetail = new LeaderBoardDetails[0];
+		public LeaderBoardDetails[] LBDetail;
 		private GameObject RotateGO, RotateGOHolder;
 		private float blueStripInitPos;
 		private Camera renderCamera;
