@@ -11,9 +11,9 @@ public class GameModel : MonoBehaviour
 	public static bool isGamePaused = false;
 	public bool CanShowBattingScoreCard = true;
 	/// <summary>
-	/// The batting controls GroundController reads: the batsman may move, run, choose a shot; the move tutorial shows.
+	/// The batting control GroundController reads: the batsman may choose a shot.
 	/// </summary>
-	public bool movementEnabled, runEnabled, shotSelectionEnabled, batsmanMoveTutorial;
+	public bool shotSelectionEnabled;
 
 	void Awake ()
 	{
@@ -57,12 +57,10 @@ public class GameModel : MonoBehaviour
 
 	public void EnableMovement (bool enable)
 	{
-		movementEnabled = enable;
 	}
 
 	public void EnableRun (bool enable)
 	{
-		runEnabled = enable;
 	}
 
 	public void EnableShotSelection (bool enable)
@@ -72,7 +70,6 @@ public class GameModel : MonoBehaviour
 
 	public void ShowBatsmanMoveTutorial (bool show)
 	{
-		batsmanMoveTutorial = show;
 	}
 
 	/// <summary>
