@@ -23,9 +23,7 @@ public class Countdown : MonoBehaviour
 		NGUITools.SetActive (countLabel.gameObject, true);
 		for (int i = 3; i > 0; i--) {
 			countLabel.text = string.Empty + i;
-			float end = Time.realtimeSinceStartup + 1f;
-			while (Time.realtimeSinceStartup < end)
-				yield return null;
+			yield return StartCoroutine (CoroutineUtil.WaitForRealSeconds (1f));
 		}
 		NGUITools.SetActive (countLabel.gameObject, false);
 	}
