@@ -10,7 +10,7 @@ namespace UnityEngine
 		/// <summary>The clip last played or cross-faded to; null when stopped.</summary>
 		public string clipPlaying { get; private set; }
 
-		public AnimationState this [string name] => states.TryGetValue (name, out AnimationState s) ? s : states [name] = new AnimationState { name = name };
+		public AnimationState this [string name] => states.TryGetValue (name, out AnimationState s) ? s : states [name] = new AnimationState ();
 
 		public bool Play (string animation)
 		{
@@ -19,7 +19,6 @@ namespace UnityEngine
 		}
 
 		public void CrossFade (string animation) { clipPlaying = animation; }
-		public bool IsPlaying (string name) => clipPlaying == name;
 		public void Stop () { clipPlaying = null; }
 	}
 }

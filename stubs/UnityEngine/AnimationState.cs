@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public sealed class AnimationState
 	{
-		public string name;
 		public float speed = 1f;
 	}
 }

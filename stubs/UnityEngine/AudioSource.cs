@@ -8,7 +8,6 @@ namespace UnityEngine
 		public bool loop { get; set; }
 		public bool playOnAwake { get; set; } = true;
 		public float volume { get; set; } = 1f;
-		public bool mute { get; set; }
 
 		public void Play () { isPlaying = true; }
 		public void Stop () { isPlaying = false; }

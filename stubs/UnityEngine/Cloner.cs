@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	internal static class Cloner
 	{
-		internal static Object Clone (Object original, Transform parent, Vector3? position, Quaternion? rotation)
+		internal static Object Clone (Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (original == null)
 				throw new ArgumentException ("The Object you want to instantiate is null.");
@@ -31,8 +31,6 @@ namespace UnityEngine
 				foreach (KeyValuePair<Object, Object> pair in map)
 					if (pair.Key is Component c && !(c is Transform))
 						CopyFields (c, (Component)pair.Value, map);
-				if (parent != null)
-					root.transform.SetParent (parent, false);
 				if (position.HasValue) {
 					root.transform.position = position.Value;
 					root.transform.rotation = rotation.Value;
@@ -50,7 +48,7 @@ namespace UnityEngine
 
 		static GameObject Copy (GameObject source, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject (source.name) { layer = source.layer, tag = source.tag };
+			var copy = new GameObject (source.name) { layer = source.layer };
 			copy.active = source.active;
 			map [source] = copy;
 			map [source.transform] = copy.transform;

@@ -13,8 +13,6 @@ namespace UnityEngine
 		public static Color red => new Color (1, 0, 0);
 		public static Color green => new Color (0, 1, 0);
 		public static Color white => new Color (1, 1, 1);
-		public static Color black => new Color (0, 0, 0);
-		public static Color clear => new Color (0, 0, 0, 0);
 
 		public static bool operator == (Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
 		public static bool operator != (Color x, Color y) => !(x == y);

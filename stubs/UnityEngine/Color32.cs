@@ -8,8 +8,6 @@ namespace UnityEngine
 		public Color32 (byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
 		public static implicit operator Color (Color32 c) => new Color (c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-		public static implicit operator Color32 (Color c) => new Color32 (To (c.r), To (c.g), To (c.b), To (c.a));
-		static byte To (float f) => (byte)Mathf.RoundToInt (Mathf.Clamp01 (f) * 255f);
 		public override string ToString () => $"RGBA({r}, {g}, {b}, {a})";
 	}
 }

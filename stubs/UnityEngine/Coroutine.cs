@@ -7,7 +7,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
 		internal string method;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator> ();
 		internal object wait;       // what it last yielded

@@ -37,8 +37,6 @@ namespace UnityEngine
 		/// serialized fields are filled, then Awake/OnEnable, then OnLevelWasLoaded.</summary>
 		public static void LoadScene (string name) { Runtime.LoadScene (name); }
 
-		public static string LoadedScene => Application.loadedLevelName;
-
 		/// <summary>Scene roots, active or not, DontDestroyOnLoad ones included.</summary>
 		public static IEnumerable<GameObject> Roots => Runtime.roots.ToArray ();
 
@@ -51,11 +49,10 @@ namespace UnityEngine
 				Runtime.Frame ();
 		}
 
-		/// <summary>The key reads as pressed (GetKeyDown, GetKey) during the next frame.</summary>
+		/// <summary>The key reads as pressed (GetKeyDown) during the next frame.</summary>
 		public static void PressKey (KeyCode key) { Input.Press (key); }
 
 		public static void SetFocus (bool focus) { Runtime.SendToAll ("OnApplicationFocus", focus); }
-		public static void SetPause (bool pause) { Runtime.SendToAll ("OnApplicationPause", pause); }
 
 		/// <summary>Destroys every object and clears time, keys, the prefab cache and the loaded scene; settings and the scene registry stay.</summary>
 		public static void Reset ()
@@ -67,7 +64,6 @@ namespace UnityEngine
 			PlayerPrefs.Reset ();
 			Random.InitState (1);
 			Application.loadedLevelName = null;
-			Application.loadedLevel = -1;
 			QuitRequested = false;
 			LastOpenedUrl = null;
 		}

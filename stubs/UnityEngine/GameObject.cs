@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal bool template; // part of a prefab kept outside the scene
 		internal bool kept;     // DontDestroyOnLoad
 		public int layer;
-		public string tag = "Untagged";
 		public Transform transform { get; }
 
 		public GameObject () : this ("New Game Object") { }
@@ -125,8 +124,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public void SendMessage (string methodName) { SendMessage (methodName, null); }
 
 		public void SendMessage (string methodName, object value)
 		{

@@ -9,7 +9,6 @@ namespace UnityEngine
 
 		public static DeviceOrientation deviceOrientation { get; set; } = DeviceOrientation.LandscapeLeft;
 		public static bool GetKeyDown (KeyCode key) => down.Contains (key);
-		public static bool GetKey (KeyCode key) => down.Contains (key);
 
 		internal static void Press (KeyCode key) { next.Add (key); }
 

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static float Sqrt (float f) => (float)Math.Sqrt (f);
 		public static float Clamp (float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01 (float v) => Clamp (v, 0f, 1f);
-		public static int RoundToInt (float f) => (int)Math.Round (f);
 		public static float Repeat (float t, float length) => Clamp (t - (float)Math.Floor (t / length) * length, 0f, length);
 	}
 }

@@ -17,14 +17,8 @@ namespace UnityEngine
 		}
 
 		public void StopCoroutine (string methodName) { Runtime.StopCoroutines (this, c => c.method == methodName); }
-		public void StopCoroutine (IEnumerator routine) { Runtime.StopCoroutines (this, c => ReferenceEquals (c.routine, routine)); }
-		public void StopCoroutine (Coroutine routine) { Runtime.StopCoroutines (this, c => ReferenceEquals (c, routine)); }
-		public void StopAllCoroutines () { Runtime.StopCoroutines (this, c => true); }
 
 		public void Invoke (string methodName, float time) { Runtime.AddInvoke (this, methodName, time); }
-		public void CancelInvoke () { Runtime.invokes.RemoveAll (i => ReferenceEquals (i.target, this)); }
-		public void CancelInvoke (string methodName) { Runtime.invokes.RemoveAll (i => ReferenceEquals (i.target, this) && i.method == methodName); }
-		public bool IsInvoking (string methodName) => Runtime.invokes.Exists (i => ReferenceEquals (i.target, this) && i.method == methodName);
 
 		public static void print (object message) { Debug.Log (message); }
 	}

@@ -30,13 +30,9 @@ namespace UnityEngine
 			if (go) go.transform.root.gameObject.kept = true;
 		}
 
-		public static Object Instantiate (Object original) => Cloner.Clone (original, null, null, null);
-		public static Object Instantiate (Object original, Transform parent) => Cloner.Clone (original, parent, null, null);
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) => Cloner.Clone (original, null, position, rotation);
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Clone (original, parent, position, rotation);
-		public static T Instantiate<T> (T original) where T : Object => (T)Cloner.Clone (original, null, null, null);
-		public static T Instantiate<T> (T original, Transform parent) where T : Object => (T)Cloner.Clone (original, parent, null, null);
-		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone (original, null, position, rotation);
+		public static Object Instantiate (Object original) => Cloner.Clone (original, null, null);
+		public static T Instantiate<T> (T original) where T : Object => (T)Cloner.Clone (original, null, null);
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone (original, position, rotation);
 
 		internal Object ShallowCopy () => (Object)MemberwiseClone ();
 	}

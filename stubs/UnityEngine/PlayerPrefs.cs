@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, string[]> values; // key -> { "int" | "float" | "string", value }
+		static Dictionary<string, string[]> values; // key -> { "int" | "string", value }
 		static string loadedFrom;
 
 		static string FilePath => Path.Combine (EngineHost.PrefsFolder, "PlayerPrefs.json");
@@ -34,11 +34,9 @@ namespace UnityEngine
 		static string Get (string key, string type) => Values.TryGetValue (key, out string[] v) && v [0] == type ? v [1] : null;
 
 		public static void SetInt (string key, int value) { Set (key, "int", value.ToString (CultureInfo.InvariantCulture)); }
-		public static void SetFloat (string key, float value) { Set (key, "float", value.ToString ("R", CultureInfo.InvariantCulture)); }
 		public static void SetString (string key, string value) { Set (key, "string", value); }
 
 		public static int GetInt (string key, int defaultValue = 0) => Get (key, "int") is string s ? int.Parse (s, CultureInfo.InvariantCulture) : defaultValue;
-		public static float GetFloat (string key, float defaultValue = 0f) => Get (key, "float") is string s ? float.Parse (s, CultureInfo.InvariantCulture) : defaultValue;
 		public static string GetString (string key, string defaultValue = "") => Get (key, "string") ?? defaultValue;
 
 		public static bool HasKey (string key) => Values.ContainsKey (key);
@@ -47,12 +45,6 @@ namespace UnityEngine
 		{
 			if (Values.Remove (key))
 				Save ();
-		}
-
-		public static void DeleteAll ()
-		{
-			Values.Clear ();
-			Save ();
 		}
 
 		public static void Save ()

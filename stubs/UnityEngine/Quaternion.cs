@@ -50,7 +50,6 @@ namespace UnityEngine
 				}
 				return new Vector3 (Mathf.Repeat (ex, 360f), Mathf.Repeat (ey, 360f), Mathf.Repeat (ez, 360f));
 			}
-			set { this = Euler (value); }
 		}
 
 		public static Quaternion Inverse (Quaternion q) => new Quaternion (-q.x, -q.y, -q.z, q.w);

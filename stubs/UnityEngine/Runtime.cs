@@ -167,7 +167,7 @@ namespace UnityEngine
 				Debug.LogError ("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = mb, routine = routine, method = method };
+			var co = new Coroutine { owner = mb, method = method };
 			co.stack.Push (routine);
 			coroutines.Add (co);
 			Step (co);
@@ -332,7 +332,6 @@ namespace UnityEngine
 					DestroyNow (root);
 			bool first = Application.loadedLevelName == null;
 			Application.loadedLevelName = name;
-			Application.loadedLevel = scene.Key;
 			var list = new List<MonoBehaviour> ();
 			List<MonoBehaviour> outer = deferred;
 			deferred = list;

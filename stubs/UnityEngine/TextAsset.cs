@@ -8,8 +8,7 @@ namespace UnityEngine
 		public byte[] bytes { get; }
 		public string text => Encoding.UTF8.GetString (bytes).TrimStart ('\uFEFF');
 
-		public TextAsset () : this ("") { }
-		public TextAsset (string text) : this (Encoding.UTF8.GetBytes (text)) { }
+		public TextAsset () : this (new byte[0]) { }
 		internal TextAsset (byte[] bytes) { this.bytes = bytes; }
 		public override string ToString () => text;
 	}

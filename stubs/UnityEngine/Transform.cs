@@ -15,8 +15,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return parentT; } set { SetParent (value); } }
 		public Transform root => parentT == null ? this : parentT.root;
-		public int childCount => children.Count;
-		public Transform GetChild (int index) => children [index];
 		public IEnumerator GetEnumerator () => children.ToArray ().GetEnumerator ();
 
 		public void SetParent (Transform p) { SetParent (p, true); }
@@ -61,12 +59,9 @@ namespace UnityEngine
 			set { localRotation = parentT == null ? value : Quaternion.Inverse (parentT.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler (value); } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation (value); } }
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint (Vector3 p) => position + rotation * Vector3.Scale (lossyScale, p);
 

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient (new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds (15) };
 		readonly Task task;
@@ -48,7 +48,5 @@ namespace UnityEngine
 			if (!task.Wait (TimeSpan.FromSeconds (15)))
 				timedOut = true;
 		}
-
-		public void Dispose () { }
 	}
 }
