@@ -36,11 +36,6 @@ public class EventDelegate
 		return d;
 	}
 
-	public static void Add (List<EventDelegate> list, EventDelegate ev)
-	{
-		list.Add(ev);
-	}
-
 	public static void Execute (List<EventDelegate> list)
 	{
 		if (list == null) return;

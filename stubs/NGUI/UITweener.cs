@@ -5,7 +5,6 @@ using UnityEngine;
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
-	public bool ignoreTimeScale = true;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	public float tweenFactor;
 
@@ -32,7 +31,7 @@ public abstract class UITweener : MonoBehaviour
 	void Update ()
 	{
 		if (!mPlaying) return;
-		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+		float delta = Time.unscaledDeltaTime;
 		tweenFactor += (duration > 0f ? delta / duration : 1f) * mDirection;
 		bool done = mDirection > 0 ? tweenFactor >= 1f : tweenFactor <= 0f;
 		if (done) tweenFactor = mDirection > 0 ? 1f : 0f;

@@ -28,8 +28,6 @@ namespace UnityEngine
 
 		public T Call<T> (string methodName, params object[] args) { Record(methodName, args); return Answer<T>(methodName, args); }
 
-		public void CallStatic (string methodName, params object[] args) { Record(methodName, args); }
-
 		public T CallStatic<T> (string methodName, params object[] args) { Record(methodName, args); return Answer<T>(methodName, args); }
 
 		// A static field: an object for T = AndroidJavaObject, the field's name for a string constant.

@@ -7,12 +7,10 @@ namespace UnityEngine.Advertisements
 		public static bool TestReady;
 		public static ShowResult TestResult = ShowResult.Skipped;
 
-		public static bool isSupported { get; set; } = true;
-		public static bool isInitialized { get; private set; }
+		public static bool isSupported => true;
 
 		public static void Initialize (string gameId)
 		{
-			isInitialized = true;
 		}
 
 		public static bool IsReady (string placementId)

@@ -1,4 +1,4 @@
-// Stand-in for the MoPub ads wrapper (plain): banner shown/hidden, interstitials counted; no rewarded video is ready unless a test sets RewardedReady.
+// Stand-in for the MoPub ads wrapper (plain): banner and interstitials only logged; no rewarded video is ready unless a test sets RewardedReady.
 using UnityEngine;
 
 public class MoPubAndEventListener : MonoBehaviour
@@ -8,8 +8,6 @@ public class MoPubAndEventListener : MonoBehaviour
 	// Test-only: whether a rewarded video is ready.
 	public static bool RewardedReady;
 
-	public bool BannerShown { get; private set; }
-	public int InterstitialCount { get; private set; }
 	public int RewardedVideoCount { get; private set; }
 
 	void Awake ()
@@ -17,15 +15,11 @@ public class MoPubAndEventListener : MonoBehaviour
 		Instance = this;
 	}
 
-	public void showTheBannerAd () { BannerShown = true; }
+	public void showTheBannerAd () { }
 
-	public void hideTheBannerAd () { BannerShown = false; }
+	public void hideTheBannerAd () { }
 
-	public void showTheInterestialAd ()
-	{
-		InterstitialCount++;
-		Debug.Log("Interstitial ad " + InterstitialCount);
-	}
+	public void showTheInterestialAd () { Debug.Log("Interstitial ad"); }
 
 	public bool isRewardedReadyToPlay () { return RewardedReady; }
 

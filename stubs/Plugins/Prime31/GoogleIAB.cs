@@ -6,7 +6,6 @@ public static class GoogleIAB
 {
 	// Test-only switches.
 	public static bool BillingSupported = true;
-	public static bool QueryFails;
 	public static bool TestPays;
 	// Products bought and not yet consumed, as the store account keeps them (a test that buys one clears it).
 	public static readonly List<string> Owned = new List<string>();
@@ -28,7 +27,6 @@ public static class GoogleIAB
 
 	public static void queryInventory (string[] skus)
 	{
-		if (QueryFails) { GoogleIABManager.RaiseQueryInventoryFailed("Inventory query failed"); return; }
 		List<GoogleSkuInfo> infos = new List<GoogleSkuInfo>();
 		foreach (string sku in skus)
 			if (Products.ContainsKey(sku))

@@ -17,7 +17,6 @@ public static class GoogleIABManager
 	internal static void RaiseBillingSupported () { billingSupportedEvent?.Invoke(); }
 	internal static void RaiseBillingNotSupported (string error) { billingNotSupportedEvent?.Invoke(error); }
 	internal static void RaiseQueryInventorySucceeded (List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) { queryInventorySucceededEvent?.Invoke(purchases, skus); }
-	internal static void RaiseQueryInventoryFailed (string error) { queryInventoryFailedEvent?.Invoke(error); }
 	internal static void RaisePurchaseSucceeded (GooglePurchase purchase) { purchaseSucceededEvent?.Invoke(purchase); }
 	internal static void RaisePurchaseFailed (string error, int response) { purchaseFailedEvent?.Invoke(error, response); }
 	internal static void RaiseConsumePurchaseSucceeded (GooglePurchase purchase) { consumePurchaseSucceededEvent?.Invoke(purchase); }

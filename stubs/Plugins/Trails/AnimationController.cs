@@ -1,13 +1,9 @@
-// Stand-in for the Weapon Trails asset's AnimationController (plain): keeps the trails added to it.
-using System.Collections.Generic;
+// Stand-in for the Weapon Trails asset's AnimationController (plain): takes the trails added to it, drawing nothing.
 using UnityEngine;
 
 public class AnimationController : MonoBehaviour
 {
-	readonly List<WeaponTrail> mTrails = new List<WeaponTrail>();
-
 	public void AddTrail (WeaponTrail trail)
 	{
-		if (!mTrails.Contains(trail)) mTrails.Add(trail);
 	}
 }
