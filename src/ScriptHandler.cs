@@ -388,7 +388,8 @@ public class ScriptHandler : MonoBehaviour
             ShowServerMaintenancePopup();
             return;
         }
-        NGUITools.AddChild(UiRoot, OnlineSyncingPrefab);
+        if (OnlineSyncing.instance == null)
+            NGUITools.AddChild(UiRoot, OnlineSyncingPrefab);
     }
     public void ShowMainMenu()
     {
