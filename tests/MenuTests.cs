@@ -36,6 +36,15 @@ public class MenuTests : Fresh, IDisposable
 
 	static string Text (string name) => Host.Find (name).GetComponent<UILabel> ().text;
 
+	/// <summary>On the sign-in screen: types the fields (name, e-mail, or the passcode) and presses the button.</summary>
+	static void SignIn (string button, params string[] fields)
+	{
+		foreach (string field in fields)
+			Host.Run ("type " + field);
+		Host.Click (button, "OnlineSyncing.ButtonEvent");
+		EngineHost.Run (0.5f);
+	}
+
 	[Fact]
 	public void FirstStartAsksTheGenderAndStoresTheToggledOne ()
 	{
@@ -99,12 +108,56 @@ public class MenuTests : Fresh, IDisposable
 		Host.Call ("ScriptHandler.SignFromWarning");
 		EngineHost.Run (0.2f);
 		Assert.False (Shown ("signInWarningPopUp"));
-		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+		Assert.Equal ("", CONTROLLER.CurrentPage);
 		Assert.NotNull (GameObject.Find ("UI Root/OnlineSyncing"));
 		Click ("EndlessMode");
 		Host.Call ("ScriptHandler.ContinueWithoutSigningIn");
 		EngineHost.Run (0.5f);
 		Assert.Equal ("Ground", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void SignInScreenSignsUpOrSignsInWithTheMailedPasscode ()
+	{
+		Menu ();
+		Click ("Leaderboard");
+		Click ("Leaderboard");
+		Assert.Single (Host.Find ("UI Root").GetComponentsInChildren<OnlineSyncing> ());
+		Assert.Equal ("", CONTROLLER.CurrentPage);
+		SignIn ("Close");
+		Assert.Null (GameObject.Find ("UI Root/OnlineSyncing"));
+		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+
+		Advertisement.TestReady = true;
+		Advertisement.TestResult = ShowResult.Finished;
+		Click ("EarnCoins");
+		Host.Call ("ScriptHandler.HideEarnFreeCoins");
+		Click ("Multiplayer");
+		SignIn ("SignUp", "nameInput Ann", "emailInput ann@x.com");
+		Assert.Null (GameObject.Find ("UI Root/OnlineSyncing"));
+		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+		Assert.Equal ("Ann", ObscuredPrefs.GetString ("playername"));
+		Assert.Equal (0, UserProfile.EarnedCoins);
+		Assert.Equal ("250", Text ("coinsLabel"));
+
+		Click ("Settings");
+		Host.Call ("Settings.DisableOnlineSyncing");
+		Host.Call ("ScriptHandler.HideDisableOnlineSyncPopup");
+		Run ("Settings.EnableOnlineSyncing");
+		SignIn ("SignUp", "nameInput Ann", "emailInput ann@x.com");
+		Assert.True (Shown ("passcodeUi"));
+		Assert.Equal ("THIS E-MAIL IS ALREADY REGISTERED. GET ITS PASSCODE BY MAIL TO SIGN IN.", Text ("statusLabel"));
+		SignIn ("SendPasscode");
+		Assert.Equal ("THE PASSCODE IS SENT TO ann@x.com.", Text ("statusLabel"));
+		SignIn ("SignIn", "passcodeInput " + Host.Server.Mailbox ["ann@x.com"] + "1");
+		Assert.Equal ("WRONG PASSCODE.", Text ("statusLabel"));
+		Assert.Equal ("", UserProfile.PlayerName);
+		SignIn ("SignIn", "passcodeInput " + Host.Server.Mailbox ["ann@x.com"]);
+		Assert.Null (GameObject.Find ("UI Root/OnlineSyncing"));
+		Assert.Equal ("settingspage", CONTROLLER.CurrentPage);
+		Assert.Equal (1, ObscuredPrefs.GetInt ("playerid"));
+		Back ();
+		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
 	}
 
 	[Fact]
@@ -223,7 +276,8 @@ public class MenuTests : Fresh, IDisposable
 	public void StartSyncsTheCoinsAndPushesANewEndlessBest ()
 	{
 		Menu ();
-		Run ("PHPManager.CreateUser", "Ann", "ann@x.com");
+		Run ("MainMenu.CheckNetworkAndInvokeOnlineSyncing");
+		SignIn ("SignUp", "nameInput Ann", "emailInput ann@x.com");
 		UserProfile.EarnedCoins = 300;
 		UserProfile.EndlessModeTopScore = 90;
 		PlayerPrefsManager.SaveUserProfile ();
@@ -238,12 +292,12 @@ public class MenuTests : Fresh, IDisposable
 	public void MainMenuSyncsBeforeSigningOut ()
 	{
 		Menu ();
-		Run ("PHPManager.CreateUser", "Ann", "ann@x.com");
+		Run ("MainMenu.CheckNetworkAndInvokeOnlineSyncing");
+		Assert.NotNull (GameObject.Find ("UI Root/OnlineSyncing"));
+		SignIn ("SignUp", "nameInput Ann", "emailInput ann@x.com");
 		UserProfile.Coins = 1234;
 		Host.Call ("MainMenu.SetCoins");
 		Assert.Equal ("1,234", Text ("coinsLabel"));
-		Run ("MainMenu.CheckNetworkAndInvokeOnlineSyncing");
-		Assert.NotNull (GameObject.Find ("UI Root/OnlineSyncing"));
 
 		UserProfile.EarnedCoins = 50;
 		Run ("MainMenu.SyncUserDataBeforeClearing");
@@ -266,7 +320,9 @@ public class MenuTests : Fresh, IDisposable
 		Menu ();
 		Run ("PHPManager.CreateUser", "Bob", "bob@x.com");
 		Run ("PHPManager.SetLeaderboardScore", "120");
-		Run ("PHPManager.CreateUser", "Ann", "ann@x.com");
+		UserProfile.ClearUserProfile ();
+		Click ("Leaderboard");
+		SignIn ("SignUp", "nameInput Ann", "emailInput ann@x.com");
 		Run ("PHPManager.SetLeaderboardScore", "80");
 		Click ("Leaderboard");
 		Assert.Equal ("leaderboardpage", CONTROLLER.CurrentPage);
@@ -289,8 +345,7 @@ public class MenuTests : Fresh, IDisposable
 	{
 		Menu ();
 		Click ("Multiplayer");
-		Assert.NotNull (GameObject.Find ("UI Root/OnlineSyncing"));
-		UserProfile.PlayerName = "Ann";
+		SignIn ("SignUp", "nameInput Ann", "emailInput ann@x.com");
 		Click ("Multiplayer");
 		Assert.Equal ("multiplayerpage", CONTROLLER.CurrentPage);
 		Assert.True (Shown ("multiplayerUi") && ServerManager.Instance.IsConnected);
