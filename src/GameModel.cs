@@ -101,12 +101,13 @@ public class GameModel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A new match: no runs, balls or wickets, no endless shot counts, the mission not accomplished, play running.
+	/// A new match: no runs, balls or wickets, no endless shot counts, no continues bought, the mission not accomplished, play running.
 	/// </summary>
 	public void ReStartGame ()
 	{
 		CONTROLLER.currentMatchScores = CONTROLLER.currentMatchBalls = CONTROLLER.currentMatchWickets = 0;
 		UserProfile.EM_Ones = UserProfile.EM_Twos = UserProfile.EM_Threes = UserProfile.EM_Fours = UserProfile.EM_Sixes = 0;
+		UserProfile.ExtraWicketCount = 0;
 		MissionClass.missionAcc = false;
 		GamePaused (false);
 	}

@@ -58,6 +58,8 @@ public class GameOverScreen : MonoBehaviour
     private GameObject BatsmanHair;
 
     public bool isAdShownOnCoinsSpend = false;
+    // The innings' earned coins already added to UserProfile.Coins.
+    private int coinsPaid;
 
     void Awake()
     {
@@ -366,6 +368,11 @@ public class GameOverScreen : MonoBehaviour
             (UserProfile.EM_Sixes * UserProfile.EM_Coins[4]));
 
         coinsEarned.text = "Coins Earned: " + tempC;
+        // Paid once for the innings: after a continue only the coins earned since the last showing.
+        UserProfile.Coins += tempC - coinsPaid;
+        UserProfile.EarnedCoins += tempC - coinsPaid;
+        coinsPaid = tempC;
+        PlayerPrefsManager.SaveCoins();
         
         // Run on every showing, since coin balance and video availability change between innings.
         ShowButtons();

@@ -18,6 +18,7 @@ public class Missions : MonoBehaviour
 	{
 		instance = this;
 		if (CONTROLLER.gameMode == "missionsmode") {
+			PlayerPrefsManager.LoadMissionBlock ();
 			SetScoreTarget ();
 		}
 	}
@@ -62,7 +63,8 @@ public class Missions : MonoBehaviour
 
 	/// <summary>
 	/// At the end of the innings: the mission is accomplished when the target is reached. Stars beyond the mission's
-	/// best earn 500 coins each, and the best is raised to them and saved (GameOverScreen.SetStars shows them).
+	/// best earn 500 coins each and count to the category's stars, and the best is raised to them and saved
+	/// (GameOverScreen.SetStars shows them).
 	/// </summary>
 	public void CheckTarget ()
 	{
@@ -71,6 +73,7 @@ public class Missions : MonoBehaviour
 		if (MissionClass.missionAcc && stars > mission.starsPerMission) {
 			UserProfile.Coins += 500 * (stars - mission.starsPerMission);
 			UserProfile.EarnedCoins += 500 * (stars - mission.starsPerMission);
+			MissionClass.mCatDat [MissionClass.catVal - 1].starsPerCat += stars - mission.starsPerMission;
 			mission.starsPerMission = stars;
 			PlayerPrefsManager.SaveMissionBlock ();
 			PlayerPrefsManager.SaveCoins ();

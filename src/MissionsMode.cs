@@ -22,4 +22,15 @@ public class MissionsMode : MonoBehaviour
 				list.text += " " + mission.starsPerMission;
 		}
 	}
+
+	/// <summary>
+	/// A mission's button, named after its category and tier ("1-2"), plays that mission.
+	/// </summary>
+	public void MissionClicked ()
+	{
+		string[] mission = UICamera.selectedObject.name.Split ('-');
+		MissionClass.catVal = int.Parse (mission [0]);
+		MissionClass.tierVal = int.Parse (mission [1]);
+		ScriptHandler.Instance.LoadGroundScene ("missionsmode");
+	}
 }

@@ -26,7 +26,7 @@ public static class UserProfile
 	public static int EM_Threes = 0;
 	public static int EM_Fours = 0;
 	public static int EM_Sixes = 0;
-	public static int[] EM_Coins = new int[] { 1, 2, 3, 4, 6 };
+	public static int[] EM_Coins = new int[] { 1, 2, 3, 5, 6 };
 	// Price of one more wicket; each continue already used adds it once more.
 	public static int ExtraWicketCoins = 100;
 	public static int ExtraWicketCount = 0;
