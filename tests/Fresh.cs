@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
@@ -22,16 +23,25 @@ public abstract class Fresh : IDisposable
 
 	protected Fresh ()
 	{
-		for (int i = 0; i < statics.Length; i++)
-			statics [i].SetValue (null, Copy (startValues [i]));
+		Restart ();
 		Directory.CreateDirectory (Folder);
 		EngineHost.Reset ();
 		EngineHost.PrefsFolder = Folder;
 		Host.Server = new GameServer ();
 	}
 
+	/// <summary>The game's static state as a new start of the program has it; PlayerPrefs stay (Host.Start boots again).</summary>
+	protected static void Restart ()
+	{
+		for (int i = 0; i < statics.Length; i++)
+			statics [i].SetValue (null, Copy (startValues [i]));
+	}
+
 	static object Copy (object value)
 	{
+		JsonSerializerOptions fields = new JsonSerializerOptions { IncludeFields = true };
+		if (value is MCatData[]) // the mission progress whole: its holders change in place
+			return JsonSerializer.Deserialize (JsonSerializer.Serialize (value, fields), value.GetType (), fields);
 		return value is Array a ? a.Clone () : value is IList list ? Activator.CreateInstance (list.GetType (), list) : value;
 	}
 
