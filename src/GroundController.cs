@@ -746,6 +746,12 @@ public partial class GroundController : MonoBehaviour {
 		RunnerAnim = runner.GetComponent<Animation>();
 		BowlerAnim = bowler.GetComponent<Animation>();
 		WicketKeeperAnim = wicketKeeper.GetComponent<Animation>();
+		// The batsmen run from where the scene stands them to the other's crease, crossing the pitch in a second.
+		nonStickerReachSpot = new GameObject("NonStickerReachSpot");
+		nonStickerReachSpot.transform.position = batsman.transform.position;
+		stickerReachSpot = new GameObject("StickerReachSpot");
+		stickerReachSpot.transform.position = runner.transform.position;
+		stickerSpeed = (runner.transform.position - batsman.transform.position).magnitude;
 	}
 
 	void Start()
@@ -764,7 +770,7 @@ public partial class GroundController : MonoBehaviour {
 	/// </summary>
 	void Update()
 	{
-		if (Input.GetKeyDown(KeyCode.LeftShift))
+		if (!GameModel.isGamePaused && Input.GetKeyDown(KeyCode.LeftShift))
 			powerKeyDown = true;
 		if (action == 0)
 		{
@@ -790,8 +796,10 @@ public partial class GroundController : MonoBehaviour {
 				BowledBallMovement();
 			else if (ballStatus == "shotSuccess" && ballResult == string.Empty)
 				HitBallMovement();
-			if (canTakeRun && Input.GetKeyDown(KeyCode.Space))
-				currentBallNoOfRuns++;
+			if (canTakeRun && !GameModel.isGamePaused && Input.GetKeyDown(KeyCode.Space))
+				takingRun = true;
+			if (takingRun)
+				RunBetweenTheWickets();
 			StartCoroutine(LookForMainCameraTopDownView());
 			ScanForBoundaryOrSix();
 			if (ballStatus == "shotSuccess" && DistanceBetweenTwoVector2(ball, groundCenterPoint) > groundRadius + 4f && !ballOverTheFence && !ballBoundaryReflection)
@@ -812,10 +820,14 @@ public partial class GroundController : MonoBehaviour {
 		action = 0;
 		currentBallStartTime = Time.time;
 		ballStatus = ballResult = shotPlayed = batsmanAnimation = boundaryAction = string.Empty;
-		batsmanMadeShot = LateAttempt = canTakeRun = powerKeyDown = false;
+		batsmanMadeShot = LateAttempt = canTakeRun = takingRun = powerKeyDown = false;
 		ballOnboundaryLine = ballOverTheFence = ballBoundaryReflection = applyBallFiction = cameraToKeeper = mainCameraOnTopDownView = slipShot = false;
 		canBe4or6 = 6;
 		currentBallNoOfRuns = 0;
+		sticker = batsman;
+		nonSticker = runner;
+		batsman.transform.position = nonStickerReachSpot.transform.position;
+		runner.transform.position = stickerReachSpot.transform.position;
 		bowler.transform.position = bowlerFastInit.transform.position;
 		bowlerBall.GetComponent<Renderer>().enabled = true;
 		ShowBall(false);
@@ -829,7 +841,7 @@ public partial class GroundController : MonoBehaviour {
 	/// </summary>
 	void BowledBallMovement()
 	{
-		if (interfaceConnector.shotSelectionEnabled)
+		if (interfaceConnector.shotSelectionEnabled && !GameModel.isGamePaused)
 			SelectShot();
 		Vector3 spot = bowlingSpotGO.transform.position;
 		float z = ballTransform.position.z + bowlingSpeed * Time.deltaTime;
@@ -888,7 +900,7 @@ public partial class GroundController : MonoBehaviour {
 	/// The hit ball flies along ballAngle at horizontalSpeed, its height a sine arc of ballProjectileHeight swept
 	/// by ballProjectileAnglePerSecond from ballProjectileAngle to 360 (a bounce), then lower arcs, slowing under
 	/// friction after the first bounce. A first bounce inside the rope makes it a four at most. Stopped inside the
-	/// rope, the ball ends with the runs taken.
+	/// rope, the ball ends with the runs taken once no run is under way.
 	/// </summary>
 	void HitBallMovement()
 	{
@@ -907,13 +919,31 @@ public partial class GroundController : MonoBehaviour {
 		Vector3 step = new Vector3(Mathf.Cos(ballAngle * DEG2RAD), 0f, Mathf.Sin(ballAngle * DEG2RAD)) * horizontalSpeed * Time.deltaTime;
 		ballTransform.position = new Vector3(ballTransform.position.x + step.x, -ballProjectileHeight * Mathf.Sin(ballProjectileAngle * DEG2RAD), ballTransform.position.z + step.z);
 		CustomRayCastForBowlingBallMovement();
-		if (horizontalSpeed <= 0f && !ballOnboundaryLine)
+		if (horizontalSpeed <= 0f && !ballOnboundaryLine && !takingRun)
 		{
 			ballResult = "runs";
 			stayStartTime = Time.time;
 			canTakeRun = false;
 			interfaceConnector.EnableRun(false);
 		}
+	}
+
+	/// <summary>
+	/// The batsmen cross the pitch at stickerSpeed, each to the other's end; the run counts when they are home, unless
+	/// the ball has reached the rope meanwhile, and they have changed ends for the next run.
+	/// </summary>
+	void RunBetweenTheWickets()
+	{
+		sticker.transform.position = Vector3.MoveTowards(sticker.transform.position, stickerReachSpot.transform.position, stickerSpeed * Time.deltaTime);
+		nonSticker.transform.position = Vector3.MoveTowards(nonSticker.transform.position, nonStickerReachSpot.transform.position, stickerSpeed * Time.deltaTime);
+		if (nonSticker.transform.position != nonStickerReachSpot.transform.position)
+			return;
+		takingRun = false;
+		if (canTakeRun)
+			currentBallNoOfRuns++;
+		GameObject crossed = sticker;
+		sticker = nonSticker;
+		nonSticker = crossed;
 	}
 
 	/// <summary>

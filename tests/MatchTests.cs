@@ -62,7 +62,7 @@ public class MatchTests : Fresh
 	}
 
 	[Fact]
-	public void MissedBallIsADotAndABlockScoresOnlyTheRunsTaken ()
+	public void MissedBallIsADotAndABlockScoresOnlyTheRunsRun ()
 	{
 		StartMatch ();
 		Bowl (0.5f);
@@ -72,9 +72,18 @@ public class MatchTests : Fresh
 
 		Bowl (0.5f, KeyCode.DownArrow);
 		EngineHost.Run (0.5f);
-		Press (KeyCode.Space, KeyCode.Space);
+		Press (KeyCode.Space, KeyCode.Space, KeyCode.Space, KeyCode.Space, KeyCode.Space, KeyCode.Space);
 		EngineHost.Run (6);
-		Assert.Equal ("RUNS 2  WICKETS 0  BALLS 2", Score);
+		Assert.Equal ("RUNS 1  WICKETS 0  BALLS 2", Score);
+		Assert.Equal ("1", Animation);
+
+		Bowl (0.5f, KeyCode.DownArrow);
+		EngineHost.Run (0.5f);
+		Press (KeyCode.Space);
+		EngineHost.Run (2.7f);
+		Press (KeyCode.Space); // the ball stops during the second run
+		EngineHost.Run (6);
+		Assert.Equal ("RUNS 3  WICKETS 0  BALLS 3", Score);
 		Assert.Equal ("2", Animation);
 	}
 
@@ -110,20 +119,20 @@ public class MatchTests : Fresh
 	}
 
 	[Fact]
-	public void PauseStopsTheBallAndResumeGoesOn ()
+	public void PauseStopsTheBallTakesNoKeyAndResumeGoesOn ()
 	{
 		StartMatch ();
-		Bowl (0.5f, KeyCode.UpArrow);
-		EngineHost.Run (0.5f);
+		Bowl (0.5f);
 		Host.Call ("GameModel.GamePaused", "true");
 		Vector3 stopped = Host.Find ("Ball").transform.position;
+		Press (KeyCode.UpArrow);
 		EngineHost.Run (3);
 		Assert.Equal (stopped, Host.Find ("Ball").transform.position);
 
 		Host.Call ("GameModel.GamePaused", "false");
 		EngineHost.Run (0.5f);
 		Assert.NotEqual (stopped, Host.Find ("Ball").transform.position);
-		EngineHost.Run (10);
-		Assert.Equal ("RUNS 4  WICKETS 0  BALLS 1", Score);
+		EngineHost.Run (2);
+		Assert.Equal ("RUNS 0  WICKETS 0  BALLS 1", Score);
 	}
 }
