@@ -49,7 +49,7 @@ public class EndlessModeUiManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Pauses play and saves the current page. HideLostWicket unpauses and restores it.
+    /// Pauses play and saves the current page. HideLostWicket unpauses, restores it and goes on with the next ball.
     /// </summary>
     public void ShowLostWicket()
     {
@@ -67,6 +67,7 @@ public class EndlessModeUiManager : MonoBehaviour
 
         CONTROLLER.CurrentPage = PageFrom;
         PageFrom = string.Empty;
+        GameModel.instance.AnimationCompleted();
     }
 
     public void GameOverEvents()

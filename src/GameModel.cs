@@ -27,7 +27,8 @@ public class GameModel : MonoBehaviour
 
 	/// <summary>
 	/// Adds the ball to the match, then plays its animation (types 0-3 for 1-4 runs, 4 for a six, 5 for the
-	/// wicket that ends the innings; an endless innings ends with its last wicket) or goes straight on.
+	/// wicket that ends the innings; an endless innings ends with its last wicket, an earlier one brings up the
+	/// lost-wicket panel) or goes straight on.
 	/// </summary>
 	public void UpdateCurrentBall (int validBall, int batRuns, int runs, int extras, int strikerIndex, int isWicket, int wicketType, int bowlerIndex, int fielderIndex, int nonStrikerIndex, bool boundary)
 	{
@@ -49,6 +50,8 @@ public class GameModel : MonoBehaviour
 		Scoreboard.instance.UpdateScoreCard ();
 		if (isWicket == 1 && (CONTROLLER.gameMode != "endlessmode" || CONTROLLER.currentMatchWickets >= CONTROLLER.totalWickets))
 			AnimationScreen.instance.StartAnimation (5);
+		else if (isWicket == 1)
+			EndlessModeUiManager.instance.ShowLostWicket ();
 		else if (isWicket == 0 && (runs >= 1 && runs <= 4 || runs == 6))
 			AnimationScreen.instance.StartAnimation (runs == 6 ? 4 : runs - 1);
 		else

@@ -94,6 +94,9 @@ public class MatchTests : Fresh
 		Bowl (0f);
 		EngineHost.Run (2.5f);
 		Assert.Equal ("RUNS 0  WICKETS 1  BALLS 1", Score);
+		Assert.Equal ("em-lostwicket", CONTROLLER.CurrentPage);
+		Assert.True (Host.Find ("LostWicketUi").activeSelf);
+		EndlessModeUiManager.instance.LostWicketEvents (new GameObject ("1_Close"));
 		Assert.Equal ("ingame", CONTROLLER.CurrentPage);
 
 		Bowl (0f);
