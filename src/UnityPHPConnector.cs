@@ -240,6 +240,7 @@ public class UnityPHPConnector : MonoBehaviour
 				if (PlayerPrefs.HasKey ("UserLoginDetails")) {
 						StartCoroutine (SendPoints (points));
 				} else {
+						CONTROLLER.TempPoint = points;
 						ShowInGameBg ();
 				}
 		}

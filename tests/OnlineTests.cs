@@ -144,7 +144,6 @@ public class OnlineTests : Fresh
 	{
 		Menu ();
 		EngineHost.LoadScene ("Ground");
-		CONTROLLER.TempPoint = 70;
 		UnityPHPConnector.instance.SendPointsToPHP (70);
 		EngineHost.Frame ();
 		Assert.NotNull (InGameBg.instance);
