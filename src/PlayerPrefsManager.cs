@@ -132,6 +132,7 @@ public class PlayerPrefsManager : MonoBehaviour
 				PlayerPrefsManager.LoadMissionsFromServer ();
 				PlayerPrefsManager.LoadInGameAdCount ();
 				PlayerPrefsManager.Load_iAP ();
+				SavePlayerPrefs.LoadUserLoginDetails ();
 		}
 		#endregion
 

@@ -73,6 +73,18 @@ public class SavePlayerPrefs : MonoBehaviour
 		PlayerPrefs.Save();
 	}
 	
+	//Read back at start as SaveUserLoginDetails and SetLoginStatus write them
+	public static void LoadUserLoginDetails()
+	{
+		if(PlayerPrefs.HasKey("UserLoginDetails"))
+		{
+			string[] _userDetails = PlayerPrefs.GetString("UserLoginDetails").Split(new char[] {'|'}, 2);
+			CONTROLLER.UserID = _userDetails[0];
+			CONTROLLER.UserName = _userDetails[1];
+		}
+		CONTROLLER.LoginStatus = PlayerPrefs.GetInt("LoginStatus", 0);
+	}
+	
 	public static void SetSettingsList()
 	{
 		// Five '|'-separated fields in fixed order: BG music, game music, muted, shot indicator,

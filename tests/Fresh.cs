@@ -22,12 +22,18 @@ public abstract class Fresh : IDisposable
 
 	protected Fresh ()
 	{
-		for (int i = 0; i < statics.Length; i++)
-			statics [i].SetValue (null, Copy (startValues [i]));
+		NewStart ();
 		Directory.CreateDirectory (Folder);
 		EngineHost.Reset ();
 		EngineHost.PrefsFolder = Folder;
 		Host.Server = new GameServer ();
+	}
+
+	/// <summary>The game's static state as a new start of the program has it.</summary>
+	protected static void NewStart ()
+	{
+		for (int i = 0; i < statics.Length; i++)
+			statics [i].SetValue (null, Copy (startValues [i]));
 	}
 
 	static object Copy (object value)

@@ -152,12 +152,20 @@ public class OnlineTests : Fresh
 		Assert.Null (GameObject.Find ("LoginPage"));
 		Assert.Null (GameObject.Find ("InGameBg"));
 
+		// A new start keeps the login: the next points go at once under Ann's id.
+		NewStart ();
+		Menu ();
+		EngineHost.LoadScene ("Ground");
+		UnityPHPConnector.instance.SendPointsToPHP (50);
+		EngineHost.Run (0.5f);
+		Assert.Null (GameObject.Find ("RetryPopup"));
+
 		EngineHost.LoadScene ("MainMenu");
 		new GameObject ("SplashPage").AddComponent<SplashPage> ();
 		Run ("SplashPage.ShowLeaderBoard");
 		Assert.Equal ("leaderboardpage", CONTROLLER.CurrentPage);
 		Assert.Equal ("Ann", CONTROLLER.WeeklyList [0].UserName);
-		Assert.Equal ("70", CONTROLLER.AllTimeList [0].UserPoints);
+		Assert.Equal ("120", CONTROLLER.AllTimeList [0].UserPoints);
 	}
 
 	[Fact]
