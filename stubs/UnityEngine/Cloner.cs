@@ -90,6 +90,12 @@ namespace UnityEngine
 					copy.Add (Map (item, map));
 				return copy;
 			}
+			if (value != null && value.GetType ().IsClass && value.GetType ().IsDefined (typeof(SerializableAttribute), false) && value.GetType ().Assembly.GetName ().Name == "Assembly-CSharp") {
+				object copy = Activator.CreateInstance (value.GetType ()); // a game's [Serializable] class is copied by value
+				foreach (FieldInfo f in value.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					f.SetValue (copy, Map (f.GetValue (value), map));
+				return copy;
+			}
 			return value;
 		}
 	}

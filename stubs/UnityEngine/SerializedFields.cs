@@ -14,8 +14,9 @@ namespace UnityEngine
 		/// in this order: the object named after the field below the script's object, if it carries that type; a game
 		/// script (a type outside this assembly) of that type already in the scope; else that named object, or a child
 		/// made with that name, carrying (AddComponent) the type. Assets get a blank instance. A null array or list
-		/// gets EngineHost's length and its null elements are filled alike (named "field i", each its own); a null array of a
-		/// game's [Serializable] class gets that length of new instances. A game
+		/// gets EngineHost's length, or as many as the objects "field 0", "field 1", ... below, and its null elements are filled
+		/// alike (named "field i", each its own); a null array of a game's [Serializable] class gets that length of new
+		/// instances, each one's fields filled alike from below its object "field i". A game
 		/// script made so is filled in turn (and is then the one of its type); other components made so stay blank.
 		/// </summary>
 		internal static void Fill (List<MonoBehaviour> list, GameObject[] scope)
@@ -37,11 +38,17 @@ namespace UnityEngine
 							f.SetValue (mb, array = Array.CreateInstance (type.GetElementType (), Length (mb, f)));
 						for (int i = 0; i < array.Length; i++)
 							if (array.GetValue (i) as Object == null)
-								array.SetValue (Make (mb, f.Name + " " + i, type.GetElementType (), null, work), i);
+								array.SetValue (Make (mb.gameObject, f.Name + " " + i, type.GetElementType (), null, work), i);
 					} else if (type.IsArray && value == null && type.GetElementType ().Assembly == mb.GetType ().Assembly && type.GetElementType ().IsDefined (typeof(SerializableAttribute), false)) {
 						var array = Array.CreateInstance (type.GetElementType (), Length (mb, f));
-						for (int i = 0; i < array.Length; i++)
-							array.SetValue (Activator.CreateInstance (type.GetElementType ()), i);
+						for (int i = 0; i < array.Length; i++) {
+							object item = Activator.CreateInstance (type.GetElementType ());
+							var row = (GameObject)Make (mb.gameObject, f.Name + " " + i, typeof(GameObject), null, work);
+							foreach (FieldInfo part in Fields (item.GetType ()))
+								if (Known (part.FieldType))
+									part.SetValue (item, Make (row, part.Name, part.FieldType, null, work));
+							array.SetValue (item, i);
+						}
 						f.SetValue (mb, array);
 					} else if (type.IsGenericType && type.GetGenericTypeDefinition () == typeof(List<>) && Known (type.GetGenericArguments () [0])) {
 						var items = value as IList;
@@ -52,9 +59,9 @@ namespace UnityEngine
 						}
 						for (int i = 0; i < items.Count; i++)
 							if (items [i] as Object == null)
-								items [i] = Make (mb, f.Name + " " + i, type.GetGenericArguments () [0], null, work);
+								items [i] = Make (mb.gameObject, f.Name + " " + i, type.GetGenericArguments () [0], null, work);
 					} else if (Known (type) && value as Object == null)
-						f.SetValue (mb, Make (mb, f.Name, type, existing, work));
+						f.SetValue (mb, Make (mb.gameObject, f.Name, type, existing, work));
 				}
 			}
 		}
@@ -78,6 +85,10 @@ namespace UnityEngine
 			int n = 0;
 			if (Listed (key => EngineHost.ArrayLengths.TryGetValue (key, out n), mb, f))
 				return n;
+			while (Named (mb.gameObject, f.Name + " " + n) != null)
+				n++;
+			if (n > 0)
+				return n;
 			Type element = f.FieldType.IsArray ? f.FieldType.GetElementType () : f.FieldType.GetGenericArguments () [0];
 			return IsAsset (element) ? EngineHost.DefaultArrayLength : EngineHost.DefaultObjectArrayLength;
 		}
@@ -86,14 +97,14 @@ namespace UnityEngine
 		static bool Listed (Func<string, bool> has, MonoBehaviour mb, FieldInfo f) =>
 			has (mb.GetType ().Name + "." + f.Name) || has (f.DeclaringType.Name + "." + f.Name);
 
-		static Object Make (MonoBehaviour mb, string name, Type type, List<MonoBehaviour> existing, Queue<MonoBehaviour> work)
+		static Object Make (GameObject at, string name, Type type, List<MonoBehaviour> existing, Queue<MonoBehaviour> work)
 		{
 			if (IsAsset (type)) {
 				var asset = (Object)Activator.CreateInstance (type, true);
 				asset.name = name;
 				return asset;
 			}
-			GameObject child = Named (mb.gameObject, name);
+			GameObject child = Named (at, name);
 			if (child != null && type != typeof(GameObject) && child.GetComponent (type) is Component own)
 				return own;
 			if (IsGameScript (type) && existing != null) {
@@ -103,7 +114,7 @@ namespace UnityEngine
 			}
 			if (child == null) {
 				child = new GameObject (name);
-				child.transform.SetParent (mb.transform, false);
+				child.transform.SetParent (at.transform, false);
 			}
 			if (type == typeof(GameObject))
 				return child;
