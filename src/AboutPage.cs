@@ -76,4 +76,13 @@ public class AboutPage : MonoBehaviour
 [Serializable]
 public class LeaderBoardDetails
 {
+    // One row of the old leaderboard: LeaderBoard.LBDetail[0] to [9] list the top ten, LBDetail[10] is the player's own.
+    public UILabel UserName;
+    public UILabel Points;
+
+    public void Show(string userName, string points)
+    {
+        UserName.text = userName;
+        Points.text = points;
+    }
 }

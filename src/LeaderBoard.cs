@@ -61,6 +61,7 @@
 
 		public void ResetLeaderBoard() {
 			for(int count=0; count<LBDetail.Length; count++) {
+				LBDetail[count].Show(string.Empty, string.Empty);
 							}
 		}
 
@@ -71,8 +72,8 @@
 		public void ListUserNames(string LBtype) {
 			int i;
 			bool userFound = false;
-			string username;
-			string points;
+			string username = string.Empty;
+			string points = string.Empty;
 			int listCount = 0;
 			
 			ResetLeaderBoard();
@@ -80,6 +81,7 @@
 			if(LBtype=="weekly" && CONTROLLER.WeeklyList != null)
 			{
 				for(i=0; i<CONTROLLER.WeeklyList.Length-1; i++) {                               
+					LBDetail[i].Show(CONTROLLER.WeeklyList[i].UserName, CONTROLLER.WeeklyList[i].UserPoints);
 					if(CONTROLLER.WeeklyList[i].UserId==CONTROLLER.UserID) {
 						username = string.Empty+CONTROLLER.WeeklyList[i].UserName;
 						points = string.Empty+CONTROLLER.WeeklyList[i].UserPoints;
@@ -90,14 +92,17 @@
 				// The list must hold at least one entry, because its last element is read directly
 				// here.
 				if(CONTROLLER.WeeklyList[CONTROLLER.WeeklyList.Length-1].UserId==CONTROLLER.UserID) {
+					LBDetail[10].Show(CONTROLLER.WeeklyList[CONTROLLER.WeeklyList.Length-1].UserName, CONTROLLER.WeeklyList[CONTROLLER.WeeklyList.Length-1].UserPoints);
 				}else if(CONTROLLER.WeeklyList.Length>10) {
 				}
 				
 				if(userFound) {
+					LBDetail[10].Show(username, points);
 				}
 			}else if(LBtype=="monthly" && CONTROLLER.MonthlyList != null)
 			{
 				for(i=0; i<CONTROLLER.MonthlyList.Length-1; i++) {                               
+					LBDetail[i].Show(CONTROLLER.MonthlyList[i].UserName, CONTROLLER.MonthlyList[i].UserPoints);
 					if(CONTROLLER.MonthlyList[i].UserId==CONTROLLER.UserID) {
 						username = string.Empty+CONTROLLER.MonthlyList[i].UserName;
 						points = string.Empty+CONTROLLER.MonthlyList[i].UserPoints;
@@ -106,16 +111,19 @@
 				}
 				
 				if(CONTROLLER.MonthlyList[CONTROLLER.MonthlyList.Length-1].UserId==CONTROLLER.UserID) {
+					LBDetail[10].Show(CONTROLLER.MonthlyList[CONTROLLER.MonthlyList.Length-1].UserName, CONTROLLER.MonthlyList[CONTROLLER.MonthlyList.Length-1].UserPoints);
 					if(CONTROLLER.MonthlyList.Length>10) {
 					}
 				}else if(CONTROLLER.MonthlyList.Length>10) {
 				}
 				
 				if(userFound) {
+					LBDetail[10].Show(username, points);
 				}
 			}else if(LBtype=="alltime" && CONTROLLER.AllTimeList != null)
 			{
 				for(i=0; i<CONTROLLER.AllTimeList.Length-1; i++) {                               
+					LBDetail[i].Show(CONTROLLER.AllTimeList[i].UserName, CONTROLLER.AllTimeList[i].UserPoints);
 					if(CONTROLLER.AllTimeList[i].UserId==CONTROLLER.UserID) {
 						username = string.Empty+CONTROLLER.AllTimeList[i].UserName;
 						points = string.Empty+CONTROLLER.AllTimeList[i].UserPoints;
@@ -124,16 +132,19 @@
 				}
 				
 				if(CONTROLLER.AllTimeList[CONTROLLER.AllTimeList.Length-1].UserId==CONTROLLER.UserID) {
+					LBDetail[10].Show(CONTROLLER.AllTimeList[CONTROLLER.AllTimeList.Length-1].UserName, CONTROLLER.AllTimeList[CONTROLLER.AllTimeList.Length-1].UserPoints);
 					if(CONTROLLER.AllTimeList.Length>10) {
 					}
 				}else if(CONTROLLER.AllTimeList.Length>10) {
 				}
 				
 				if(userFound) {
+					LBDetail[10].Show(username, points);
 				}
 			}
 			
 			if(CONTROLLER.UserID == "0") {
+				LBDetail[10].Show(string.Empty, string.Empty);
 			}
 		}
 

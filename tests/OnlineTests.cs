@@ -24,6 +24,8 @@ public class OnlineTests : Fresh
 		Host.Run ("type PasswordHolder " + password);
 	}
 
+	static string Label (string path) => GameObject.Find (path).GetComponent<UILabel> ().text;
+
 	static string Popup ()
 	{
 		GameObject popup = GameObject.Find ("DisplayMsg");
@@ -164,8 +166,10 @@ public class OnlineTests : Fresh
 		new GameObject ("SplashPage").AddComponent<SplashPage> ();
 		Run ("SplashPage.ShowLeaderBoard");
 		Assert.Equal ("leaderboardpage", CONTROLLER.CurrentPage);
-		Assert.Equal ("Ann", CONTROLLER.WeeklyList [0].UserName);
-		Assert.Equal ("120", CONTROLLER.AllTimeList [0].UserPoints);
+		string Row (int i) => Label ("LeaderBoard/LBDetail " + i + "/UserName") + " " + Label ("LeaderBoard/LBDetail " + i + "/Points");
+		Assert.Equal ("Ann 120", Row (0));
+		Assert.Equal (" ", Row (1));
+		Assert.Equal ("Ann 120", Row (10));
 	}
 
 	[Fact]

@@ -153,6 +153,8 @@ public class SplashTests : Fresh
 		Host.Call ("SplashPage.ShowLeaderBoard");
 		Assert.Equal ("lbpreloadpage", CONTROLLER.CurrentPage);
 		Assert.False (CONTROLLER.CanShowAd);
+		EngineHost.Run (0.5f);
+		Assert.Equal ("", Label ("LeaderBoard/LBDetail 10/Points")); // no row of the player's own when not logged in
 	}
 
 	[Fact]
