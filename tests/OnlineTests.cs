@@ -24,6 +24,8 @@ public class OnlineTests : Fresh
 		Host.Run ("type PasswordHolder " + password);
 	}
 
+	static string Label (string path) => GameObject.Find (path).GetComponent<UILabel> ().text;
+
 	static string Popup ()
 	{
 		GameObject popup = GameObject.Find ("DisplayMsg");
@@ -144,7 +146,6 @@ public class OnlineTests : Fresh
 	{
 		Menu ();
 		EngineHost.LoadScene ("Ground");
-		CONTROLLER.TempPoint = 70;
 		UnityPHPConnector.instance.SendPointsToPHP (70);
 		EngineHost.Frame ();
 		Assert.NotNull (InGameBg.instance);
@@ -153,12 +154,22 @@ public class OnlineTests : Fresh
 		Assert.Null (GameObject.Find ("LoginPage"));
 		Assert.Null (GameObject.Find ("InGameBg"));
 
+		// A new start keeps the login: the next points go at once under Ann's id.
+		Restart ();
+		Menu ();
+		EngineHost.LoadScene ("Ground");
+		UnityPHPConnector.instance.SendPointsToPHP (50);
+		EngineHost.Run (0.5f);
+		Assert.Null (GameObject.Find ("RetryPopup"));
+
 		EngineHost.LoadScene ("MainMenu");
 		new GameObject ("SplashPage").AddComponent<SplashPage> ();
 		Run ("SplashPage.ShowLeaderBoard");
 		Assert.Equal ("leaderboardpage", CONTROLLER.CurrentPage);
-		Assert.Equal ("Ann", CONTROLLER.WeeklyList [0].UserName);
-		Assert.Equal ("70", CONTROLLER.AllTimeList [0].UserPoints);
+		string Row (int i) => Label ("LeaderBoard/LBDetail " + i + "/UserName") + " " + Label ("LeaderBoard/LBDetail " + i + "/Points");
+		Assert.Equal ("Ann 120", Row (0));
+		Assert.Equal (" ", Row (1));
+		Assert.Equal ("Ann 120", Row (10));
 	}
 
 	[Fact]
