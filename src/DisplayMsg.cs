@@ -35,7 +35,7 @@
 		
 		void Update(){
 			
-			if(gameObject.transform.localPosition == temp && CONTROLLER.canPressBackBtn) {
+			if(gameObject.transform.localPosition == temp && CONTROLLER.canPressBackBtn && Input.GetKeyDown(KeyCode.Escape)) {
 				CONTROLLER.canPressBackBtn = false;
 				
 				

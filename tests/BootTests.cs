@@ -40,5 +40,8 @@ public class BootTests : Fresh
 		EngineHost.Frame ();
 		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
 		Assert.Null (GameObject.Find ("DisplayMsg"));
+		EngineHost.PressKey (KeyCode.Escape);
+		EngineHost.Frame ();
+		Assert.Equal ("exitgame", CONTROLLER.CurrentPage);
 	}
 }

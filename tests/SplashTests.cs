@@ -174,7 +174,6 @@ public class SplashTests : Fresh
 	{
 		Menu ();
 		CONTROLLER.isupdatePopup = true;
-		CONTROLLER.canPressBackBtn = false; // as the splash page wakes; with back allowed the popup closes as on back
 		Call ("SplashPage.ShowMe");
 		Call ("SplashPage.ShowMe");
 		Assert.Equal (1, Count ("DisplayMsg"));
