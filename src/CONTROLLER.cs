@@ -68,7 +68,7 @@ public static class CONTROLLER
 	public static bool isFreeVersion = true;
 	public static bool internetIsAvailable = true;
 	public static string PHPbaseURL = "http://127.0.0.1/unity.php";
-	public static string AndroidLink = string.Empty;
+	public static string AndroidLink = "https://store.example/apps/cricket";
 	public static string AmazonKindleLink = string.Empty;
 	public static string IOSLink = string.Empty;
 	public static string ChromeWebStoreLink = string.Empty;

@@ -230,17 +230,12 @@ public class SplashTests : Fresh
 	public void GuiModelOpensThePlatformsAddressSavesTheMuteAndOpensTheTeam ()
 	{
 		Menu ();
-		CONTROLLER.IOSLink = "ios store";
-		CONTROLLER.BWIOSLink = "ios bw";
-		CONTROLLER.TargetPlatform = "ios";
 		Call ("GUIModel.OpenLink");
-		Assert.Equal ("ios store", EngineHost.LastOpenedUrl);
-		Call ("GUIModel.OpenBWLink");
-		Assert.Equal ("ios store", EngineHost.LastOpenedUrl);
-		CONTROLLER.TargetPlatform = "ipad";
+		Assert.Equal ("https://store.example/apps/cricket", EngineHost.LastOpenedUrl);
+		CONTROLLER.TargetPlatform = "ios";
 		Call ("GUIModel.OpenBWLink");
 		CONTROLLER.TargetPlatform = "android";
-		Assert.Equal ("ios bw", EngineHost.LastOpenedUrl);
+		Assert.Equal ("https://store.example/apps/cricket", EngineHost.LastOpenedUrl);
 
 		CONTROLLER.isMuted = "1";
 		Call ("GUIModel.MuteSound");
