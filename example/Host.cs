@@ -42,8 +42,9 @@ public static class Host
 			EngineHost.Frame ();
 			break;
 		case "click":
-			int at = Array.FindIndex (words, 2, w => w.Contains ('.')); // NAME may hold spaces
-			Click (string.Join (" ", words, 1, at - 1), words [at], words.Skip (at + 1).ToArray ());
+			int at = Array.FindIndex (words, 2, w => w.Contains ('.')); // NAME may hold spaces; a toggle may have no handler
+			at = at < 0 ? words.Length : at;
+			Click (string.Join (" ", words, 1, at - 1), words.ElementAtOrDefault (at), words.Skip (at + 1).ToArray ());
 			break;
 		case "call":
 			Call (words [1], words.Skip (2).ToArray ());
@@ -69,9 +70,10 @@ public static class Host
 			selected = new GameObject (name);
 		UIToggle toggle = selected.GetComponent<UIToggle> ();
 		if (toggle != null)
-			toggle.value = !toggle.value; // a toggle flips before it calls its handler
+			toggle.value = toggle.group != 0 || !toggle.value; // a toggle flips (one of a group checks) before it calls its handler
 		UICamera.selectedObject = selected;
-		Call (target, args);
+		if (target != null)
+			Call (target, args);
 		if (made)
 			UnityEngine.Object.Destroy (selected);
 		EngineHost.Frame ();

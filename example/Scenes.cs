@@ -68,6 +68,8 @@ public static class Scenes
 			}
 		}
 		menu.transform.Find ("Leaderboard").gameObject.AddComponent<LeaderboardScript> ();
+		foreach (string gender in new[] { "genderMToggle", "genderFToggle" }) // the league popup's toggles, in one group
+			Child (menu.transform.Find ("leaguePopUp").gameObject, gender).AddComponent<UIToggle> ().group = 1;
 		// The pages opened from the prefabs are set when they open.
 		foreach (string field in new[] { "settingScript", "aboutScript", "helpScript", "randRScript", "storeScript" })
 			EngineHost.KeepNull.Add ("ScriptHandler." + field);

@@ -44,14 +44,15 @@ public class MenuTests : Fresh, IDisposable
 		Assert.True (Shown ("leaguePopUp"));
 		Assert.Equal ("", CONTROLLER.CurrentPage);
 
-		UIToggle male = Host.Find ("genderMToggle").GetComponent<UIToggle> ();
-		male.value = true;
+		Host.Click ("genderMToggle", null);
+		Host.Click ("genderMToggle", null);
 		Host.Call ("ScriptHandler.HideLeaguePopUp");
 		Assert.False (Shown ("leaguePopUp"));
 		Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
 		Assert.True (ObscuredPrefs.HasKey ("selectedGender"));
 		Assert.False (ObscuredPrefs.GetBool ("selectedGender"));
-		male.value = false;
+		Host.Call ("ScriptHandler.ShowLeaguePopUp");
+		Host.Click ("genderFToggle", null);
 		Host.Call ("ScriptHandler.HideLeaguePopUp");
 		Assert.True (ObscuredPrefs.GetBool ("selectedGender"));
 	}
