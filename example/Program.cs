@@ -11,6 +11,10 @@ public static class Program
 	{
 		UnityEngine.EngineHost.Log = Console.WriteLine;
 		Host.Server = new GameServer ();
+		int at = Array.IndexOf (args, "--latest-version");
+		if (at >= 0)
+			GameServer.LatestVersion = int.Parse (args [at + 1]);
+		GameServer.Maintenance = Array.IndexOf (args, "--maintenance") >= 0;
 		Host.Start (Path.Combine (Path.GetTempPath (), "cricket-example-prefs"));
 		string line;
 		while ((line = Console.ReadLine ()) != null && !UnityEngine.EngineHost.QuitRequested) {
