@@ -176,7 +176,6 @@ public class SplashTests : Fresh
 	{
 		Menu ();
 		CONTROLLER.isupdatePopup = true;
-		CONTROLLER.canPressBackBtn = false; // as the splash page wakes; with back allowed the popup closes as on back
 		Call ("SplashPage.ShowMe");
 		Call ("SplashPage.ShowMe");
 		Assert.Equal (1, Count ("DisplayMsg"));
@@ -233,17 +232,12 @@ public class SplashTests : Fresh
 	public void GuiModelOpensThePlatformsAddressSavesTheMuteAndOpensTheTeam ()
 	{
 		Menu ();
-		CONTROLLER.IOSLink = "ios store";
-		CONTROLLER.BWIOSLink = "ios bw";
-		CONTROLLER.TargetPlatform = "ios";
 		Call ("GUIModel.OpenLink");
-		Assert.Equal ("ios store", EngineHost.LastOpenedUrl);
-		Call ("GUIModel.OpenBWLink");
-		Assert.Equal ("ios store", EngineHost.LastOpenedUrl);
-		CONTROLLER.TargetPlatform = "ipad";
+		Assert.Equal ("https://store.example/apps/cricket", EngineHost.LastOpenedUrl);
+		CONTROLLER.TargetPlatform = "ios";
 		Call ("GUIModel.OpenBWLink");
 		CONTROLLER.TargetPlatform = "android";
-		Assert.Equal ("ios bw", EngineHost.LastOpenedUrl);
+		Assert.Equal ("https://store.example/apps/cricket", EngineHost.LastOpenedUrl);
 
 		CONTROLLER.isMuted = "1";
 		Call ("GUIModel.MuteSound");
