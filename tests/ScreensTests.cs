@@ -63,9 +63,13 @@ public class ScreensTests : Fresh, IDisposable
 		EngineHost.Run (0.5f);
 		Assert.NotNull (GameObject.Find ("UI Root/OnlineSyncing"));
 
-		Host.Call ("PHPManager.CreateUser", "Ann", "ann@x.com");
+		Host.Run ("type nameInput Ann");
+		Host.Run ("type emailInput ann@x.com");
+		Click ("SignUp", "OnlineSyncing.ButtonEvent");
 		EngineHost.Run (1.5f);
 		Assert.Equal ("Ann", UserProfile.PlayerName);
+		Assert.Null (GameObject.Find ("UI Root/OnlineSyncing"));
+		Assert.Equal ("settingspage", CONTROLLER.CurrentPage);
 		Assert.Equal (new[] { false, true }, new[] { Shown ("onlineSyncingEnable"), Shown ("onlineSyncingDisable") });
 
 		Host.Call ("Settings.DisableOnlineSyncing");
