@@ -73,14 +73,18 @@
 		}
 
 		public void SwapControls() {
-			// HideMe runs first, so its keyboard reset is replaced by the assignments below. The
-			// new copy is named 13_Controls.
+			// The layout shown is read before HideMe resets it to keyboard; the copy, named
+			// 13_Controls, shows the other one.
+			bool showingTouch = CONTROLLER.controlPageKeyOrTouch == "touch";
 			HideMe();
 			GameObject ControlsPrefabGO = null;
-			CONTROLLER.controlPageKeyOrTouch = "keyboard";
-			ControlsPrefabGO = Resources.Load("Prefabs/Controls_PC") as GameObject;
-			CONTROLLER.controlPageKeyOrTouch = "touch";
-			ControlsPrefabGO = Resources.Load("Prefabs/Controls_Mobile") as GameObject;
+			if(showingTouch) {
+				CONTROLLER.controlPageKeyOrTouch = "keyboard";
+				ControlsPrefabGO = Resources.Load("Prefabs/Controls_PC") as GameObject;
+			} else {
+				CONTROLLER.controlPageKeyOrTouch = "touch";
+				ControlsPrefabGO = Resources.Load("Prefabs/Controls_Mobile") as GameObject;
+			}
 			GameObject tempGO = Instantiate(ControlsPrefabGO) as GameObject;
 			tempGO.name = "13_Controls";
 			tempGO.transform.localPosition = new Vector3(0.0f, 0.0f, 1.0f);

@@ -65,9 +65,7 @@
 			if(CONTROLLER.TargetPlatform == "kindle") {
 				Application.OpenURL(CONTROLLER.BWAmazonKindleLink);
 			}
-			// This method matches iOS by "iphone" or "ipad", while OpenLink uses "ios". A
-			// TargetPlatform of "ios" opens nothing here.
-			if(CONTROLLER.TargetPlatform == "iphone" || CONTROLLER.TargetPlatform == "ipad") {
+			if(CONTROLLER.TargetPlatform == "ios") {
 				Application.OpenURL(CONTROLLER.BWIOSLink);
 			}
 			if(CONTROLLER.TargetPlatform == "chromewebstore") {

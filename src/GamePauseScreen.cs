@@ -159,8 +159,6 @@ public class GamePauseScreen : MonoBehaviour {
 		okButtonVal = 0;
 		ShowConfirmationPopUp();
 		CONTROLLER.CurrentPage = string.Empty;
-		
-		CONTROLLER.currentMatchWickets = 0;
 	}
 	
 	
@@ -175,6 +173,7 @@ public class GamePauseScreen : MonoBehaviour {
 	public void OkButtonPressed() {
 		// 0 restarts by reloading the Ground scene; any other value quits to the main menu.
 		if(okButtonVal == 0) {
+			CONTROLLER.currentMatchWickets = 0;
 			CONTROLLER.CurrentPage = string.Empty;
 			NGUITools.SetActive(bgIMG, true);
 			GroundScriptHandler.Instance.ShowLoadingScreen();

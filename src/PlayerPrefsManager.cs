@@ -150,8 +150,8 @@ public class PlayerPrefsManager : MonoBehaviour
 		}
 
 		/// <summary>
-		/// The array is sized from the current cLength before any saved data is read, so stored
-		/// data with more categories than that would index past its end.
+		/// The array is sized from the current cLength before any saved data is read. Saved
+		/// categories past it are dropped, and those the saved data lacks start empty.
 		/// </summary>
 		public static void LoadMissionBlock ()
 		{	
@@ -163,11 +163,10 @@ public class PlayerPrefsManager : MonoBehaviour
 				if (ObscuredPrefs.HasKey ("MMB_C")) {
 						string data = ObscuredPrefs.GetString ("MMB_C");
 						string[] catData = data.Split ('|');	
-						// cLength takes the saved category count, one entry per '|'-separated
-						// "C<n>,runs,stars" segment; fields 1 and 2 hold runs and stars.
-						MissionClass.cLength = catData.Length;
+						// One entry per '|'-separated "C<n>,runs,stars" segment; fields 1 and 2
+						// hold runs and stars.
 						string[] temp;				
-						for (int i = 0; i < MissionClass.cLength; i++) {
+						for (int i = 0; i < MissionClass.cLength && i < catData.Length; i++) {
 								temp = catData [i].Split (',');							
 								MissionClass.mCatDat [i].runsPerCat = int.Parse (temp [1]);	
 								MissionClass.mCatDat [i].starsPerCat = int.Parse (temp [2]);								
@@ -176,8 +175,8 @@ public class PlayerPrefsManager : MonoBehaviour
 								data = ObscuredPrefs.GetString ("MMB_IM");
 								catData = data.Split ('|');
 			
-								for (int i = 0; i < catData.Length; i++) {
-										char[] arr = catData [i].ToCharArray ();
+								for (int i = 0; i < MissionClass.cLength; i++) {
+										char[] arr = i < catData.Length ? catData [i].ToCharArray () : new char[0];
 										// Every category holds 15 missions except the last, which
 										// holds 5.
 										int rawLength = 15;
@@ -186,12 +185,13 @@ public class PlayerPrefsManager : MonoBehaviour
 										}
 										MissionClass.mCatDat [i].mRawDat = new MRawData[rawLength];
 				
-										for (int j = 0; j < catData [i].Length; j++) {
+										for (int j = 0; j < rawLength; j++) {
 												MissionClass.mCatDat [i].mRawDat [j] = new MRawData ();
 												// Each character is one digit, so a mission's star
 												// count must be between 0 and 9; it also becomes
-												// lastAcqStars.
-												MissionClass.mCatDat [i].mRawDat [j].starsPerMission = MissionClass.mCatDat [i].mRawDat [j].lastAcqStars = int.Parse (string.Empty + arr [j]);
+												// lastAcqStars. A mission with no saved digit starts at 0.
+												if (j < arr.Length)
+														MissionClass.mCatDat [i].mRawDat [j].starsPerMission = MissionClass.mCatDat [i].mRawDat [j].lastAcqStars = int.Parse (string.Empty + arr [j]);
 										}
 								}
 						}

@@ -12,10 +12,9 @@ public class ResolutionEventScript : MonoBehaviour
     private static UnityEngine.DeviceOrientation orientation;
 
     /// <summary>
-    /// Static and never set back to true, so once an instance is destroyed, a later instance's poll
-    /// loop exits at once.
+    /// Each instance's own, so destroying one ends its poll loop alone.
     /// </summary>
-    private static bool isAlive = true;
+    private bool isAlive = true;
 
     public static float standardScale = 0.002604167f;   // (1/384), we made the horizontal panel's width 384, based on the designer.
     public static float portraitScale;   // This is the ui root's scale when our screen is in portrait.
@@ -94,5 +93,6 @@ public class ResolutionEventScript : MonoBehaviour
     void OnDestroy()
     {
         isAlive = false;
+        OnResolutionChange -= ResolutionChanged;
     }
 }

@@ -706,7 +706,6 @@ public class ScriptHandler : MonoBehaviour
     }
     public void ShowStoreGameUpdate()
     {
-        CONTROLLER.tempCurrentPage = CONTROLLER.CurrentPage;
         CONTROLLER.CurrentPage = string.Empty;
 
         Application.OpenURL(AppUpdate.AppUpdateUri);

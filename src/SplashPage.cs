@@ -90,7 +90,7 @@ public class SplashPage : MonoBehaviour
             }
             else
             {
-                ShowDisplayMsg("Do you want to continue the last challenge?", 0);
+                ShowDisplayMsg1("Do you want to continue the last challenge?", 0);
             }
         }else if (id == 1)
         {
@@ -117,7 +117,7 @@ public class SplashPage : MonoBehaviour
             }
             else
             {
-                ShowDisplayMsg("Do you want to continue the last chase?", 0);
+                ShowDisplayMsg1("Do you want to continue the last chase?", 0);
             }
         }
 
@@ -187,6 +187,7 @@ public class SplashPage : MonoBehaviour
         else
         {
             controlSelectionPageGO = Resources.Load("Prefabs/Controls_Mobile") as GameObject;
+            CONTROLLER.controlPageKeyOrTouch = "touch";
         }
 
 

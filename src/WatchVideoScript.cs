@@ -102,7 +102,7 @@ public class WatchVideoScript : MonoBehaviour
 	public void CheckForVideo()
 	{
 		if (Advertisement.isSupported && Advertisement.IsReady ("rewardedVideoZone"))
-			_IsVideoAvailable = false;
+			_IsVideoAvailable = true;
 		else
 			_IsVideoAvailable = false;
 	}

@@ -73,8 +73,16 @@ public class DeviceTests : Fresh
 	[Fact]
 	public void ScreenAndOrientationChangesRaiseTheirEvents ()
 	{
+		ObscuredPrefs.SetBool ("selectedGender", false);
 		Host.Start (Folder);
 		EngineHost.Run (3);
+		// To a match and back: the menu scene's new copy polls again.
+		ScriptHandler.Instance.StartEndlessMode ();
+		EngineHost.Run (1);
+		GamePauseScreen.instance.HomePressed ();
+		GamePauseScreen.instance.OkButtonPressed ();
+		EngineHost.Run (3);
+		Assert.Equal ("MainMenu", Application.loadedLevelName);
 		var sizes = new List<Vector2> ();
 		var turns = new List<DeviceOrientation> ();
 		ResolutionEventScript.OnResolutionChange += sizes.Add;

@@ -184,6 +184,12 @@ public class MenuTests : Fresh, IDisposable
 				Assert.False (Shown ("loadingScreen"));
 				Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
 			}
+			if (update) {
+				Click ("Multiplayer");
+				Host.Call ("ScriptHandler.ShowStoreGameUpdate");
+				Assert.False (Shown ("gameUpdatePopup"));
+				Assert.Equal ("mainmenupage", CONTROLLER.CurrentPage);
+			}
 		}
 	}
 
@@ -244,6 +250,9 @@ public class MenuTests : Fresh, IDisposable
 		Assert.Equal (1, MoPubAndEventListener.Instance.RewardedVideoCount);
 		Assert.Equal ("YOU HAVE EARNED 250 COINS.", Text ("EarnFreeCoinsValue"));
 		Assert.Equal ("250", Text ("coinsLabel"));
+		Host.Call ("ScriptHandler.HideEarnFreeCoins");
+		EngineHost.Run (2.5f);
+		Assert.True (Shown ("EarnFreeCoins"));
 	}
 
 	[Fact]

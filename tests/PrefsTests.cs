@@ -1,3 +1,5 @@
+using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
@@ -37,7 +39,6 @@ public class PrefsTests : Fresh
 	[Fact]
 	public void MissionBlockRoundTripsStarsAndRuns ()
 	{
-		MissionClass.cLength = 20;
 		PlayerPrefsManager.LoadMissionBlock ();
 		Assert.Equal (15, MissionClass.mCatDat [0].mRawDat.Length);
 		Assert.Equal (5, MissionClass.mCatDat [19].mRawDat.Length);
@@ -55,6 +56,23 @@ public class PrefsTests : Fresh
 		Assert.Equal (3, MissionClass.mCatDat [2].mRawDat [4].starsPerMission);
 		Assert.Equal (2, MissionClass.mCatDat [19].mRawDat [4].lastAcqStars);
 		Assert.Equal (0, MissionClass.mCatDat [2].mRawDat [5].starsPerMission);
+
+		// Saved by a version with two categories (the last of five missions), then by one with 21.
+		ObscuredPrefs.SetString ("MMB_C", "C1,10,3|C2,4,1");
+		ObscuredPrefs.SetString ("MMB_IM", "300000000000000|21000");
+		PlayerPrefsManager.LoadMissionBlock ();
+		Assert.Equal (4, MissionClass.mCatDat [1].runsPerCat);
+		Assert.Equal (new [] { 2, 1, 0 }, MissionClass.mCatDat [1].mRawDat.Take (3).Select (m => m.starsPerMission));
+		Assert.Equal (15, MissionClass.mCatDat [1].mRawDat.Length);
+		Assert.Equal (0, MissionClass.mCatDat [19].mRawDat [4].starsPerMission);
+		PlayerPrefsManager.SaveMissionBlock ();
+		Assert.Equal (20, ObscuredPrefs.GetString ("MMB_C").Split ('|').Length);
+
+		ObscuredPrefs.SetString ("MMB_C", string.Join ("|", Enumerable.Range (1, 21).Select (i => "C" + i + ",0,0")));
+		ObscuredPrefs.SetString ("MMB_IM", string.Join ("|", Enumerable.Repeat (new string ('1', 15), 21)));
+		PlayerPrefsManager.LoadMissionBlock ();
+		Assert.Equal (1, MissionClass.mCatDat [19].mRawDat [4].starsPerMission);
+		Assert.Equal (5, MissionClass.mCatDat [19].mRawDat.Length);
 	}
 
 	[Fact]

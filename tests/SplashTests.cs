@@ -45,6 +45,7 @@ public class SplashTests : Fresh
 		Call ("SplashPage.ModeSelected", "2");
 		Assert.Equal ("chasetarget", CONTROLLER.gameMode);
 		Assert.Equal ("Do you want to continue the last chase?", Label ("DisplayMsg/Label"));
+		Assert.Equal (new [] { -10f, -10f }, new [] { At ("YesButton").z, At ("NoButton").z });
 
 		Call ("SplashPage.ModeSelected", "1");
 		Assert.Equal ("endlessmode", CONTROLLER.gameMode);
@@ -121,8 +122,15 @@ public class SplashTests : Fresh
 		Call ("ControlPage.SwapControls");
 		Assert.NotNull (GameObject.Find ("13_Controls/TouchControls"));
 		Assert.Equal (0, Count ("Controls"));
+		Call ("ControlPage.SwapControls");
+		Assert.NotNull (GameObject.Find ("13_Controls/KeyboardControls"));
 		Call ("ControlPage.BackToMainMenu");
 		Assert.Equal ("splashpage", CONTROLLER.CurrentPage);
+		Call ("SplashPage.ShowControlsPage");
+		Assert.NotNull (GameObject.Find ("Controls/TouchControls"));
+		Call ("ControlPage.SwapControls");
+		Assert.NotNull (GameObject.Find ("13_Controls/KeyboardControls"));
+		Call ("ControlPage.BackToMainMenu");
 
 		Call ("SplashPage.ShowSettingsPage");
 		Assert.Equal ("settingspage", CONTROLLER.CurrentPage);
@@ -237,7 +245,7 @@ public class SplashTests : Fresh
 		CONTROLLER.TargetPlatform = "ios";
 		Call ("GUIModel.OpenBWLink");
 		CONTROLLER.TargetPlatform = "android";
-		Assert.Equal ("https://store.example/apps/cricket", EngineHost.LastOpenedUrl);
+		Assert.Equal (CONTROLLER.BWIOSLink, EngineHost.LastOpenedUrl);
 
 		CONTROLLER.isMuted = "1";
 		Call ("GUIModel.MuteSound");
