@@ -340,7 +340,7 @@ public partial class GroundController : MonoBehaviour
         {
             fielder = this.fielder[2];
             fielder.GetComponent<Animation>().Play("getready2");
-            fielder.GetComponent<Animation>()["getready2"].speed = (float) (2 + Random.Range(0, 1));
+            fielder.GetComponent<Animation>()["getready2"].speed = (float) (2 + Random.Range(0, 1f));
         }
     }
     public void ZoomCameraToBowler()

@@ -563,11 +563,10 @@ public partial class GroundController : MonoBehaviour {
 				hairs.Add(l + 1);
 
 			// Random.Range with int arguments excludes the upper bound, so the first pick is 1 to
-			// 10. Each later pick is drawn from 1 to the current list count, not from the values
-			// left in the list, so the range shrinks by one after each removal.
+			// 10. The batsman and runner then pick from the values left in the list.
 			i = UnityEngine.Random.Range(1, hairs.Count + 1);
-			// Removing the picked number is meant to keep the batsman and runner from repeating
-			// the bowler's style. A number that is no longer in the list is simply not removed.
+			// Removing the picked number keeps the batsman and runner from repeating the bowler's
+			// style.
 			hairs.Remove(i);
 			HairName = "Hairs/" + playerType + "/Hair " + i;
 			// Every style is loaded from Resources as "Hairs/female/Hair N" or "Hairs/male/Hair
@@ -587,7 +586,7 @@ public partial class GroundController : MonoBehaviour {
 			fielder10.transform.localScale = Vector3.one;
 			Fielder10Hair = fielder10;
 
-			i = UnityEngine.Random.Range(1, hairs.Count + 1);
+			i = hairs[UnityEngine.Random.Range(0, hairs.Count)];
 			// The batsman's style number is kept in MissionClass.hairIndex so it can be read
 			// outside this class.
 			MissionClass.hairIndex = i;
@@ -602,7 +601,7 @@ public partial class GroundController : MonoBehaviour {
 			// The helmet is hidden because the new hair sits on the same head bone.
 			BatsmanHelmet.SetActive(false);
 
-			i = UnityEngine.Random.Range(1, hairs.Count + 1);
+			i = hairs[UnityEngine.Random.Range(0, hairs.Count)];
 			hairs.Remove(i);
 			HairName = "Hairs/" + playerType + "/Hair " + i;
 			GameObject Runner = Instantiate(Resources.Load(HairName) as GameObject);

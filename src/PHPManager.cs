@@ -268,6 +268,7 @@ public class PHPManager : MonoBehaviour
                     WWWForm form = new WWWForm();
                     form.AddField("action", "UserSync");
                     form.AddField("userid", UserProfile.PlayerId);
+                    int sentEarnedCoins = UserProfile.EarnedCoins, sentSpentCoins = UserProfile.SpentCoins;
                     var keyValue1 = Random.Range(1, 10);
                     form.AddField("earnedcoins", Encryption.encryptPointsSystem(UserProfile.EarnedCoins, keyValue1));
                     form.AddField("earnedcoinskey", keyValue1);
@@ -291,9 +292,11 @@ public class PHPManager : MonoBehaviour
                             if (("" + _jsonNode["UserSync"]["coins"] != null))
                             {
                                 UserProfile.Coins = int.Parse(Encryption.decryptPointsSystem(
-                                    "" + _jsonNode["UserSync"]["coins"], int.Parse("" + _jsonNode["UserSync"]["coinskey"])));
-                                UserProfile.EarnedCoins = 0;
-                                UserProfile.SpentCoins = 0;
+                                    "" + _jsonNode["UserSync"]["coins"], int.Parse("" + _jsonNode["UserSync"]["coinskey"])))
+                                    + UserProfile.EarnedCoins - sentEarnedCoins - (UserProfile.SpentCoins - sentSpentCoins);
+                                // Coins earned or spent while the request was out stay for the next sync.
+                                UserProfile.EarnedCoins -= sentEarnedCoins;
+                                UserProfile.SpentCoins -= sentSpentCoins;
                                 ScriptHandler.Instance.mainMenu.SetCoins();
                                 PlayerPrefsManager.SaveUserProfile();
                             }
@@ -390,7 +393,7 @@ public class PHPManager : MonoBehaviour
                         }                        
                     }
 
-                    if (("" + _jsonNode["GetLBScore"]["myscore"] != null))
+                    if ((_jsonNode["GetLBScore"]["myscore"] != null))
                     {
                         int Rank = int.Parse("" + _jsonNode["GetLBScore"]["myscore"]["rank"]);
                         string Username = "" + _jsonNode["GetLBScore"]["myscore"]["username"];

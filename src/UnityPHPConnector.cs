@@ -419,19 +419,19 @@ public class UnityPHPConnector : MonoBehaviour
 				GameObject tempGO = Instantiate (prefabGO) as GameObject;
 				tempGO.name = "DisplayMsg";
 				tempGO.transform.localPosition = new Vector3 (0, 0, 0.4f);
-				// GameObject.Find by path requires the new instance to be named exactly
-				// "DisplayMsg"; the name set just above guarantees that.
-				GameObject yesButton = GameObject.Find ("DisplayMsg/YesButton");
-				GameObject noButton = GameObject.Find ("DisplayMsg/NoButton");
+				// The buttons are looked up under the new instance, so an older popup still open
+				// keeps its own.
+				GameObject yesButton = tempGO.transform.Find ("YesButton").gameObject;
+				GameObject noButton = tempGO.transform.Find ("NoButton").gameObject;
 				yesButton.transform.localPosition = new Vector3 (yesButton.transform.localPosition.x, yesButton.transform.localPosition.y, -10f);
 				noButton.transform.localPosition = new Vector3 (noButton.transform.localPosition.x, noButton.transform.localPosition.y, -10f);
 				DisplayMsg _DisplayMsg = tempGO.GetComponent<DisplayMsg> ();
 				_DisplayMsg.DisplayError (errorStr, action);
 				if (action == 2) {
-						GameObject tempOkButton = GameObject.Find ("DisplayMsg/OkButton");
+						GameObject tempOkButton = tempGO.transform.Find ("OkButton").gameObject;
 						tempOkButton.transform.localPosition = new Vector3 (tempOkButton.transform.localPosition.x, tempOkButton.transform.localPosition.y, -10f);
-						GameObject skipButton = GameObject.Find ("DisplayMsg/SkipButton");
-						GameObject retryButton = GameObject.Find ("DisplayMsg/RetryButton");
+						GameObject skipButton = tempGO.transform.Find ("SkipButton").gameObject;
+						GameObject retryButton = tempGO.transform.Find ("RetryButton").gameObject;
 						skipButton.transform.localPosition = new Vector3 (skipButton.transform.localPosition.x, skipButton.transform.localPosition.y, -0.04f);
 						retryButton.transform.localPosition = new Vector3 (retryButton.transform.localPosition.x, retryButton.transform.localPosition.y, -0.04f);
 				}
