@@ -43,7 +43,7 @@ public class AboutPage : MonoBehaviour
 
     protected void Start()
     {
-        Vector2 vector = new Vector2((float)Screen.width, (float)Screen.height);
+        Vector2 vector = new Vector2(Screen.width, Screen.height);
         Vector3 vector2 = new Vector3(0f, 0f, 0f);
         vector2 = this.renderCamera.ScreenToWorldPoint(new Vector3(vector.x, vector.y, -0.02f));
     }

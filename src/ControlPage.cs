@@ -85,7 +85,7 @@
 				CONTROLLER.controlPageKeyOrTouch = "touch";
 				ControlsPrefabGO = Resources.Load("Prefabs/Controls_Mobile") as GameObject;
 			}
-			GameObject tempGO = Instantiate(ControlsPrefabGO) as GameObject;
+			GameObject tempGO = Instantiate(ControlsPrefabGO);
 			tempGO.name = "13_Controls";
 			tempGO.transform.localPosition = new Vector3(0.0f, 0.0f, 1.0f);
 		}

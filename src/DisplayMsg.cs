@@ -67,7 +67,7 @@
 		
 		private IEnumerator LoadGroundScene() {
 			GameObject prefabGO = Resources.Load("Prefabs/Preloader") as GameObject;
-			GameObject tempGO = Instantiate(prefabGO) as GameObject;
+			GameObject tempGO = Instantiate(prefabGO);
 			tempGO.name = "Preloader";
 			tempGO.transform.localPosition = new Vector3(0.0f, 0.0f, 0.4f);
 			// The preloader is spawned first and given one second before the scene load starts.
@@ -79,7 +79,7 @@
 		
 		private void ShowLoginPage() {
 			GameObject loginPageGO = Resources.Load("Prefabs/LoginPage") as GameObject;
-			GameObject tempGO = Instantiate(loginPageGO) as GameObject;
+			GameObject tempGO = Instantiate(loginPageGO);
 			tempGO.name = "LoginPage";
 			tempGO.transform.localPosition = new Vector3(0.0f, 0.0f, 1.0f);
 		}

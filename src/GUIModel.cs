@@ -84,7 +84,7 @@
 		/// </summary>
 		private void ShowTeamManagementPage() {
 			GameObject teamManagementPageGO = Resources.Load("Prefabs/TeamManagement") as GameObject;
-			GameObject tempGO = Instantiate(teamManagementPageGO) as GameObject;
+			GameObject tempGO = Instantiate(teamManagementPageGO);
 			tempGO.name = "TeamManagement";
 			tempGO.transform.localPosition = new Vector3(0.0f, 0.0f, 1.0f);
 		}

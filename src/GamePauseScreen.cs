@@ -65,7 +65,7 @@ public class GamePauseScreen : MonoBehaviour {
 	private void ShowDisplayMsg(string errorStr, int action) {
 		GameObject tempObj = Resources.Load("Prefabs/DisplayMsg") as GameObject;
 		if(tempGO == null) {
-			tempGO = (GameObject)Instantiate(tempObj);
+			tempGO = Instantiate(tempObj);
 			tempGO.name = "DisplayMsg";
 			tempGO.transform.localPosition = new Vector3(0.0f, 0.0f, 0.4f);
 			// This path lookup relies on the name assigned just above.

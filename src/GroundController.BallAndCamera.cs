@@ -127,7 +127,7 @@ public partial class GroundController : MonoBehaviour
                 // 10, distance 100, speed 25 gives (170 / 100) * 25 = 42.5 degrees per second.
                 ballProjectileAnglePerSecond = ((180 - ang) / ballTimingFirstBounceDistance) * horizontalSpeed;
 
-                Transform ballHitEffect = Instantiate(BallHitEffect, batCollider.transform.position, batCollider.transform.rotation) as Transform;
+                Transform ballHitEffect = Instantiate(BallHitEffect, batCollider.transform.position, batCollider.transform.rotation);
                 ballHitEffect.transform.position = ball.transform.position;
 			}
 			else if(shotPlayed == "squareCut" && currentBowlerType == "fast" && (!slipShot || playedUltraSlowMotion))
@@ -340,7 +340,7 @@ public partial class GroundController : MonoBehaviour
         {
             fielder = this.fielder[2];
             fielder.GetComponent<Animation>().Play("getready2");
-            fielder.GetComponent<Animation>()["getready2"].speed = (float) (2 + Random.Range(0, 1f));
+            fielder.GetComponent<Animation>()["getready2"].speed = 2 + Random.Range(0, 1f);
         }
     }
     public void ZoomCameraToBowler()

@@ -24,7 +24,7 @@
 		public void BackToHelp() {
 			HideMe();
 			GameObject helpPageGO = Resources.Load("Prefabs/12_Help") as GameObject;
-			GameObject tempGO = Instantiate(helpPageGO) as GameObject;
+			GameObject tempGO = Instantiate(helpPageGO);
 			tempGO.name = "12_Help";
 			tempGO.transform.localPosition = new Vector3(0.0f, 0.0f, 1.0f);
 		}

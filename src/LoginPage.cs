@@ -59,7 +59,7 @@ public class LoginPage : MonoBehaviour {
 
 	private void addEventListener() {
 		int count = 0;
-		Vector2 DPIScale = new Vector2((float)Screen.width, (float)Screen.height);
+		Vector2 DPIScale = new Vector2(Screen.width, Screen.height);
 		Vector3 vec3 = new Vector3(0f,0f, 0f);
 		vec3 = renderCamera.ScreenToWorldPoint(new Vector3(DPIScale.x, DPIScale.y, -0.02f));
 		if(CONTROLLER.loginPageIndex == 1){
@@ -168,7 +168,7 @@ public class LoginPage : MonoBehaviour {
 	
 	private void ShowErrorPopup(string str, int action){
 		GameObject toolTipPanelObj = Resources.Load("Prefabs/DisplayMsg") as GameObject;
-		GameObject toolTipPanel = (GameObject)Instantiate(toolTipPanelObj);
+		GameObject toolTipPanel = Instantiate(toolTipPanelObj);
 		toolTipPanel.name = "DisplayMsg";
 		toolTipPanel.transform.localPosition = new Vector3(0, 0, 0.4f);
 		// These path lookups work only because the clone was renamed "DisplayMsg" just above.
@@ -177,7 +177,7 @@ public class LoginPage : MonoBehaviour {
 		yesButton.transform.localPosition = new Vector3(yesButton.transform.localPosition.x,yesButton.transform.localPosition.y, -10.0f);
 		noButton.transform.localPosition = new Vector3(noButton.transform.localPosition.x, noButton.transform.localPosition.y, -10.0f);
 
-		DisplayMsg disp = toolTipPanel.GetComponent<DisplayMsg>() as DisplayMsg;
+		DisplayMsg disp = toolTipPanel.GetComponent<DisplayMsg>();
 		disp.DisplayError(str, action);
 	}
 	

@@ -47,7 +47,7 @@ public class MetroSnapMenu : MonoBehaviour
 			
 			GameObject snapblocker = Resources.Load("Prefabs/Snap Blocker") as GameObject;
 			
-			var placehold = Instantiate(snapblocker) as GameObject;
+			var placehold = Instantiate(snapblocker);
 			placehold.transform.localPosition = new Vector3(0f,0f,0.4f);
 		}
 	}

@@ -31,7 +31,7 @@ public class ModeInstructionPage : MonoBehaviour {
 	/// </summary>
 	public void AddEventListener() {
 		int count = 0;
-		Vector2 DPIScale = new Vector2((float)Screen.width, (float)Screen.height);
+		Vector2 DPIScale = new Vector2(Screen.width, Screen.height);
 		Vector3 vec3 = new Vector3(0f,0f, 0f);
 		vec3 = renderCamera.ScreenToWorldPoint(new Vector3(DPIScale.x, DPIScale.y, -0.02f));
 		
@@ -45,7 +45,7 @@ public class ModeInstructionPage : MonoBehaviour {
 	
 	void ShowTeamManagementPage(){
 		GameObject toolTipPanelObj = Resources.Load("Prefabs/TeamManagement") as GameObject;
-		GameObject toolTipPanel = (GameObject)Instantiate(toolTipPanelObj);
+		GameObject toolTipPanel = Instantiate(toolTipPanelObj);
 		// Renaming drops the "(Clone)" suffix Unity adds, so name-based lookups can find the
 		// panel.
 		toolTipPanel.name = "TeamManagement";
@@ -54,7 +54,7 @@ public class ModeInstructionPage : MonoBehaviour {
 	
 	void LoadHelpText(string helpstr) {
 		GameObject toolTipPanelObj = Resources.Load("Prefabs/UIText") as GameObject;
-		GameObject toolTipPanel = (GameObject)Instantiate(toolTipPanelObj);
+		GameObject toolTipPanel = Instantiate(toolTipPanelObj);
 		toolTipPanel.name = "UIText";
 		foreach(Transform tr in toolTipPanel.transform){
 			tr.GetComponent<UILabel>().text = helpstr;

@@ -245,7 +245,7 @@ public class NavigationBack : MonoBehaviour {
         if (UIAnimation.instance == null)
         {
             GameObject prefab = Resources.Load("Prefabs/UIAnimation") as GameObject;
-            GameObject tempGo = Instantiate(prefab) as GameObject;
+            GameObject tempGo = Instantiate(prefab);
         }
     }
 
@@ -256,7 +256,7 @@ public class NavigationBack : MonoBehaviour {
     private IEnumerator LoadMainMenu()
     {
         GameObject prefabGO = Resources.Load("Prefabs/Preloader") as GameObject;
-        GameObject tempGO = Instantiate(prefabGO) as GameObject;
+        GameObject tempGO = Instantiate(prefabGO);
         tempGO.name = "Preloader";
         tempGO.transform.localPosition = new Vector3(0, 0, 0.4f);
 
@@ -268,7 +268,7 @@ public class NavigationBack : MonoBehaviour {
     private void ShowSuperOverResult()
     {
         GameObject prefab = Resources.Load("Prefabs/SuperOverResult") as GameObject;
-        GameObject tempGo = Instantiate(prefab) as GameObject;
+        GameObject tempGo = Instantiate(prefab);
         tempGo.name = "SuperOverResult";
     }
 
@@ -283,7 +283,7 @@ public class NavigationBack : MonoBehaviour {
             CTLevelSelectionPage.instance.HideThis(); 
         }
         GameObject prefab = Resources.Load("Prefabs/CTMenuScreen") as GameObject;
-        GameObject tempGo = Instantiate(prefab) as GameObject;
+        GameObject tempGo = Instantiate(prefab);
         tempGo.name = "CTMenuScreen";
     }
 
@@ -299,7 +299,7 @@ public class NavigationBack : MonoBehaviour {
             string permissionMsg = "Are you sure you want to leave Chepauk?";
             int tempError = -1;
             GameObject prefabGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
-            tempGO = Instantiate(prefabGO) as GameObject;
+            tempGO = Instantiate(prefabGO);
             tempGO.name = "DisplayMsg";
             tempGO.transform.localPosition = new Vector3(0, 0, 0.4f);
             // These lookups need the instance to be named "DisplayMsg" first; a prefab missing any

@@ -73,7 +73,7 @@ public class ResolutionEventScript : MonoBehaviour
     void SetScaleRatio()
     {
         // Equals portraitScale × 384. For example, 0.0013020835 gives 0.5.
-        scaleRatio = (float)portraitScale / (float)standardScale;
+        scaleRatio = portraitScale / standardScale;
     }
 
     //Post event

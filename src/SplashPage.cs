@@ -137,7 +137,7 @@ public class SplashPage : MonoBehaviour
         HideMe();
         // Resources.Load returns null if the prefab path is missing, and Instantiate then throws.
         GameObject prefabtempGO = Resources.Load("Prefabs/LeaderBoard") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO) as GameObject;
+        GameObject tempGO = Instantiate(prefabtempGO);
         tempGO.name = "LeaderBoard";
         tempGO.transform.localPosition = new Vector3(0, 0, 1);
     }
@@ -145,7 +145,7 @@ public class SplashPage : MonoBehaviour
     private void ShowErrorPopup(string errorStr, int action)
     {
         GameObject prefabtempGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO) as GameObject;
+        GameObject tempGO = Instantiate(prefabtempGO);
         tempGO.name = "DisplayMsg";
         tempGO.transform.localPosition = new Vector3(0, 0, 0.4f);
 
@@ -168,7 +168,7 @@ public class SplashPage : MonoBehaviour
 
         GameObject modeSelectionPageGO = Resources.Load("Prefabs/ModeInstruction") as GameObject;
 
-        GameObject modeSelectionPageTempGO = Instantiate(modeSelectionPageGO) as GameObject;
+        GameObject modeSelectionPageTempGO = Instantiate(modeSelectionPageGO);
         modeSelectionPageTempGO.name = "ModeInstruction";
         modeSelectionPageTempGO.transform.localPosition = new Vector3(0, 0, 1);
 
@@ -191,7 +191,7 @@ public class SplashPage : MonoBehaviour
         }
 
 
-        GameObject controlSelectionPageTempGO = Instantiate(controlSelectionPageGO) as GameObject;
+        GameObject controlSelectionPageTempGO = Instantiate(controlSelectionPageGO);
         controlSelectionPageTempGO.name = "Controls";
         controlSelectionPageTempGO.transform.localPosition = new Vector3(0, 0, 1);        
     }
@@ -202,7 +202,7 @@ public class SplashPage : MonoBehaviour
 
         GameObject settingsPageGO = Resources.Load("Prefabs/Settings") as GameObject;
 
-        GameObject settingsPageTempGO = Instantiate(settingsPageGO) as GameObject;
+        GameObject settingsPageTempGO = Instantiate(settingsPageGO);
         settingsPageTempGO.name = "Settings";
         settingsPageTempGO.transform.localPosition = new Vector3(0, 0, 1);
     }
@@ -213,7 +213,7 @@ public class SplashPage : MonoBehaviour
 
         GameObject loginPageGO = Resources.Load("Prefabs/LoginPage") as GameObject;
 
-        GameObject loginPageTempGO = Instantiate(loginPageGO) as GameObject;
+        GameObject loginPageTempGO = Instantiate(loginPageGO);
         loginPageTempGO.name = "LoginPage";
         loginPageTempGO.transform.localPosition = new Vector3(0, 0, 1);
     }
@@ -238,7 +238,7 @@ public class SplashPage : MonoBehaviour
     private void ShowDisplayMsg(string str, int action)
     {
         GameObject prefabtempGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO) as GameObject;
+        GameObject tempGO = Instantiate(prefabtempGO);
         tempGO.name = "DisplayMsg";
         tempGO.transform.localPosition = new Vector3(0, 0, 0.4f);
 
@@ -253,7 +253,7 @@ public class SplashPage : MonoBehaviour
     private void ShowDisplayMsg1(string str, int action)
     {
         GameObject prefabtempGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO) as GameObject;
+        GameObject tempGO = Instantiate(prefabtempGO);
         tempGO.name = "DisplayMsg";
         tempGO.transform.localPosition = new Vector3(0, 0, 0.4f);
 
@@ -279,7 +279,7 @@ public class SplashPage : MonoBehaviour
     {
         GameObject purchasePageGO = Resources.Load("Prefabs/InAppPage") as GameObject;
 
-        GameObject purchasePageTempGO = Instantiate(purchasePageGO) as GameObject;
+        GameObject purchasePageTempGO = Instantiate(purchasePageGO);
         purchasePageTempGO.name = "InAppPage";
         purchasePageTempGO.transform.localPosition = new Vector3(0, 0, 1);
     }
@@ -349,7 +349,7 @@ public class SplashPage : MonoBehaviour
     private void ShowTeamManagementPage()
     {
         GameObject prefabtempGO = Resources.Load("Prefabs/TeamManagement") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO) as GameObject;
+        GameObject tempGO = Instantiate(prefabtempGO);
         tempGO.name = "TeamManagement";
         tempGO.transform.localPosition = new Vector3(0, 0, 1);
     }
@@ -369,7 +369,7 @@ public class SplashPage : MonoBehaviour
         if (CTMenuScreen.instance == null)
         {
             GameObject prefabtempGO = Resources.Load("Prefabs/CTMenuScreen") as GameObject;
-            GameObject tempGO = Instantiate(prefabtempGO) as GameObject;
+            GameObject tempGO = Instantiate(prefabtempGO);
             tempGO.name = "CTMenuScreen";
         }
     }

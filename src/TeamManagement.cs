@@ -102,7 +102,7 @@ public class TeamManagement : MonoBehaviour
         CONTROLLER.CurrentPage = string.Empty;
         // The preloader is shown for one second before the async scene load starts.
         GameObject prefabGO = Resources.Load("Prefabs/Preloader") as GameObject;
-        GameObject tempGO = Instantiate(prefabGO) as GameObject;
+        GameObject tempGO = Instantiate(prefabGO);
         tempGO.name = "Preloader";
         tempGO.transform.localPosition = new Vector3(0, 0, 0.4f);
 
@@ -125,7 +125,7 @@ public class TeamManagement : MonoBehaviour
     private void ShowErrorPopup(string str, int action)
     {
         GameObject prefabtempGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO) as GameObject;
+        GameObject tempGO = Instantiate(prefabtempGO);
         tempGO.name = "DisplayMsg";
         tempGO.transform.localPosition = new Vector3(0, 0, 0.4f);
 

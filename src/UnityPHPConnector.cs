@@ -57,7 +57,7 @@ public class UnityPHPConnector : MonoBehaviour
 
 				// Preloader			
 				GameObject prefabGO = Resources.Load ("Prefabs/Preloader") as GameObject;
-				GameObject tempGO = Instantiate (prefabGO) as GameObject;
+				GameObject tempGO = Instantiate (prefabGO);
 				tempGO.name = "Preloader";
 				tempGO.transform.localPosition = new Vector3 (0, 0, 0.5f);
 				PreloaderScreen _preloadMsg = tempGO.GetComponent<PreloaderScreen> ();
@@ -134,7 +134,7 @@ public class UnityPHPConnector : MonoBehaviour
 
 				// Preloader			
 				GameObject prefabGO = Resources.Load ("Prefabs/Preloader") as GameObject;
-				GameObject tempGO = Instantiate (prefabGO) as GameObject;
+				GameObject tempGO = Instantiate (prefabGO);
 				tempGO.name = "Preloader";
 				tempGO.transform.localPosition = new Vector3 (0, 0, 0.5f);
 				PreloaderScreen _preloadMsg = tempGO.GetComponent<PreloaderScreen> ();
@@ -192,7 +192,7 @@ public class UnityPHPConnector : MonoBehaviour
 
             // Preloader			
             GameObject prefabGO = Resources.Load("Prefabs/Preloader") as GameObject;
-            GameObject tempGO = Instantiate(prefabGO) as GameObject;
+            GameObject tempGO = Instantiate(prefabGO);
             tempGO.name = "Preloader";
             tempGO.transform.localPosition = new Vector3(0, 0, 0.5f);
             PreloaderScreen _preloadMsg = tempGO.GetComponent<PreloaderScreen>();
@@ -249,7 +249,7 @@ public class UnityPHPConnector : MonoBehaviour
 		{
 				//show ingame bg
 				GameObject prefabGO = Resources.Load ("Prefabs/InGameBG") as GameObject;
-				GameObject tempGO = Instantiate (prefabGO) as GameObject;
+				GameObject tempGO = Instantiate (prefabGO);
 				tempGO.name = "InGameBg";
 				tempGO.transform.localPosition = new Vector3 (0, 0, 1.01f);
 				ShowLoginPage ();
@@ -259,7 +259,7 @@ public class UnityPHPConnector : MonoBehaviour
 		{
 				//show popup
 				GameObject prefabGO = Resources.Load ("Prefabs/LoginPage") as GameObject;
-				GameObject tempGO = Instantiate (prefabGO) as GameObject;
+				GameObject tempGO = Instantiate (prefabGO);
 				tempGO.name = "LoginPage";
 				tempGO.transform.localPosition = new Vector3 (0, 0, 1.0f);
 		}
@@ -267,7 +267,7 @@ public class UnityPHPConnector : MonoBehaviour
 		void ShowGameOverScreen ()
 		{
 				GameObject prefabGO = Resources.Load ("Prefabs/GameOver") as GameObject;
-				GameObject tempGO = Instantiate (prefabGO) as GameObject;
+				GameObject tempGO = Instantiate (prefabGO);
 				tempGO.name = "GameOver";
 
 		}
@@ -302,7 +302,7 @@ public class UnityPHPConnector : MonoBehaviour
 				if ((GameOverScreen.instance) != null) {
 						if (!GameOverScreen.instance.pointsSentFromGOScreen) {
 								GameObject prefabGO = Resources.Load ("Prefabs/Preloader") as GameObject;
-								tempGO = Instantiate (prefabGO) as GameObject;
+								tempGO = Instantiate (prefabGO);
 								tempGO.name = "Preloader";
 								tempGO.transform.localPosition = new Vector3 (0, 0, 0.5f);
 								PreloaderScreen _preloadMsg = tempGO.GetComponent<PreloaderScreen> ();
@@ -363,7 +363,7 @@ public class UnityPHPConnector : MonoBehaviour
 
 				// Preloader			
 				GameObject prefabGO = Resources.Load ("Prefabs/Preloader") as GameObject;
-				GameObject tempGO = Instantiate (prefabGO) as GameObject;
+				GameObject tempGO = Instantiate (prefabGO);
 				tempGO.name = "Preloader";
 				tempGO.transform.localPosition = new Vector3 (0, 0, 0.5f);
 				PreloaderScreen _preloadMsg = tempGO.GetComponent<PreloaderScreen> ();
@@ -416,7 +416,7 @@ public class UnityPHPConnector : MonoBehaviour
 		void ShowErrorPopup (string errorStr, int action)
 		{
 				GameObject prefabGO = Resources.Load ("Prefabs/DisplayMsg") as GameObject;
-				GameObject tempGO = Instantiate (prefabGO) as GameObject;
+				GameObject tempGO = Instantiate (prefabGO);
 				tempGO.name = "DisplayMsg";
 				tempGO.transform.localPosition = new Vector3 (0, 0, 0.4f);
 				// The buttons are looked up under the new instance, so an older popup still open
@@ -440,7 +440,7 @@ public class UnityPHPConnector : MonoBehaviour
 		void ShowRetryPopup (string errorStr)
 		{
 				GameObject prefabGO = Resources.Load ("Prefabs/RetryPopup") as GameObject;
-				GameObject tempGO = Instantiate (prefabGO) as GameObject;
+				GameObject tempGO = Instantiate (prefabGO);
 				tempGO.name = "RetryPopup";
 				tempGO.transform.localPosition = new Vector3 (0, 0, 0.4f);
 				RetryPopup _RetryPopup = tempGO.GetComponent<RetryPopup> ();
