@@ -60,7 +60,6 @@ public class About : MonoBehaviour {
 		else if(selectedObjName == "Feedback"){
 			string mailId = "feedback@gamestudio.example";
 			string version = "VERSION:"+AppInfo.Version;
-			string osInfo = string.Empty;
 			string sub = "Bat Attack Cricket-"+version+"-Feedback-"+AppInfo.Platform;
 			string body = string.Empty;
 			// The editor opens a mailto link instead of the Android composer.

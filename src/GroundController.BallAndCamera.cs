@@ -197,7 +197,6 @@ public partial class GroundController : MonoBehaviour
         ballTimingFirstBounce.transform.position = new Vector3(ballTimingOrigin.transform.position.x + ballTimingFirstBounceDistance * Mathf.Cos(ballAngle * DEG2RAD),
             ballTimingFirstBounce.transform.position.y,ballTimingOrigin.transform.position.z + ballTimingFirstBounceDistance * Mathf.Sin(ballAngle * DEG2RAD));
         fielder10FocusGObjToCollectTheBall.transform.position = new Vector3(ballTimingFirstBounce.transform.position.x, fielder10FocusGObjToCollectTheBall.transform.position.y, ballTimingFirstBounce.transform.position.z);
-        float clampedMagnitude = DistanceBetweenTwoVector2(fielder10FocusGObjToCollectTheBall, groundCenterPoint);
 
         if (!slipShot)
         {
@@ -537,8 +536,7 @@ public partial class GroundController : MonoBehaviour
     {
         mainCamera.transform.position = new Vector3(ball.transform.position.x, mainCamera.transform.position.y, mainCamera.transform.position.z);
         // Raises the camera 1 unit per second while holding it 10 units behind the ball on z.
-        Vector3 newCamPos = new Vector3(0f, 1f * Time.deltaTime, 0f);
-        mainCamera.transform.position += newCamPos;
+        mainCamera.transform.position += new Vector3(0f, Time.deltaTime, 0f);
         mainCamera.transform.position = new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, ball.transform.position.z + 10f);
 
         Quaternion rotation = Quaternion.LookRotation(ball.transform.position - mainCamera.transform.position);

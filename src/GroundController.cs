@@ -476,10 +476,9 @@ public partial class GroundController : MonoBehaviour {
 			SkinnedMeshRenderer[] rbatsmenMesh = runner.GetComponentsInChildren<SkinnedMeshRenderer>();
 			SkinnedMeshRenderer[] wchMesh = wicketKeeper.GetComponentsInChildren<SkinnedMeshRenderer>();
 			SkinnedMeshRenderer[] bowlerMesh = bowler.GetComponentsInChildren<SkinnedMeshRenderer>();
-			int loopArrLength = batsmenMesh.Length;
 			int i = 0;
 
-			for (i = 0; i < loopArrLength; i++)
+			for (i = 0; i < batsmenMesh.Length; i++)
 			{
 				if (batsmenMesh[i].name == "mesh_batsman")
 				{

@@ -58,7 +58,6 @@ public class LoginPage : MonoBehaviour {
 	}
 
 	private void addEventListener() {
-		int count = 0;
 		Vector2 DPIScale = new Vector2(Screen.width, Screen.height);
 		Vector3 vec3 = new Vector3(0f,0f, 0f);
 		vec3 = renderCamera.ScreenToWorldPoint(new Vector3(DPIScale.x, DPIScale.y, -0.02f));
@@ -159,7 +158,7 @@ public class LoginPage : MonoBehaviour {
 	public string RemoveSpacesinEmail(string str) {
 		int strLength = str.Length;
 		if(strLength <= 0) {
-			return null;;
+			return null;
 		}
 		for (int i = 0; i < strLength; i++) {
 		}
@@ -191,8 +190,7 @@ public class LoginPage : MonoBehaviour {
 		hidelogin = false;
 		Destroy(gameObject);
 		Resources.UnloadUnusedAssets();
-		string b = CONTROLLER.DebugStr; 
-		CONTROLLER.DebugStr = b + CONTROLLER.inLoginSignIn + " :: " + CONTROLLER.inLoginSignUp + "\n";
+		CONTROLLER.DebugStr = CONTROLLER.DebugStr + CONTROLLER.inLoginSignIn + " :: " + CONTROLLER.inLoginSignUp + "\n";
 		CONTROLLER.inLoginSignIn = false;
 		CONTROLLER.inLoginSignUp = false;
 	}

@@ -30,7 +30,6 @@ public class ModeInstructionPage : MonoBehaviour {
 	/// The help text is built here once, when the page starts.
 	/// </summary>
 	public void AddEventListener() {
-		int count = 0;
 		Vector2 DPIScale = new Vector2(Screen.width, Screen.height);
 		Vector3 vec3 = new Vector3(0f,0f, 0f);
 		vec3 = renderCamera.ScreenToWorldPoint(new Vector3(DPIScale.x, DPIScale.y, -0.02f));
@@ -68,7 +67,6 @@ public class ModeInstructionPage : MonoBehaviour {
 	/// to CONTROLLER do not update the text.
 	/// </summary>
 	private void CheckCurrentMode(){
-		string modestr = CONTROLLER.gameMode;
 		string help = string.Empty;
 		if (CONTROLLER.gameMode == "superover"){
 			help = "Super Over mode consists of one over for each level. The loss of 2 wickets in the over ends your innings.\n\n" +

@@ -245,7 +245,7 @@ public class NavigationBack : MonoBehaviour {
         if (UIAnimation.instance == null)
         {
             GameObject prefab = Resources.Load("Prefabs/UIAnimation") as GameObject;
-            GameObject tempGo = Instantiate(prefab);
+            Instantiate(prefab);
         }
     }
 

@@ -205,23 +205,20 @@ public class SoundManager : MonoBehaviour
 
 	public void Play360ShotSFX()
 	{
-		AudioClip _Clip = SoundController.Instance._360ShotSFX;
-		ShotSFXMain.clip = _Clip;
+		ShotSFXMain.clip = SoundController.Instance._360ShotSFX;
 		ShotSFXMain.Play ();
 	}
 
 
 	public void Play360ShotHit()
 	{
-		AudioClip _Clip = SoundController.Instance._360ShotHit;
-		ShotSFXSub.clip = _Clip;
+		ShotSFXSub.clip = SoundController.Instance._360ShotHit;
 		ShotSFXSub.Play ();
 	}
 
 	public void Play360BowledSFX()
 	{
-		AudioClip _Clip = SoundController.Instance._360BowledSFX;
-		ShotSFXMain.clip = _Clip;
+		ShotSFXMain.clip = SoundController.Instance._360BowledSFX;
 		ShotSFXMain.Play ();
 	}
 }

@@ -92,8 +92,7 @@ public class TeamManagement : MonoBehaviour
     {
         // Cleared before validation, so it stays false even when validation fails.
         CONTROLLER.isTeamManagement = false;
-        bool teamStatus = ValidatePlayerNames();
-        if (teamStatus)
+        if (ValidatePlayerNames())
             StartCoroutine(LoadGroundScene());
     }
 
