@@ -326,20 +326,20 @@ public partial class GroundController : MonoBehaviour
     {
 
         BatsmanAnim.CrossFade(idleAnim);
-        GameObject fielder;
+        GameObject slipFielder;
 
         if (!slipFielderWarmUpAction)
         {
-            fielder = this.fielder[1];
-            fielder.GetComponent<Animation>().Play("getready2");
-            fielder.GetComponent<Animation>()["getready2"].speed = 1f + Random.Range(0, 0.5f);
+            slipFielder = fielder[1];
+            slipFielder.GetComponent<Animation>().Play("getready2");
+            slipFielder.GetComponent<Animation>()["getready2"].speed = 1f + Random.Range(0, 0.5f);
         }
 
         if (!slipFielder2WarmUpAction)
         {
-            fielder = this.fielder[2];
-            fielder.GetComponent<Animation>().Play("getready2");
-            fielder.GetComponent<Animation>()["getready2"].speed = 2 + Random.Range(0, 1f);
+            slipFielder = fielder[2];
+            slipFielder.GetComponent<Animation>().Play("getready2");
+            slipFielder.GetComponent<Animation>()["getready2"].speed = 2 + Random.Range(0, 1f);
         }
     }
     public void ZoomCameraToBowler()
@@ -459,9 +459,9 @@ public partial class GroundController : MonoBehaviour
         }
     }
 
-    public void AlphaBlendWicketKeeper(bool isTrue)
+    public void AlphaBlendWicketKeeper(bool alphaBlend)
     {
-        if (isTrue)
+        if (alphaBlend)
         {
             wicketKeeperBody.gameObject.GetComponent<Renderer>().material = alphaNull;
             wicketKeeperCap.gameObject.GetComponent<Renderer>().material = alphaNull;
@@ -680,9 +680,9 @@ public partial class GroundController : MonoBehaviour
         for (int i = arr.Length - 1; i > 0; i--)
         {
             var rnd = UnityEngine.Random.Range(0, i);
-            var tempGO = arr[i];
+            var temp = arr[i];
             arr[i] = arr[rnd];
-            arr[rnd] = tempGO;
+            arr[rnd] = temp;
         }
     }
 

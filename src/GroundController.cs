@@ -473,8 +473,8 @@ public partial class GroundController : MonoBehaviour {
 			// Each array is searched by renderer name, and the index found is passed on.
 			// AssignMeshTexture queries the children again and relies on the same renderer order.
 			SkinnedMeshRenderer[] batsmenMesh = batsman.GetComponentsInChildren<SkinnedMeshRenderer>();
-			SkinnedMeshRenderer[] rbatsmenMesh = runner.GetComponentsInChildren<SkinnedMeshRenderer>();
-			SkinnedMeshRenderer[] wchMesh = wicketKeeper.GetComponentsInChildren<SkinnedMeshRenderer>();
+			SkinnedMeshRenderer[] runnerMesh = runner.GetComponentsInChildren<SkinnedMeshRenderer>();
+			SkinnedMeshRenderer[] wicketKeeperMesh = wicketKeeper.GetComponentsInChildren<SkinnedMeshRenderer>();
 			SkinnedMeshRenderer[] bowlerMesh = bowler.GetComponentsInChildren<SkinnedMeshRenderer>();
 			int i = 0;
 
@@ -485,17 +485,17 @@ public partial class GroundController : MonoBehaviour {
 					AssignMeshTexture(batsman, i, m_batswomen, tex_batswomen);
 				}
 			}
-			for (i = 0; i < rbatsmenMesh.Length; i++)
+			for (i = 0; i < runnerMesh.Length; i++)
 			{
-				if (rbatsmenMesh[i].name == "mesh_batsman_low")
+				if (runnerMesh[i].name == "mesh_batsman_low")
 				{
 					// The runner uses the low-poly women mesh but shares the batsman's texture.
 					AssignMeshTexture(runner, i, m_low_batswomen, tex_batswomen);
 				}
 			}
-			for (i = 0; i < wchMesh.Length; i++)
+			for (i = 0; i < wicketKeeperMesh.Length; i++)
 			{
-				if (wchMesh[i].name == "mesh_wicketkeeper")
+				if (wicketKeeperMesh[i].name == "mesh_wicketkeeper")
 				{
 					AssignMeshTexture(wicketKeeper, i, m_wicketKeeperwomen, tex_wicketKeeperwomen);
 				}
@@ -547,7 +547,7 @@ public partial class GroundController : MonoBehaviour {
 
 	public void SetHairStyle(string HairChangeType)
 	{
-		int i;
+		int hairNumber;
 		string HairName;
 		string playerType;
 		if (SettingsPrefs.selectedGender)
@@ -563,52 +563,52 @@ public partial class GroundController : MonoBehaviour {
 
 			// Random.Range with int arguments excludes the upper bound, so the first pick is 1 to
 			// 10. The batsman and runner then pick from the values left in the list.
-			i = UnityEngine.Random.Range(1, hairs.Count + 1);
+			hairNumber = UnityEngine.Random.Range(1, hairs.Count + 1);
 			// Removing the picked number keeps the batsman and runner from repeating the bowler's
 			// style.
-			hairs.Remove(i);
-			HairName = "Hairs/" + playerType + "/Hair " + i;
+			hairs.Remove(hairNumber);
+			HairName = "Hairs/" + playerType + "/Hair " + hairNumber;
 			// Every style is loaded from Resources as "Hairs/female/Hair N" or "Hairs/male/Hair
 			// N". A missing prefab leaves Instantiate with a null argument.
-			GameObject Bowler = Instantiate(Resources.Load(HairName) as GameObject);
-			Bowler.transform.parent = BowlerHeadBone.transform;
-			Bowler.transform.localPosition = Vector3.zero;
-			Bowler.transform.localEulerAngles = Vector3.zero;
-			Bowler.transform.localScale = Vector3.one;
-			BowlerHair = Bowler;
+			GameObject bowlerHair = Instantiate(Resources.Load(HairName) as GameObject);
+			bowlerHair.transform.parent = BowlerHeadBone.transform;
+			bowlerHair.transform.localPosition = Vector3.zero;
+			bowlerHair.transform.localEulerAngles = Vector3.zero;
+			bowlerHair.transform.localScale = Vector3.one;
+			BowlerHair = bowlerHair;
 
 			// The bowler and fielder10 always get the same HairName, so both heads show one style.
-			GameObject fielder10 = Instantiate(Resources.Load(HairName) as GameObject);
-			fielder10.transform.parent = Fielder10HeadBone.transform;
-			fielder10.transform.localPosition = Vector3.zero;
-			fielder10.transform.localEulerAngles = Vector3.zero;
-			fielder10.transform.localScale = Vector3.one;
-			Fielder10Hair = fielder10;
+			GameObject fielder10Hair = Instantiate(Resources.Load(HairName) as GameObject);
+			fielder10Hair.transform.parent = Fielder10HeadBone.transform;
+			fielder10Hair.transform.localPosition = Vector3.zero;
+			fielder10Hair.transform.localEulerAngles = Vector3.zero;
+			fielder10Hair.transform.localScale = Vector3.one;
+			Fielder10Hair = fielder10Hair;
 
-			i = hairs[UnityEngine.Random.Range(0, hairs.Count)];
+			hairNumber = hairs[UnityEngine.Random.Range(0, hairs.Count)];
 			// The batsman's style number is kept in MissionClass.hairIndex so it can be read
 			// outside this class.
-			MissionClass.hairIndex = i;
-			hairs.Remove(i);
-			HairName = "Hairs/" + playerType + "/Hair " + i;
-			GameObject Batsman = Instantiate(Resources.Load(HairName) as GameObject);
-			Batsman.transform.parent = BatsmanHeadBone.transform;
-			Batsman.transform.localPosition = Vector3.zero;
-			Batsman.transform.localEulerAngles = Vector3.zero;
-			Batsman.transform.localScale = Vector3.one;
-			BatsmanHair = Batsman;
+			MissionClass.hairIndex = hairNumber;
+			hairs.Remove(hairNumber);
+			HairName = "Hairs/" + playerType + "/Hair " + hairNumber;
+			GameObject batsmanHair = Instantiate(Resources.Load(HairName) as GameObject);
+			batsmanHair.transform.parent = BatsmanHeadBone.transform;
+			batsmanHair.transform.localPosition = Vector3.zero;
+			batsmanHair.transform.localEulerAngles = Vector3.zero;
+			batsmanHair.transform.localScale = Vector3.one;
+			BatsmanHair = batsmanHair;
 			// The helmet is hidden because the new hair sits on the same head bone.
 			BatsmanHelmet.SetActive(false);
 
-			i = hairs[UnityEngine.Random.Range(0, hairs.Count)];
-			hairs.Remove(i);
-			HairName = "Hairs/" + playerType + "/Hair " + i;
-			GameObject Runner = Instantiate(Resources.Load(HairName) as GameObject);
-			Runner.transform.parent = RunnerHeadBone.transform;
-			Runner.transform.localPosition = Vector3.zero;
-			Runner.transform.localEulerAngles = Vector3.zero;
-			Runner.transform.localScale = Vector3.one;
-			RunnerHair = Runner;
+			hairNumber = hairs[UnityEngine.Random.Range(0, hairs.Count)];
+			hairs.Remove(hairNumber);
+			HairName = "Hairs/" + playerType + "/Hair " + hairNumber;
+			GameObject runnerHair = Instantiate(Resources.Load(HairName) as GameObject);
+			runnerHair.transform.parent = RunnerHeadBone.transform;
+			runnerHair.transform.localPosition = Vector3.zero;
+			runnerHair.transform.localEulerAngles = Vector3.zero;
+			runnerHair.transform.localScale = Vector3.one;
+			RunnerHair = runnerHair;
 			RunnerHelmet.SetActive(false);
 
 			// The pool is refilled here, so the fielders may repeat the styles already given to
@@ -621,35 +621,35 @@ public partial class GroundController : MonoBehaviour {
 			// them later. Once the count reaches zero, Range(1, 1) returns 1.
 			for (int k = 0; k < FielderHaedBone.Length; k++)
 			{
-				i = UnityEngine.Random.Range(1, hairs.Count + 1);
-				hairs.Remove(i);
-				HairName = "Hairs/" + playerType + "/Hair " + i;
-				GameObject fielder = Instantiate(Resources.Load(HairName) as GameObject);
-				fielder.transform.parent = FielderHaedBone[k].transform;
-				fielder.transform.localPosition = Vector3.zero;
-				fielder.transform.localEulerAngles = Vector3.zero;
-				fielder.transform.localScale = Vector3.one;
+				hairNumber = UnityEngine.Random.Range(1, hairs.Count + 1);
+				hairs.Remove(hairNumber);
+				HairName = "Hairs/" + playerType + "/Hair " + hairNumber;
+				GameObject fielderHair = Instantiate(Resources.Load(HairName) as GameObject);
+				fielderHair.transform.parent = FielderHaedBone[k].transform;
+				fielderHair.transform.localPosition = Vector3.zero;
+				fielderHair.transform.localEulerAngles = Vector3.zero;
+				fielderHair.transform.localScale = Vector3.one;
 			}
 		}
 		
 		else if (HairChangeType == "forbowler")
 		{
 			// Range(1, 11) gives 1 to 10, the same range as the full pool above.
-			i = UnityEngine.Random.Range(1, 11);
-			HairName = "Hairs/" + playerType + "/Hair " + i;
-			GameObject Bowler = Instantiate(Resources.Load(HairName) as GameObject);
-			Bowler.transform.parent = BowlerHeadBone.transform;
-			Bowler.transform.localPosition = Vector3.zero;
-			Bowler.transform.localEulerAngles = Vector3.zero;
-			Bowler.transform.localScale = Vector3.one;
-			BowlerHair = Bowler;
+			hairNumber = UnityEngine.Random.Range(1, 11);
+			HairName = "Hairs/" + playerType + "/Hair " + hairNumber;
+			GameObject bowlerHair = Instantiate(Resources.Load(HairName) as GameObject);
+			bowlerHair.transform.parent = BowlerHeadBone.transform;
+			bowlerHair.transform.localPosition = Vector3.zero;
+			bowlerHair.transform.localEulerAngles = Vector3.zero;
+			bowlerHair.transform.localScale = Vector3.one;
+			BowlerHair = bowlerHair;
 
-			GameObject fielder10 = Instantiate(Resources.Load(HairName) as GameObject);
-			fielder10.transform.parent = Fielder10HeadBone.transform;
-			fielder10.transform.localPosition = Vector3.zero;
-			fielder10.transform.localEulerAngles = Vector3.zero;
-			fielder10.transform.localScale = Vector3.one;
-			Fielder10Hair = fielder10;
+			GameObject fielder10Hair = Instantiate(Resources.Load(HairName) as GameObject);
+			fielder10Hair.transform.parent = Fielder10HeadBone.transform;
+			fielder10Hair.transform.localPosition = Vector3.zero;
+			fielder10Hair.transform.localEulerAngles = Vector3.zero;
+			fielder10Hair.transform.localScale = Vector3.one;
+			Fielder10Hair = fielder10Hair;
 		}
 		
 		else if (HairChangeType == "forbatsman")
@@ -668,22 +668,22 @@ public partial class GroundController : MonoBehaviour {
 			{
 				// Both picks are independent, so the batsman and runner may get the same style.
 				// These objects are not written back to BatsmanHair or RunnerHair.
-				i = UnityEngine.Random.Range(1, 11);
-				HairName = "Hairs/" + playerType + "/Hair " + i;
-				GameObject batsman = Instantiate(Resources.Load(HairName) as GameObject);
-				batsman.transform.parent = BatsmanHeadBone.transform;
-				batsman.transform.localPosition = Vector3.zero;
-				batsman.transform.localEulerAngles = Vector3.zero;
-				batsman.transform.localScale = Vector3.one;
+				hairNumber = UnityEngine.Random.Range(1, 11);
+				HairName = "Hairs/" + playerType + "/Hair " + hairNumber;
+				GameObject batsmanHair = Instantiate(Resources.Load(HairName) as GameObject);
+				batsmanHair.transform.parent = BatsmanHeadBone.transform;
+				batsmanHair.transform.localPosition = Vector3.zero;
+				batsmanHair.transform.localEulerAngles = Vector3.zero;
+				batsmanHair.transform.localScale = Vector3.one;
 				BatsmanHelmet.SetActive(false);
 
-				i = UnityEngine.Random.Range(1, 11);
-				HairName = "Hairs/" + playerType + "/Hair " + i;
-				GameObject runner = Instantiate(Resources.Load(HairName) as GameObject);
-				runner.transform.parent = RunnerHeadBone.transform;
-				runner.transform.localPosition = Vector3.zero;
-				runner.transform.localEulerAngles = Vector3.zero;
-				runner.transform.localScale = Vector3.one;
+				hairNumber = UnityEngine.Random.Range(1, 11);
+				HairName = "Hairs/" + playerType + "/Hair " + hairNumber;
+				GameObject runnerHair = Instantiate(Resources.Load(HairName) as GameObject);
+				runnerHair.transform.parent = RunnerHeadBone.transform;
+				runnerHair.transform.localPosition = Vector3.zero;
+				runnerHair.transform.localEulerAngles = Vector3.zero;
+				runnerHair.transform.localScale = Vector3.one;
 				RunnerHelmet.SetActive(false);
 			}
 		}
