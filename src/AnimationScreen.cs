@@ -99,8 +99,8 @@ public class AnimationScreen : MonoBehaviour {
 	/// True moves the overlay to HIDEPOS. False also clears CurrentPage before moving it to
 	/// SHOWPOS.
 	/// </summary>
-	public void Hide(bool boolean){
-		if(boolean){
+	public void Hide(bool hide){
+		if(hide){
 			base.gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		}else{
 			CONTROLLER.CurrentPage = string.Empty;

@@ -71,16 +71,16 @@ public class GameOverScreen : MonoBehaviour
     /// <summary>
     /// Uses the Android send intent through JNI, so it only works on an Android device.
     /// </summary>
-    public void ShareGameOver(string value)
+    public void ShareGameOver(string shareText)
     {
-        string message = "Bat Attack Cricket";
-        string message2 = value + " You can download Bat Attack Cricket from https://download.example/game";
+        string subject = "Bat Attack Cricket";
+        string text = shareText + " You can download Bat Attack Cricket from https://download.example/game";
         AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
         AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
         intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
         intentObject.Call<AndroidJavaObject>("setType", "text/plain");
-        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), message);
-        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), message2);
+        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
+        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), text);
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
         currentActivity.Call("startActivity", intentObject);
@@ -199,19 +199,19 @@ public class GameOverScreen : MonoBehaviour
                     // though it is still saved.
                     if (CONTROLLER.currentMatchScores > 10)
                     {
-                        // Random.Range with ints excludes the upper bound, so rrr is 0, 1 or 2.
+                        // Random.Range with ints excludes the upper bound, so winPick is 0, 1 or 2.
                         // Only 0 plays the extra sub track.
-                        int rrr = UnityEngine.Random.Range(0, 3);
+                        int winPick = UnityEngine.Random.Range(0, 3);
 
                         //***** SOUND CHANGES *****
                         SoundManager.Instance.PlayUiBaseBGM(true);
 
-                        if (rrr == 0)
+                        if (winPick == 0)
                         {
                             SoundManager.Instance.PlayUiSubBGM(0);
                             uiCharAnim.Play("UI_Win");
                         }
-                        else if (rrr == 1)
+                        else if (winPick == 1)
                         {
                             uiCharAnim.Play("UI_Win3");
                         }
@@ -310,17 +310,17 @@ public class GameOverScreen : MonoBehaviour
                     // Started by name, so it can be stopped with StopCoroutine("SetStars").
                     StartCoroutine("SetStars");
 
-                    int rrr = UnityEngine.Random.Range(0, 3);
+                    int winPick = UnityEngine.Random.Range(0, 3);
 
                     //***** SOUND CHANGES *****
                     SoundManager.Instance.PlayUiBaseBGM(true);
 
-                    if (rrr == 0)
+                    if (winPick == 0)
                     {
                         SoundManager.Instance.PlayUiSubBGM(0);
                         uiCharAnim.Play("UI_Win");
                     }
-                    else if (rrr == 1)
+                    else if (winPick == 1)
                     {
                         uiCharAnim.Play("UI_Win3");
                     }
@@ -363,15 +363,15 @@ public class GameOverScreen : MonoBehaviour
 
         // Coins earned are each shot count times its per-shot rate. For example, 10 ones at rate 1
         // plus 2 fours at rate 5 gives 10 + 10 = 20.
-        int tempC = ((UserProfile.EM_Ones * UserProfile.EM_Coins[0]) + (UserProfile.EM_Twos * UserProfile.EM_Coins[1]) +
+        int inningsCoins = ((UserProfile.EM_Ones * UserProfile.EM_Coins[0]) + (UserProfile.EM_Twos * UserProfile.EM_Coins[1]) +
             (UserProfile.EM_Threes * UserProfile.EM_Coins[2]) + (UserProfile.EM_Fours * UserProfile.EM_Coins[3]) +
             (UserProfile.EM_Sixes * UserProfile.EM_Coins[4]));
 
-        coinsEarned.text = "Coins Earned: " + tempC;
+        coinsEarned.text = "Coins Earned: " + inningsCoins;
         // Paid once for the innings: after a continue only the coins earned since the last showing.
-        UserProfile.Coins += tempC - coinsPaid;
-        UserProfile.EarnedCoins += tempC - coinsPaid;
-        coinsPaid = tempC;
+        UserProfile.Coins += inningsCoins - coinsPaid;
+        UserProfile.EarnedCoins += inningsCoins - coinsPaid;
+        coinsPaid = inningsCoins;
         PlayerPrefsManager.SaveCoins();
         
         // Run on every showing, since coin balance and video availability change between innings.
@@ -421,20 +421,20 @@ public class GameOverScreen : MonoBehaviour
             Destroy(BatsmanHair);
         }
 
-        string theHair = string.Empty;
+        string hairPath = string.Empty;
 
         if (SettingsPrefs.selectedGender == true)
         {
             // The resource path is built from hairIndex; a missing prefab makes Resources.Load
             // return null.
-            theHair = "Hairs/" + "Female/" + "Hair " + MissionClass.hairIndex;
+            hairPath = "Hairs/" + "Female/" + "Hair " + MissionClass.hairIndex;
         }
         else
         {
-            theHair = "Hairs/" + "Male/" + "Hair " + MissionClass.hairIndex;
+            hairPath = "Hairs/" + "Male/" + "Hair " + MissionClass.hairIndex;
         }
 
-        GameObject go = Instantiate<GameObject>(Resources.Load(theHair) as GameObject);
+        GameObject go = Instantiate<GameObject>(Resources.Load(hairPath) as GameObject);
         // Layer 18 is set on the root and its direct children only, since Unity does not pass a
         // layer down to children. Deeper descendants keep their prefab layer.
         go.layer = 18;
@@ -738,14 +738,14 @@ public class GameOverScreen : MonoBehaviour
 
                 {
                     //***** SOUND CHANGES *****
-                    int rrr = UnityEngine.Random.Range(0, 3);
+                    int winPick = UnityEngine.Random.Range(0, 3);
                     SoundManager.Instance.PlayUiBaseBGM(true);
-                    if (rrr == 0)
+                    if (winPick == 0)
                     {
                         SoundManager.Instance.PlayUiSubBGM(0);
                         uiCharAnim.Play("UI_Win");
                     }
-                    else if (rrr == 1)
+                    else if (winPick == 1)
                     {
                         uiCharAnim.Play("UI_Win3");
                     }

@@ -103,8 +103,8 @@ public class GamePauseScreen : MonoBehaviour {
 	/// True hides the banner and both mode panels; false pauses the game and shows the panel for
 	/// the current mode.
 	/// </summary>
-	private void Hide(bool boolean) {
-		if(boolean) {
+	private void Hide(bool hide) {
+		if(hide) {
 			MoPubAndEventListener.Instance.hideTheBannerAd();
 			NGUITools.SetActive(endless, false);
 			NGUITools.SetActive(missions, false);
