@@ -89,7 +89,7 @@ public static class CONTROLLER
 	public static bool textIsEditing = false;
 	public static string UserID = "0";
 	public static string UserName = string.Empty;
-	public static string emailString0 = string.Empty;
+	public static string emailString = string.Empty;
 	public static string emailPassword = string.Empty;
 	public static int TempPoint = 0;
 	public static LeaderBoardUser[] WeeklyList = new LeaderBoardUser[0];

@@ -9,7 +9,7 @@
 		public static DisplayMsg instance;
 		
 		private string tempCurrentPage = string.Empty;
-		private Vector3 temp;
+		private Vector3 shownPosition;
 		
 		public int requiredPageIndex;
 		
@@ -22,7 +22,7 @@
 			
 			// The shown position of this popup. Back input counts only while the popup sits
 			// exactly here.
-			temp = new Vector3(0.0f, 0.0f, 0.4f);
+			shownPosition = new Vector3(0.0f, 0.0f, 0.4f);
 		}
 		protected void Start () {
 			CONTROLLER.errorPopup = true;
@@ -35,7 +35,7 @@
 		
 		void Update(){
 			
-			if(gameObject.transform.localPosition == temp && CONTROLLER.canPressBackBtn && Input.GetKeyDown(KeyCode.Escape)) {
+			if(gameObject.transform.localPosition == shownPosition && CONTROLLER.canPressBackBtn && Input.GetKeyDown(KeyCode.Escape)) {
 				CONTROLLER.canPressBackBtn = false;
 				
 				

@@ -31,11 +31,11 @@ public class GettingRegistrationIdByAmazon : MonoBehaviour
         }
         // With no cached id, the Android ID is read and saved under "setdeviceid", so later
         // launches reuse it without calling into Java.
-        if ((AppInfo.DeviceID == string.Empty))
+        if (AppInfo.DeviceID == string.Empty)
         {
             this.GetDeviceId();
         }
-        if ((CONTROLLER.STORE == "googleplay"))
+        if (CONTROLLER.STORE == "googleplay")
         {
             if (ObscuredPrefs.HasKey("cv"))
             {
@@ -43,7 +43,7 @@ public class GettingRegistrationIdByAmazon : MonoBehaviour
             }
             // "cv" holds the version code last reported to the server. With no key it stays 0, so
             // a first install and every new build register again.
-            if ((this._currentSavedVersion != AppInfo.VersionCode))
+            if (this._currentSavedVersion != AppInfo.VersionCode)
             {
                 this.RegisterDevice();
             }
@@ -64,21 +64,20 @@ public class GettingRegistrationIdByAmazon : MonoBehaviour
                 return ;
             }
             AppInfo.deviceRegistrationID = registrationId;
-            if ((AppInfo.deviceRegistrationID != string.Empty))
+            if (AppInfo.deviceRegistrationID != string.Empty)
             {
                 StartCoroutine(RegisterUserDevice());
             }
-            return ;
         }, new string[] { this.GoogleConsoleProjectId });
     }
 
     private void GetDeviceId()
     {
-        AndroidJavaClass c = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject obj3 = c.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject obj4 = obj3.Call<AndroidJavaObject>("getContentResolver", new object[0]);
-        AndroidJavaClass c2 = new AndroidJavaClass("android.provider.Settings$Secure");
-        AppInfo.DeviceID = c2.CallStatic<string>("getString", new object[] { obj4, "android_id" });
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject contentResolver = currentActivity.Call<AndroidJavaObject>("getContentResolver");
+        AndroidJavaClass secureSettings = new AndroidJavaClass("android.provider.Settings$Secure");
+        AppInfo.DeviceID = secureSettings.CallStatic<string>("getString", contentResolver, "android_id");
         ObscuredPrefs.SetString("setdeviceid", AppInfo.DeviceID);
     }
 

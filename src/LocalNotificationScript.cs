@@ -62,10 +62,10 @@ public class LocalNotificationScript : MonoBehaviour
         objNative.Call("setGeneralNotifiactionLength", notificationTexts.Count.ToString());
     }
 
-    void OnApplicationFocus(bool _bool)
+    void OnApplicationFocus(bool hasFocus)
     {
         // Regaining focus cancels everything pending. Losing focus schedules both sets again.
-        if (_bool)
+        if (hasFocus)
         {
             objNative.Call("cancelNotificationFromUnity");
         }

@@ -46,7 +46,7 @@ public class LoginPage : MonoBehaviour {
 	 /// after a further half second.
 	 /// </summary>
 	 protected IEnumerator Start(){
-		CONTROLLER.emailString0 = string.Empty;
+		CONTROLLER.emailString = string.Empty;
 		CONTROLLER.emailPassword = string.Empty;
 		ClearInputTextField();
 		yield return new WaitForSeconds(0.01f);
@@ -105,27 +105,27 @@ public class LoginPage : MonoBehaviour {
 	
 	public void RegisterNow() {
 		if(ReadTypedText())
-			UnityPHPConnector.instance.StartCoroutine(UnityPHPConnector.instance.EmailRegister(CONTROLLER.emailString0, CONTROLLER.UserName, CONTROLLER.emailPassword));
+			UnityPHPConnector.instance.StartCoroutine(UnityPHPConnector.instance.EmailRegister(CONTROLLER.emailString, CONTROLLER.UserName, CONTROLLER.emailPassword));
 	}
 	
 	private void LoginNow() {
 		if(ReadTypedText())
-			UnityPHPConnector.instance.StartCoroutine(UnityPHPConnector.instance.EmailLogin(CONTROLLER.emailString0, CONTROLLER.emailPassword));
+			UnityPHPConnector.instance.StartCoroutine(UnityPHPConnector.instance.EmailLogin(CONTROLLER.emailString, CONTROLLER.emailPassword));
 	}
 	
 	private void GetNewPassWord() {
 		if(ReadTypedText())
-			UnityPHPConnector.instance.StartCoroutine(UnityPHPConnector.instance.ForgotPassWord(CONTROLLER.emailString0));
+			UnityPHPConnector.instance.StartCoroutine(UnityPHPConnector.instance.ForgotPassWord(CONTROLLER.emailString));
 	}
 
 	/// <summary>
 	/// Keeps the typed e-mail, name and password; false, with an error popup, when the e-mail is not valid.
 	/// </summary>
 	private bool ReadTypedText() {
-		CONTROLLER.emailString0 = EmailHolder.GetComponent<UILabel>().text;
+		CONTROLLER.emailString = EmailHolder.GetComponent<UILabel>().text;
 		CONTROLLER.UserName = UNameHolder.GetComponent<UILabel>().text;
 		CONTROLLER.emailPassword = PasswordHolder.GetComponent<UILabel>().text;
-		if(!VerifyEmailAddress(CONTROLLER.emailString0)) {
+		if(!VerifyEmailAddress(CONTROLLER.emailString)) {
 			ShowErrorPopup("Please enter a valid email id.", 0);
 			return false;
 		}

@@ -41,7 +41,7 @@ public class PreloaderScript : MonoBehaviour {
 		CONTROLLER.TeamInfo[] tempTeamList = new CONTROLLER.TeamInfo[1];
         // The player count comes from the bundled JSON, so an empty "player" array gives a team
         // with no players.
-        int PlayerCount = int.Parse("" + node["cricket"]["team"]["PlayerDetails"]["player"].Count);
+        int PlayerCount = node["cricket"]["team"]["PlayerDetails"]["player"].Count;
         tempTeamList[0] = new CONTROLLER.TeamInfo();
         tempTeamList[0].teamName = "TeamName";
         tempTeamList[0].abbrevation = "TN";

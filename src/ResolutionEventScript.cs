@@ -20,7 +20,7 @@ public class ResolutionEventScript : MonoBehaviour
     public static float portraitScale;   // This is the ui root's scale when our screen is in portrait.
     public static float scaleRatio;
 
-    public static bool setFlag = false;
+    public static bool portraitScaleCaptured = false;
 
     public static event System.Action<UnityEngine.Vector2> OnResolutionChange;
     public static event System.Action<UnityEngine.DeviceOrientation> OnOrientationChange;
@@ -77,15 +77,15 @@ public class ResolutionEventScript : MonoBehaviour
     }
 
     //Post event
-    public void ResolutionChanged(UnityEngine.Vector2 vecT)
+    public void ResolutionChanged(UnityEngine.Vector2 resolution)
     {
         // The UI Root scale is captured only once, on the first change seen while in portrait.
-        // setFlag is static, so it holds for the session. An object named "UI Root" must exist.
-        if((!setFlag) && Screen.width < Screen.height)
+        // portraitScaleCaptured is static, so it holds for the session. An object named "UI Root" must exist.
+        if((!portraitScaleCaptured) && Screen.width < Screen.height)
         {
             GameObject root = GameObject.Find("UI Root");
-			portraitScale = root.gameObject.transform.localScale.x;
-			setFlag = true;
+			portraitScale = root.transform.localScale.x;
+			portraitScaleCaptured = true;
             SetScaleRatio();
             Debug.Log("RES CHANGED");
         }
