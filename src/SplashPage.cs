@@ -90,7 +90,7 @@ public class SplashPage : MonoBehaviour
             }
             else
             {
-                ShowDisplayMsg1("Do you want to continue the last challenge?", 0);
+                ShowYesNoDisplayMsg("Do you want to continue the last challenge?", 0);
             }
         }else if (id == 1)
         {
@@ -117,7 +117,7 @@ public class SplashPage : MonoBehaviour
             }
             else
             {
-                ShowDisplayMsg1("Do you want to continue the last chase?", 0);
+                ShowYesNoDisplayMsg("Do you want to continue the last chase?", 0);
             }
         }
 
@@ -136,16 +136,16 @@ public class SplashPage : MonoBehaviour
 
         HideMe();
         // Resources.Load returns null if the prefab path is missing, and Instantiate then throws.
-        GameObject prefabtempGO = Resources.Load("Prefabs/LeaderBoard") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO);
+        GameObject prefabGO = Resources.Load("Prefabs/LeaderBoard") as GameObject;
+        GameObject tempGO = Instantiate(prefabGO);
         tempGO.name = "LeaderBoard";
         tempGO.transform.localPosition = new Vector3(0, 0, 1);
     }
 
     private void ShowErrorPopup(string errorStr, int action)
     {
-        GameObject prefabtempGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO);
+        GameObject prefabGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
+        GameObject tempGO = Instantiate(prefabGO);
         tempGO.name = "DisplayMsg";
         tempGO.transform.localPosition = new Vector3(0, 0, 0.4f);
 
@@ -166,11 +166,11 @@ public class SplashPage : MonoBehaviour
     {
         CONTROLLER.CanShowAd = false;
 
-        GameObject modeSelectionPageGO = Resources.Load("Prefabs/ModeInstruction") as GameObject;
+        GameObject modeInstructionPageGO = Resources.Load("Prefabs/ModeInstruction") as GameObject;
 
-        GameObject modeSelectionPageTempGO = Instantiate(modeSelectionPageGO);
-        modeSelectionPageTempGO.name = "ModeInstruction";
-        modeSelectionPageTempGO.transform.localPosition = new Vector3(0, 0, 1);
+        GameObject modeInstructionPageTempGO = Instantiate(modeInstructionPageGO);
+        modeInstructionPageTempGO.name = "ModeInstruction";
+        modeInstructionPageTempGO.transform.localPosition = new Vector3(0, 0, 1);
 
     }
 
@@ -232,28 +232,28 @@ public class SplashPage : MonoBehaviour
     }
 
     /// <summary>
-    /// Single-button popup. Only OkButton is moved forward; ShowDisplayMsg1 moves the Yes and No
+    /// Single-button popup. Only OkButton is moved forward; ShowYesNoDisplayMsg moves the Yes and No
     /// buttons instead.
     /// </summary>
     private void ShowDisplayMsg(string str, int action)
     {
-        GameObject prefabtempGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO);
+        GameObject prefabGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
+        GameObject tempGO = Instantiate(prefabGO);
         tempGO.name = "DisplayMsg";
         tempGO.transform.localPosition = new Vector3(0, 0, 0.4f);
 
-        GameObject yesBtn = GameObject.Find("DisplayMsg/OkButton");
+        GameObject okBtn = GameObject.Find("DisplayMsg/OkButton");
 
-        yesBtn.transform.localPosition = new Vector3(yesBtn.transform.localPosition.x, yesBtn.transform.localPosition.y, -10);
+        okBtn.transform.localPosition = new Vector3(okBtn.transform.localPosition.x, okBtn.transform.localPosition.y, -10);
 
         DisplayMsg msgScript = tempGO.GetComponent<DisplayMsg>();
         msgScript.DisplayError(str, action);
     }
 
-    private void ShowDisplayMsg1(string str, int action)
+    private void ShowYesNoDisplayMsg(string str, int action)
     {
-        GameObject prefabtempGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO);
+        GameObject prefabGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
+        GameObject tempGO = Instantiate(prefabGO);
         tempGO.name = "DisplayMsg";
         tempGO.transform.localPosition = new Vector3(0, 0, 0.4f);
 
@@ -315,7 +315,7 @@ public class SplashPage : MonoBehaviour
         if (CONTROLLER.isupdatePopup)
         {
             CONTROLLER.isupdatePopup = false;
-            ShowDisplayMsg1("\nSYNORIX Squad had been changed. \n Incomplete match will be reset.", 0);
+            ShowYesNoDisplayMsg("\nSYNORIX Squad had been changed. \n Incomplete match will be reset.", 0);
         }
 
 
@@ -348,8 +348,8 @@ public class SplashPage : MonoBehaviour
 
     private void ShowTeamManagementPage()
     {
-        GameObject prefabtempGO = Resources.Load("Prefabs/TeamManagement") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO);
+        GameObject prefabGO = Resources.Load("Prefabs/TeamManagement") as GameObject;
+        GameObject tempGO = Instantiate(prefabGO);
         tempGO.name = "TeamManagement";
         tempGO.transform.localPosition = new Vector3(0, 0, 1);
     }
@@ -368,8 +368,8 @@ public class SplashPage : MonoBehaviour
         // Only one CTMenuScreen is created; if one already exists, nothing is made.
         if (CTMenuScreen.instance == null)
         {
-            GameObject prefabtempGO = Resources.Load("Prefabs/CTMenuScreen") as GameObject;
-            GameObject tempGO = Instantiate(prefabtempGO);
+            GameObject prefabGO = Resources.Load("Prefabs/CTMenuScreen") as GameObject;
+            GameObject tempGO = Instantiate(prefabGO);
             tempGO.name = "CTMenuScreen";
         }
     }

@@ -123,8 +123,8 @@ public class TeamManagement : MonoBehaviour
 
     private void ShowErrorPopup(string str, int action)
     {
-        GameObject prefabtempGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
-        GameObject tempGO = Instantiate(prefabtempGO);
+        GameObject prefabGO = Resources.Load("Prefabs/DisplayMsg") as GameObject;
+        GameObject tempGO = Instantiate(prefabGO);
         tempGO.name = "DisplayMsg";
         tempGO.transform.localPosition = new Vector3(0, 0, 0.4f);
 
