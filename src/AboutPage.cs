@@ -7,10 +7,6 @@ public class AboutPage : MonoBehaviour
     private GameObject gameLogo;
     private Camera renderCamera;
 
-    public AboutPage()
-    {
-    }
-
     protected void Awake()
     {
         instance = this;
@@ -43,9 +39,9 @@ public class AboutPage : MonoBehaviour
 
     protected void Start()
     {
-        Vector2 vector = new Vector2(Screen.width, Screen.height);
-        Vector3 vector2 = new Vector3(0f, 0f, 0f);
-        vector2 = this.renderCamera.ScreenToWorldPoint(new Vector3(vector.x, vector.y, -0.02f));
+        Vector2 topRightPos = new Vector2(Screen.width, Screen.height);
+        Vector3 topRightWorldPoint = new Vector3(0f, 0f, 0f);
+        topRightWorldPoint = this.renderCamera.ScreenToWorldPoint(new Vector3(topRightPos.x, topRightPos.y, -0.02f));
     }
 
     public void ShowMe()

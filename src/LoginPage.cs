@@ -58,9 +58,9 @@ public class LoginPage : MonoBehaviour {
 	}
 
 	private void addEventListener() {
-		Vector2 DPIScale = new Vector2(Screen.width, Screen.height);
-		Vector3 vec3 = new Vector3(0f,0f, 0f);
-		vec3 = renderCamera.ScreenToWorldPoint(new Vector3(DPIScale.x, DPIScale.y, -0.02f));
+		Vector2 topRightPos = new Vector2(Screen.width, Screen.height);
+		Vector3 topRightWorldPoint = new Vector3(0f,0f, 0f);
+		topRightWorldPoint = renderCamera.ScreenToWorldPoint(new Vector3(topRightPos.x, topRightPos.y, -0.02f));
 		if(CONTROLLER.loginPageIndex == 1){
 		}
 	}
@@ -166,17 +166,17 @@ public class LoginPage : MonoBehaviour {
 	}
 	
 	private void ShowErrorPopup(string str, int action){
-		GameObject toolTipPanelObj = Resources.Load("Prefabs/DisplayMsg") as GameObject;
-		GameObject toolTipPanel = Instantiate(toolTipPanelObj);
-		toolTipPanel.name = "DisplayMsg";
-		toolTipPanel.transform.localPosition = new Vector3(0, 0, 0.4f);
+		GameObject popupPrefab = Resources.Load("Prefabs/DisplayMsg") as GameObject;
+		GameObject popup = Instantiate(popupPrefab);
+		popup.name = "DisplayMsg";
+		popup.transform.localPosition = new Vector3(0, 0, 0.4f);
 		// These path lookups work only because the clone was renamed "DisplayMsg" just above.
 		GameObject yesButton = GameObject.Find("DisplayMsg/YesButton");
 		GameObject noButton = GameObject.Find("DisplayMsg/NoButton");
 		yesButton.transform.localPosition = new Vector3(yesButton.transform.localPosition.x,yesButton.transform.localPosition.y, -10.0f);
 		noButton.transform.localPosition = new Vector3(noButton.transform.localPosition.x, noButton.transform.localPosition.y, -10.0f);
 
-		DisplayMsg disp = toolTipPanel.GetComponent<DisplayMsg>();
+		DisplayMsg disp = popup.GetComponent<DisplayMsg>();
 		disp.DisplayError(str, action);
 	}
 	

@@ -30,9 +30,9 @@ public class ModeInstructionPage : MonoBehaviour {
 	/// The help text is built here once, when the page starts.
 	/// </summary>
 	public void AddEventListener() {
-		Vector2 DPIScale = new Vector2(Screen.width, Screen.height);
-		Vector3 vec3 = new Vector3(0f,0f, 0f);
-		vec3 = renderCamera.ScreenToWorldPoint(new Vector3(DPIScale.x, DPIScale.y, -0.02f));
+		Vector2 topRightPos = new Vector2(Screen.width, Screen.height);
+		Vector3 topRightWorldPoint = new Vector3(0f,0f, 0f);
+		topRightWorldPoint = renderCamera.ScreenToWorldPoint(new Vector3(topRightPos.x, topRightPos.y, -0.02f));
 		
 		CheckCurrentMode();
 	}
@@ -43,22 +43,22 @@ public class ModeInstructionPage : MonoBehaviour {
 	}
 	
 	void ShowTeamManagementPage(){
-		GameObject toolTipPanelObj = Resources.Load("Prefabs/TeamManagement") as GameObject;
-		GameObject toolTipPanel = Instantiate(toolTipPanelObj);
+		GameObject teamManagementPrefab = Resources.Load("Prefabs/TeamManagement") as GameObject;
+		GameObject teamManagementPage = Instantiate(teamManagementPrefab);
 		// Renaming drops the "(Clone)" suffix Unity adds, so name-based lookups can find the
 		// panel.
-		toolTipPanel.name = "TeamManagement";
-		toolTipPanel.transform.localPosition = new Vector3(0, 0, 1.0f);
+		teamManagementPage.name = "TeamManagement";
+		teamManagementPage.transform.localPosition = new Vector3(0, 0, 1.0f);
 	}
 	
 	void LoadHelpText(string helpstr) {
-		GameObject toolTipPanelObj = Resources.Load("Prefabs/UIText") as GameObject;
-		GameObject toolTipPanel = Instantiate(toolTipPanelObj);
-		toolTipPanel.name = "UIText";
-		foreach(Transform tr in toolTipPanel.transform){
+		GameObject textPrefab = Resources.Load("Prefabs/UIText") as GameObject;
+		GameObject textPanel = Instantiate(textPrefab);
+		textPanel.name = "UIText";
+		foreach(Transform tr in textPanel.transform){
 			tr.GetComponent<UILabel>().text = helpstr;
 		}
-		toolTipPanel.gameObject.transform.localPosition = new Vector3(-20.0f, 30.0f, 0.0f);
+		textPanel.transform.localPosition = new Vector3(-20.0f, 30.0f, 0.0f);
 	}
 	
 	/// <summary>
