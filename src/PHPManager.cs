@@ -269,12 +269,12 @@ public class PHPManager : MonoBehaviour
                     form.AddField("action", "UserSync");
                     form.AddField("userid", UserProfile.PlayerId);
                     int sentEarnedCoins = UserProfile.EarnedCoins, sentSpentCoins = UserProfile.SpentCoins;
-                    var keyValue1 = Random.Range(1, 10);
-                    form.AddField("earnedcoins", Encryption.encryptPointsSystem(UserProfile.EarnedCoins, keyValue1));
-                    form.AddField("earnedcoinskey", keyValue1);
-                    var keyValue2 = Random.Range(1, 10);
-                    form.AddField("spentcoins", Encryption.encryptPointsSystem(UserProfile.SpentCoins, keyValue2));
-                    form.AddField("spentcoinskey", keyValue2);
+                    var earnedCoinsKey = Random.Range(1, 10);
+                    form.AddField("earnedcoins", Encryption.encryptPointsSystem(UserProfile.EarnedCoins, earnedCoinsKey));
+                    form.AddField("earnedcoinskey", earnedCoinsKey);
+                    var spentCoinsKey = Random.Range(1, 10);
+                    form.AddField("spentcoins", Encryption.encryptPointsSystem(UserProfile.SpentCoins, spentCoinsKey));
+                    form.AddField("spentcoinskey", spentCoinsKey);
                     form.AddField("platform", AppInfo.Platform);
                     form.AddField("version", AppInfo.VersionCode);
 

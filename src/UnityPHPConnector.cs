@@ -108,7 +108,7 @@ public class UnityPHPConnector : MonoBehaviour
 						// Outside the main menu, login was reached from an attempt to submit
 						// points, so the held CONTROLLER.TempPoint is submitted now.
 						if (Application.loadedLevelName == "MainMenu") {
-								if ((LoginPage.instance) != null) {
+								if (LoginPage.instance != null) {
 										LoginPage.instance.HideMe ();
 								}
 								SplashPage.instance.ShowMe ();
@@ -166,7 +166,7 @@ public class UnityPHPConnector : MonoBehaviour
 						SavePlayerPrefs.SaveUserLoginDetails ();
 
 						if (Application.loadedLevelName == "MainMenu") {
-								if ((LoginPage.instance) != null) {
+								if (LoginPage.instance != null) {
 										LoginPage.instance.HideMe ();
 								}
 								SplashPage.instance.ShowMe ();
@@ -299,7 +299,7 @@ public class UnityPHPConnector : MonoBehaviour
 				GameObject tempGO = null;
 				// No preloader is shown when there is no game-over screen, or when it sends points
 				// itself; tempGO then stays null and the Destroy below is skipped.
-				if ((GameOverScreen.instance) != null) {
+				if (GameOverScreen.instance != null) {
 						if (!GameOverScreen.instance.pointsSentFromGOScreen) {
 								GameObject prefabGO = Resources.Load ("Prefabs/Preloader") as GameObject;
 								tempGO = Instantiate (prefabGO);
@@ -331,16 +331,16 @@ public class UnityPHPConnector : MonoBehaviour
 		public void SendPointsResponse (int status)
 		{
 				if (status == 1) {
-						if ((LoginPage.instance) != null) {
+						if (LoginPage.instance != null) {
 								LoginPage.instance.HideMe ();
 						}
-						if ((InGameBg.instance) != null) {
+						if (InGameBg.instance != null) {
 								InGameBg.instance.HideMe ();
 						}
-						if ((RetryPopup.instance) != null) {
+						if (RetryPopup.instance != null) {
 								RetryPopup.instance.HideMe ();
 						}
-						if ((GameOverScreen.instance) != null) {
+						if (GameOverScreen.instance != null) {
 								GameOverScreen.instance.HideButtons ();
 						}
 						// remove the connecting pop up 
@@ -396,7 +396,7 @@ public class UnityPHPConnector : MonoBehaviour
 		public void LeaderBoardResponse (int status)
 		{
 				if (status == 1) {
-						if ((LeaderBoard.instance) != null) {
+						if (LeaderBoard.instance != null) {
 								LeaderBoard.instance.HidePreloader ();
 								LeaderBoard.instance.ListUserNames ("weekly");
 						}
@@ -428,8 +428,8 @@ public class UnityPHPConnector : MonoBehaviour
 				DisplayMsg _DisplayMsg = tempGO.GetComponent<DisplayMsg> ();
 				_DisplayMsg.DisplayError (errorStr, action);
 				if (action == 2) {
-						GameObject tempOkButton = tempGO.transform.Find ("OkButton").gameObject;
-						tempOkButton.transform.localPosition = new Vector3 (tempOkButton.transform.localPosition.x, tempOkButton.transform.localPosition.y, -10f);
+						GameObject okButton = tempGO.transform.Find ("OkButton").gameObject;
+						okButton.transform.localPosition = new Vector3 (okButton.transform.localPosition.x, okButton.transform.localPosition.y, -10f);
 						GameObject skipButton = tempGO.transform.Find ("SkipButton").gameObject;
 						GameObject retryButton = tempGO.transform.Find ("RetryButton").gameObject;
 						skipButton.transform.localPosition = new Vector3 (skipButton.transform.localPosition.x, skipButton.transform.localPosition.y, -0.04f);
