@@ -62,7 +62,7 @@ public class PlayerPrefsManager : MonoBehaviour
 				}
 		}
 
-		public static void SaveProfile ()//Done
+		public static void SaveProfile ()
 		{
 				ObscuredPrefs.SetInt ("playerid", UserProfile.PlayerId);
 				ObscuredPrefs.SetString ("playername", UserProfile.PlayerName);
@@ -70,7 +70,7 @@ public class PlayerPrefsManager : MonoBehaviour
 				ObscuredPrefs.SetBool ("onlinesyncstate", UserProfile.OnlineSyncingState);
 		}
 
-		public static void LoadProfile ()//Done
+		public static void LoadProfile ()
 		{
 				if (ObscuredPrefs.HasKey ("playerid")) {
 						UserProfile.PlayerId = ObscuredPrefs.GetInt ("playerid");					
@@ -82,14 +82,14 @@ public class PlayerPrefsManager : MonoBehaviour
 		}
 
 
-		public static void SaveCoins ()//Done
+		public static void SaveCoins ()
 		{
 				ObscuredPrefs.SetInt ("TC", UserProfile.Coins);
 				ObscuredPrefs.SetInt ("EC", UserProfile.EarnedCoins);
 				ObscuredPrefs.SetInt ("SC", UserProfile.SpentCoins);
 		}
 
-		public static void LoadCoins ()//Done
+		public static void LoadCoins ()
 		{
 				if (ObscuredPrefs.HasKey ("TC")) {
 						UserProfile.Coins = ObscuredPrefs.GetInt ("TC");
@@ -105,7 +105,7 @@ public class PlayerPrefsManager : MonoBehaviour
 				}
 		}
 
-		public static void SaveUserProfile ()//Done
+		public static void SaveUserProfile ()
 		{
 
 				PlayerPrefsManager.SaveCloudSync ();
@@ -121,7 +121,7 @@ public class PlayerPrefsManager : MonoBehaviour
 				ObscuredPrefs.Save ();
 		}
 
-		public static void LoadUserProfile ()//Done
+		public static void LoadUserProfile ()
 		{							
 				PlayerPrefsManager.LoadCloudSync ();
 				PlayerPrefsManager.LoadCoins ();
@@ -165,11 +165,11 @@ public class PlayerPrefsManager : MonoBehaviour
 						string[] catData = data.Split ('|');	
 						// One entry per '|'-separated "C<n>,runs,stars" segment; fields 1 and 2
 						// hold runs and stars.
-						string[] temp;				
+						string[] catFields;				
 						for (int i = 0; i < MissionClass.cLength && i < catData.Length; i++) {
-								temp = catData [i].Split (',');							
-								MissionClass.mCatDat [i].runsPerCat = int.Parse (temp [1]);	
-								MissionClass.mCatDat [i].starsPerCat = int.Parse (temp [2]);								
+								catFields = catData [i].Split (',');							
+								MissionClass.mCatDat [i].runsPerCat = int.Parse (catFields [1]);	
+								MissionClass.mCatDat [i].starsPerCat = int.Parse (catFields [2]);								
 						}	
 						if (ObscuredPrefs.HasKey ("MMB_IM")) {
 								data = ObscuredPrefs.GetString ("MMB_IM");
@@ -201,12 +201,12 @@ public class PlayerPrefsManager : MonoBehaviour
 								MissionClass.mCatDat [i].starsPerCat = 0;
 						}												
 						for (int i = 0; i < MissionClass.cLength; i++) {							
-								int tempLength = 15;
+								int rawLength = 15;
 								if (i == MissionClass.cLength - 1) {
-										tempLength = 5;//Last Catogories has only 5 missions
+										rawLength = 5;//Last Catogories has only 5 missions
 								}
-								MissionClass.mCatDat [i].mRawDat = new MRawData[tempLength];
-								for (int j = 0; j < tempLength; j++) {
+								MissionClass.mCatDat [i].mRawDat = new MRawData[rawLength];
+								for (int j = 0; j < rawLength; j++) {
 										MissionClass.mCatDat [i].mRawDat [j] = new MRawData ();
 										MissionClass.mCatDat [i].mRawDat [j].starsPerMission = 0;
 								}	
