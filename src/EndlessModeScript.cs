@@ -15,7 +15,7 @@ public class EndlessModeScript : MonoBehaviour {
 		}
 	}
 
-	public void ShoeEndlessMode(){
+	public void ShowEndlessMode(){
 		ScriptHandler.Instance.ShowLoadingScreen();
 		Application.LoadLevelAsync("Ground");		
 	}

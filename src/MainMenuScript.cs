@@ -35,7 +35,7 @@ public class MainMenuScript : MonoBehaviour {
 			break;
 		case 2:
 			CONTROLLER.gameMode = "endlessmode";
-			EndlessModeScript.Instance.ShoeEndlessMode();
+			EndlessModeScript.Instance.ShowEndlessMode();
 			HideLandingScreen();
 			break;
 		case 3:

@@ -2,20 +2,20 @@ using UnityEngine;
 
 public class MetroSnapMenu : MonoBehaviour
 {
-	public static bool snape = true;
+	public static bool canShowSnapBlocker = true;
 	/// <summary>
 	/// Only true has an effect. Passing false leaves full-screen as it is.
 	/// </summary>
-	public static void Show(bool boolean)
+	public static void Show(bool fullScreen)
 	{
-		if (boolean == true)
+		if (fullScreen)
 		{
 			Screen.fullScreen = true;
 		}
 	}
 
 	/// <summary>
-	/// Because snape is static, the blocker spawns at most once per run, the first time height
+	/// Because canShowSnapBlocker is static, the blocker spawns at most once per run, the first time height
 	/// exceeds width.
 	/// </summary>
 	public void Update()
@@ -29,26 +29,26 @@ public class MetroSnapMenu : MonoBehaviour
 		{
 			CONTROLLER.snapTrigger = 0;
 		}
-		if(CONTROLLER.snapTrigger == 1 && snape)
+		if(CONTROLLER.snapTrigger == 1 && canShowSnapBlocker)
 		{
 			Unsnap(true);
 			if(Scoreboard.instance != null)
 			{
 				Scoreboard.instance.ScreenPos();
 			}
-			snape = false;
+			canShowSnapBlocker = false;
 		}
 	}
 
-	public void Unsnap(bool boolean)
+	public void Unsnap(bool showBlocker)
 	{
-		if(boolean)
+		if(showBlocker)
 		{
 			
 			GameObject snapblocker = Resources.Load("Prefabs/Snap Blocker") as GameObject;
 			
-			var placehold = Instantiate(snapblocker);
-			placehold.transform.localPosition = new Vector3(0f,0f,0.4f);
+			var blocker = Instantiate(snapblocker);
+			blocker.transform.localPosition = new Vector3(0f,0f,0.4f);
 		}
 	}
 }

@@ -229,7 +229,7 @@ public class SplashTests : Fresh
 		SavePlayerPrefs.SetSuperOverLevelDetails ();
 		Assert.Equal ("3|", PlayerPrefs.GetString ("SuperOverLevelDetail"));
 
-		MetroSnapMenu.snape = true;
+		MetroSnapMenu.canShowSnapBlocker = true;
 		Screen.height = 2000;
 		EngineHost.Run (0.1f);
 		Screen.height = 720;
