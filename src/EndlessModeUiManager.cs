@@ -56,7 +56,7 @@ public class EndlessModeUiManager : MonoBehaviour
         GameModel.instance.GamePaused(true);
         LostWicketUi.SetActive(true);
 
-        PageFrom = CONTROLLER.CurrentPage; ;
+        PageFrom = CONTROLLER.CurrentPage;
         CONTROLLER.CurrentPage = "em-lostwicket";
     }
 

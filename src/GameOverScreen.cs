@@ -508,7 +508,7 @@ public class GameOverScreen : MonoBehaviour
 
     private IEnumerator SetStars()
     {
-        coinsForMission.text = string.Empty + (0);
+        coinsForMission.text = "0";
         coinsAqBefore.text = "You already got 0\nfor this mission.";
 
         // catVal and tierVal are 1-based, hence the -1 when indexing the mission tables.
@@ -571,7 +571,7 @@ public class GameOverScreen : MonoBehaviour
                 NGUITools.SetActive(statusTxt_0, true);
                 NGUITools.SetActive(statusTxt_2, false);
 
-                coinsForMission.text = string.Empty + (500);
+                coinsForMission.text = "500";
             }
             }
 
@@ -592,7 +592,7 @@ public class GameOverScreen : MonoBehaviour
                 NGUITools.SetActive(statusTxt_0, true);
                 NGUITools.SetActive(statusTxt_2, false);
 
-                coinsForMission.text = string.Empty + (1000);
+                coinsForMission.text = "1000";
             }
             }
 
@@ -606,7 +606,7 @@ public class GameOverScreen : MonoBehaviour
 
                 starSprite.spriteName = "mission-complete-star-03";
 
-                coinsForMission.text = string.Empty + (1500);
+                coinsForMission.text = "1500";
             }
         }
     }

@@ -429,8 +429,8 @@ public partial class GroundController : MonoBehaviour {
 	/// This is pi/180, so 90 degrees times DEG2RAD is about 1.5708 radians. RAD2DEG is the inverse,
 	/// about 57.2958.
 	/// </summary>
-	float DEG2RAD = 0.017453292f;
-	float RAD2DEG = 57.295776f;
+	float DEG2RAD = Mathf.Deg2Rad;
+	float RAD2DEG = Mathf.Rad2Deg;
 
 	bool StrikerOnFocus = true;
 	public bool showShadows = true;

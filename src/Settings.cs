@@ -79,7 +79,7 @@ public class Settings : MonoBehaviour {
 			titleVal[0].color = Color.white;
 			titleVal[0].effectColor =new Color32(32,40,47,255);
 			
-			titleVal[1].color = new Color32(32,40,47,255);;
+			titleVal[1].color = new Color32(32,40,47,255);
 			titleVal[1].effectColor =Color.white;
 		}else{
 			NGUITools.SetActive(nonSel[0],true);
@@ -88,7 +88,7 @@ public class Settings : MonoBehaviour {
 			titleVal[1].color = Color.white;
 			titleVal[1].effectColor =new Color32(32,40,47,255);
 			
-			titleVal[0].color = new Color32(32,40,47,255);;
+			titleVal[0].color = new Color32(32,40,47,255);
 			titleVal[0].effectColor =Color.white;
 		}
 
@@ -127,7 +127,7 @@ public class Settings : MonoBehaviour {
 			titleVal[0].color = Color.white;
 			titleVal[0].effectColor =new Color32(32,40,47,255);
 			
-			titleVal[1].color = new Color32(32,40,47,255);;
+			titleVal[1].color = new Color32(32,40,47,255);
 			titleVal[1].effectColor =Color.white;
 		} else if (UICamera.selectedObject.name == "Boy") {
 			SettingsPrefs.selectedGender=false;
@@ -138,7 +138,7 @@ public class Settings : MonoBehaviour {
 			titleVal[1].color = Color.white;
 			titleVal[1].effectColor =new Color32(32,40,47,255);
 			
-			titleVal[0].color = new Color32(32,40,47,255);;
+			titleVal[0].color = new Color32(32,40,47,255);
 			titleVal[0].effectColor =Color.white;
 		}
 		PlayerPrefsManager.SaveSettings ();

@@ -6,7 +6,7 @@ namespace UnityEngine
 		internal static double now, real;
 
 		public static float time => (float)now;
-		public static float deltaTime { get; internal set; } = 1f / 30f;
+		public static float deltaTime { get; internal set; } = EngineHost.FrameTime;
 		public static float unscaledDeltaTime => EngineHost.FrameTime;
 		public static float realtimeSinceStartup => (float)real;
 		public static float timeScale { get; set; } = 1f;
