@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The scenes, as Unity's scene files would hold them: each builder creates the root objects that
 /// the scripts find by name and adds the scene's scripts. The engine fills the other serialized
-/// fields (DESIGN.md) before Awake.
+/// fields (stubs/UnityEngine/SerializedFields.cs) before Awake.
 /// </summary>
 public static class Scenes
 {

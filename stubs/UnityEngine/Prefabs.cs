@@ -1,4 +1,4 @@
-// Part of the Unity stand-in (not Unity API): builds a prefab template from its plain-text file (DESIGN.md "Prefab files").
+// Part of the Unity stand-in (not Unity API): builds a prefab template from its plain-text file (its format below).
 using System;
 using System.Collections.Generic;
 using System.Linq;
